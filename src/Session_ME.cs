@@ -1,0 +1,1074 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Assets.lib.monolib;
+using Sound;
+using UnityEngine;
+
+/// <summary>
+/// Static network state backs a single process-wide session; gI() hands out the one instance and
+/// its constructor starts the connection watchdog thread.
+/// </summary>
+public class Session_ME : Session_Cmd, ISession
+{
+    public class Sender
+    {
+        public List<Message> sendingMessage;
+
+        public Sender()
+        {
+            sendingMessage = new List<Message>();
+        }
+
+        public void AddMessage(Message message)
+        {
+            sendingMessage.Add(message);
+        }
+
+        /// <summary>
+        /// Drains the queue in order only after the key exchange and session sync are done; until
+        /// then messages stay queued. Counts each non-special message sent so a resume can tell the
+        /// server how far it got.
+        /// </summary>
+        public void run()
+        {
+            while (connected)
+            {
+                try
+                {
+                    if (getKeyComplete && sysComplete)
+                    {
+                        while (sendingMessage.Count > 0)
+                        {
+                            Message message = sendingMessage[0];
+                            doSendMessage(message);
+                            if (!isSpecialMess(message))
+                            {
+                                svRecived_ClSended++;
+                                CRes.outz("đã gửi lên : " + message.command);
+                            }
+                            else
+                            {
+                                CRes.outz("đã gửi lên SPECIAL: " + message.command);
+                            }
+
+                            // Removing after the send keeps the message at the head if
+                            // doSendMessage throws, so it is retried on the next pass.
+                            sendingMessage.RemoveAt(0);
+                        }
+                    }
+
+                    try
+                    {
+                        Thread.Sleep(5);
+                    }
+                    catch (Exception e)
+                    {
+                        Cout.LogError(e.ToString());
+                    }
+                }
+                catch (Exception)
+                {
+                    Debug.Log("error send message! ");
+                }
+            }
+        }
+    }
+
+    private class MessageCollector
+    {
+        /// <summary>
+        /// Reads until the stream fails or closes. Command -27 carries the key, -127 carries
+        /// session sync, and everything else goes to the handler. On exit it reports a disconnect
+        /// or a connect failure, then tears down the socket.
+        /// </summary>
+        public void run()
+        {
+            try
+            {
+                while (connected)
+                {
+                    Message message = readMessage();
+                    if (message == null)
+                    {
+                        break;
+                    }
+
+                    try
+                    {
+                        if (message.command == -27)
+                        {
+                            getKey(message);
+                        }
+                        else if (message.command == -127)
+                        {
+                            Synchronous(message);
+                        }
+                        else
+                        {
+                            onRecieveMsg(message);
+                            // Any ordinary message refreshes the receive timestamps that
+                            // checkConnection uses to detect a silent link.
+                            gI().timeRecv = gI().lastTimeRecv = mSystem.currentTimeMillis();
+                            gI().second = 0;
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        Cout.println("LOI NHAN  MESS THU 1");
+                    }
+
+                    try
+                    {
+                        Thread.Sleep(5);
+                    }
+                    catch (Exception)
+                    {
+                        Cout.println("LOI NHAN  MESS THU 2");
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.Log("error read message!");
+                Debug.Log(e.Message);
+            }
+
+            if (!connected)
+            {
+                return;
+            }
+
+            if (messageHandler != null)
+            {
+                // A drop more than 500 ms after connecting counts as a lost session, while an
+                // earlier one counts as a failed connect.
+                if (currentTimeMillis() - timeConnected > 500)
+                {
+                    if (!isReconnectOk)
+                    {
+                        messageHandler.onDisconnected();
+                    }
+
+                    gI().timeDis = gI().lasttimeDis = mSystem.currentTimeMillis();
+                    gI().disSecond = 0;
+                }
+                else if (!isReconnectOk)
+                {
+                    messageHandler.onConnectionFail();
+                }
+
+                reconnect = false;
+            }
+
+            if (sc != null)
+            {
+                cleanNetwork();
+            }
+        }
+
+        /// <summary>
+        /// Sync reply to sendSessionID. 0 means the server rejected the resume and the session
+        /// closes. 1 means it accepted, and its received count decides what to resend. 2 means sync
+        /// is finished and the counters and resend buffer start over.
+        /// </summary>
+        public void Synchronous(Message message)
+        {
+            try
+            {
+                sbyte b = message.reader().readByte();
+                CRes.outz("dong bo du lieu r= " + b);
+                switch (b)
+                {
+                    case 0:
+                        isReconnectOk = false;
+                        if (mSystem.currentTimeMillis() - timeConnected > 500)
+                        {
+                            messageHandler.onDisconnected();
+                        }
+                        else
+                        {
+                            messageHandler.onConnectionFail();
+                        }
+
+                        gI().close();
+                        break;
+                    case 1:
+                    {
+                        for (int j = 0; j < vResendMessage.size(); j++)
+                        {
+                            Message message3 = (Message)vResendMessage.elementAt(j);
+                            CRes.outz("mss luu lai = " + message3.command);
+                        }
+
+                        isReconnectOk = true;
+                        int num4 = message.reader().readInt();
+                        int num5 = message.reader().readInt();
+                        CRes.outz(" 1 ..... sv nhan duoc " + num4 + " server tra ve " + num5);
+                        CRes.outz(" 2 ..... client send len " + svRecived_ClSended + " client nhan duoc " + svSended_ClRecived);
+                        if (num4 != svRecived_ClSended)
+                        {
+                            // Resend only the tail the server missed. Example: 10 buffered, client
+                            // sent 30, server saw 27, so the index is 10 - 3 = 7 and the last
+                            // three go again. The index is clamped at 0 when more went missing
+                            // than the buffer holds.
+                            int num6 = vResendMessage.size() - (svRecived_ClSended - num4);
+                            if (num6 < 0)
+                            {
+                                num6 = 0;
+                            }
+
+                            CRes.outz("index= " + num6);
+                            gI().resendMessageFromIndex(num6);
+                        }
+                        else
+                        {
+                            gI().sendSessionID(2);
+                            vResendMessage.removeAllElements();
+                        }
+
+                        break;
+                    }
+                    case 2:
+                        sysComplete = true;
+                        svSended_ClRecived = (svRecived_ClSended = 0);
+                        vResendMessage.removeAllElements();
+                        break;
+                }
+
+                CRes.outz("reconnect ok=" + isReconnectOk);
+            }
+            catch (Exception e)
+            {
+                Debug.Log(e.StackTrace.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Key message layout: a length byte, the key bytes, then the session id. Zero length means
+        /// no key is sent.
+        /// </summary>
+        private void getKey(Message message)
+        {
+            try
+            {
+                sbyte b = message.reader().readSByte();
+                if (b != 0)
+                {
+                    key = new sbyte[b];
+                    for (int j = 0; j < b; j++)
+                    {
+                        key[j] = message.reader().readSByte();
+                    }
+
+                    // Chains each key byte with the previous one. Example: received 1, 2, 4
+                    // becomes 1, 3, 7. The server must chain the same way.
+                    for (int j = 0; j < key.Length - 1; j++)
+                    {
+                        key[j + 1] ^= key[j];
+                    }
+
+                    getKeyComplete = true;
+                    string text = message.reader().readUTF();
+                    // On a reconnect the old session id is kept so it can be presented for resume.
+                    if (!reconnect)
+                    {
+                        gI().sessionID = text;
+                    }
+                }
+
+                if (reconnect)
+                {
+                    gI().sendSessionID(0);
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Big-message frame: a plain 4-byte big-endian length follows the command, and the body is
+        /// not XORed with the key.
+        /// </summary>
+        private Message readMessage2(sbyte cmd)
+        {
+            int num = 0;
+            sbyte arg = dis.ReadSByte();
+            sbyte arg2 = dis.ReadSByte();
+            sbyte arg3 = dis.ReadSByte();
+            sbyte arg4 = dis.ReadSByte();
+            num = (((arg & 0xFF) << 24) | ((arg2 & 0xFF) << 16) | ((arg3 & 0xFF) << 8) | (arg4 & 0xFF));
+            CRes.outz("----------SIZE = " + num + "      " + cmd);
+            byte[] data = readBlock(num);
+            sbyte[] array = new sbyte[num];
+            Buffer.BlockCopy(data, 0, array, 0, num);
+            // Adds 5 bytes per frame for the command and length header, as the send side does.
+            recvByteCount += 5 + num;
+            Message message = new Message(cmd, array);
+            if (!isSpecialMess(message))
+            {
+                svSended_ClRecived++;
+            }
+
+            return message;
+        }
+
+        /// <summary>
+        /// Loops because one ReadBytes call can return fewer bytes than asked. An empty read means
+        /// the peer closed mid-body.
+        /// </summary>
+        private static byte[] readBlock(int size)
+        {
+            if (size < 0)
+            {
+                throw new IOException("invalid message size " + size);
+            }
+
+            using (MemoryStream ms = new MemoryStream())
+            {
+                while (ms.Length < size)
+                {
+                    byte[] part = dis.ReadBytes((int)System.Math.Min(4096L, size - ms.Length));
+                    if (part.Length == 0)
+                    {
+                        throw new EndOfStreamException();
+                    }
+
+                    ms.Write(part, 0, part.Length);
+                }
+
+                return ms.ToArray();
+            }
+        }
+
+        private Message readMessage()
+        {
+            try
+            {
+                // Each byte passes through readKey in stream order, so the read cursor stays
+                // aligned with the server's write cursor. Skipping or reordering a read would
+                // desync the whole stream.
+                sbyte b = dis.ReadSByte();
+                if (getKeyComplete)
+                {
+                    b = readKey(b);
+                }
+
+                if (isBigMessage(b))
+                {
+                    return readMessage2(b);
+                }
+
+                int num;
+                if (getKeyComplete)
+                {
+                    sbyte b2 = dis.ReadSByte();
+                    sbyte b3 = dis.ReadSByte();
+                    num = (((readKey(b2) & 0xFF) << 8) | (readKey(b3) & 0xFF));
+                }
+                else
+                {
+                    sbyte b4 = dis.ReadSByte();
+                    sbyte b5 = dis.ReadSByte();
+                    num = (((b4 & 0xFF) << 8) | (b5 & 0xFF));
+                }
+
+                sbyte[] array = new sbyte[num];
+                // A short read at end of stream leaves fewer bytes than num, and BlockCopy then
+                // throws. readMessage returns null for that, which ends the collector.
+                Buffer.BlockCopy(dis.ReadBytes(num), 0, array, 0, num);
+                recvByteCount += 5 + num;
+                int num2 = recvByteCount + sendByteCount;
+                // Formats as KB plus tenths, for example 2150 bytes gives "2.1Kb".
+                strRecvByteCount = (num2 / 1024) + "." + ((num2 % 1024) / 102) + "Kb";
+                if (getKeyComplete)
+                {
+                    for (int i = 0; i < array.Length; i++)
+                    {
+                        array[i] = readKey(array[i]);
+                    }
+                }
+
+                Message message = new Message(b, array);
+                if (!isSpecialMess(message))
+                {
+                    svSended_ClRecived++;
+                }
+
+                return message;
+            }
+            catch (Exception t)
+            {
+                Debug.Log(t.StackTrace.ToString());
+            }
+
+            return null;
+        }
+    }
+
+    private class RunGame
+    {
+        public void run()
+        {
+            while (true)
+            {
+                try
+                {
+                    // Polls every 5 seconds for the life of the process; this thread never exits.
+                    Thread.Sleep(5000);
+                    gI().checkConnection();
+                }
+                catch (Exception e)
+                {
+                    CRes.outz("check Connection FAILED " + e.StackTrace.ToString());
+                }
+            }
+        }
+    }
+
+    private bool firstTimeOpenGame = true;
+
+    protected static Session_ME instance = new Session_ME();
+
+    private static NetworkStream dataStream;
+
+    private static BinaryReader dis;
+
+    private static BinaryWriter dos;
+
+    public static IMessageHandler messageHandler;
+
+    private static TcpClient sc;
+
+    public static bool connected;
+
+    public static bool connecting;
+
+    private static Sender sender = new Sender();
+
+    public static Thread initThread;
+
+    public static Thread collectorThread;
+
+    public static Thread sendThread;
+
+    public static int sendByteCount;
+
+    public static int recvByteCount;
+
+    private static bool getKeyComplete;
+
+    /// <summary>
+    /// Starts true so a fresh session can send at once; it is set false only while a resume sync is
+    /// pending.
+    /// </summary>
+    private static bool sysComplete = true;
+
+    public static sbyte[] key = null;
+
+    /// <summary>
+    /// Separate read and write positions into the key, reset to 0 in cleanNetwork so each
+    /// connection starts at the key's first byte.
+    /// </summary>
+    private static sbyte curR;
+
+    private static sbyte curW;
+
+    private bool firstTimeConnect;
+
+    private static int timeConnected;
+
+    public static int svSended_ClRecived;
+
+    public static int svRecived_ClSended;
+
+    public long timeRecv = mSystem.currentTimeMillis();
+
+    public long lastTimeRecv = mSystem.currentTimeMillis();
+
+    public long timeDis = mSystem.currentTimeMillis();
+
+    public long lasttimeDis = mSystem.currentTimeMillis();
+
+    public static string strRecvByteCount = string.Empty;
+
+    private int reconnectTurn;
+
+    public static bool isCancel;
+
+    private string host;
+
+    private int port;
+
+    private int lastPort;
+
+    private string lastHost;
+
+    public string sessionID;
+
+    public static MyVector vResendMessage = new MyVector();
+
+    public static bool reconnect;
+
+    public static MyVector recieveMsg = new MyVector();
+
+    public static bool isReconnectOk = true;
+
+    public int second;
+
+    public int disSecond;
+
+    public static bool bRun;
+
+    public Session_ME()
+    {
+        Debug.Log("init Session_ME");
+        new Thread(new RunGame().run).Start();
+    }
+
+    public void clearSendingMessage()
+    {
+        sender.sendingMessage.Clear();
+    }
+
+    public static Session_ME gI()
+    {
+        if (instance == null)
+        {
+            instance = new Session_ME();
+        }
+
+        return instance;
+    }
+
+    public bool isConnected()
+    {
+        return connected;
+    }
+
+    public void setHandler(IMessageHandler msgHandler)
+    {
+        messageHandler = msgHandler;
+    }
+
+    public void connect(string host, int port)
+    {
+        Debug.Log("connect ...!" + connected + "  ::  " + connecting);
+        // Ignored while a connection exists or is being made, so overlapping calls do not open two
+        // sockets.
+        if (!connected && !connecting)
+        {
+            this.host = host;
+            this.port = port;
+            Debug.Log("connecting...!");
+            Debug.Log("host: " + host);
+            Debug.Log("port: " + port);
+            initThread = new Thread(NetworkInit);
+            initThread.Start();
+            lastHost = host;
+            lastPort = port;
+        }
+    }
+
+    public void reConnect(string host, int port)
+    {
+        reconnectTurn++;
+        connect(host, port);
+        CRes.outz("message chưa gửi = " + sender.sendingMessage.Count);
+    }
+
+    private void NetworkInit()
+    {
+        isCancel = false;
+        connecting = true;
+        Thread.CurrentThread.Priority = ThreadPriority.Highest;
+        // Set before connecting so the sender and collector loops run as soon as their threads
+        // start.
+        connected = true;
+        try
+        {
+            doConnect(host, port);
+            messageHandler.onConnectOK();
+            firstTimeOpenGame = false;
+            reconnectTurn = 0;
+        }
+        catch (Exception)
+        {
+            if (messageHandler != null)
+            {
+                close();
+                // Reports a failure unless this is a silent resume attempt, which checkConnection
+                // retries on its own.
+                if (!isReconnectOk || !firstTimeConnect)
+                {
+                    messageHandler.onConnectionFail();
+                }
+            }
+        }
+    }
+
+    public void doConnect(string host, int port)
+    {
+        sc = new TcpClient();
+        sc.Connect(host, port);
+        dataStream = sc.GetStream();
+        dis = new BinaryReader(dataStream, new UTF8Encoding());
+        dos = new BinaryWriter(dataStream, new UTF8Encoding());
+        new Thread(sender.run).Start();
+        MessageCollector func = new MessageCollector();
+        Cout.LogError("new -----");
+        collectorThread = new Thread(func.run);
+        collectorThread.Start();
+        timeConnected = currentTimeMillis();
+        connecting = false;
+        // Asks for the key. The frame goes out in plain text because getKeyComplete is still
+        // false.
+        doSendMessage(new Message(-27));
+    }
+
+    private static bool isSpecialMess(Message message)
+    {
+        return message.command == -27 || message.command == -127 || message.command == -102;
+    }
+
+    /// <summary>
+    /// Every non-special message is also kept, up to the last 200, so it can be resent after a
+    /// resume. The oldest is dropped first.
+    /// </summary>
+    public void sendMessage(Message message)
+    {
+        sender.AddMessage(message);
+        if (!isSpecialMess(message))
+        {
+            if (vResendMessage.size() >= 200)
+            {
+                vResendMessage.removeElementAt(0);
+            }
+
+            vResendMessage.addElement(message);
+        }
+    }
+
+    public void resendMessageFromIndex(int index)
+    {
+        try
+        {
+            for (int i = index; i < vResendMessage.size(); i++)
+            {
+                Message message = (Message)vResendMessage.elementAt(i);
+                doSendMessage(message);
+                CRes.outz("gui lai message " + message.command);
+            }
+
+            // Type 2 ends the resume sync after the resend, and the buffer is cleared whether or
+            // not the resend threw.
+            sendSessionID(2);
+        }
+        catch (Exception e)
+        {
+            CRes.outz(e.StackTrace.ToString());
+        }
+
+        vResendMessage.removeAllElements();
+    }
+
+    public void recevieSessionID(string sessionID)
+    {
+        this.sessionID = sessionID;
+        CRes.outz("nhan session");
+    }
+
+    public void sendSessionID(sbyte type)
+    {
+        CRes.outz("sendSession");
+        // Without a session id there is nothing to resume, so the client just unblocks sending.
+        if (sessionID == null)
+        {
+            sysComplete = (getKeyComplete = true);
+            return;
+        }
+
+        try
+        {
+            Message message = new Message((sbyte)(-127));
+            message.writer().write(type);
+            switch (type)
+            {
+                case 0:
+                    message.writer().writeUTF(sessionID);
+                    message.writer().writeInt(svRecived_ClSended);
+                    message.writer().writeInt(svSended_ClRecived);
+                    break;
+            }
+
+            doSendMessage(message);
+            CRes.outz("gui len server da send= " + svSended_ClRecived + " da nhan = " + svRecived_ClSended);
+        }
+        catch (IOException ex)
+        {
+            Debug.Log(ex.StackTrace.ToString());
+        }
+    }
+
+    private static void doSendMessage(Message m)
+    {
+        sbyte[] data = m.getData();
+        try
+        {
+            // Encryption order has to match readMessage exactly: command, then the two length
+            // bytes high first, then the body, each passing through writeKey once.
+            if (getKeyComplete)
+            {
+                sbyte arg = writeKey(m.command);
+                dos.Write(arg);
+            }
+            else
+            {
+                dos.Write(m.command);
+            }
+
+            if (data != null)
+            {
+                int num = data.Length;
+                if (getKeyComplete)
+                {
+                    int arg2 = writeKey((sbyte)(num >> 8));
+                    dos.Write((sbyte)arg2);
+                    int arg3 = writeKey((sbyte)(num & 0xFF));
+                    dos.Write((sbyte)arg3);
+                }
+                else
+                {
+                    // The unkeyed length uses BinaryWriter's little-endian ushort, while
+                    // readMessage reads lengths high byte first.
+                    dos.Write((ushort)num);
+                }
+
+                if (getKeyComplete)
+                {
+                    for (int i = 0; i < data.Length; i++)
+                    {
+                        sbyte arg4 = writeKey(data[i]);
+                        dos.Write(arg4);
+                    }
+                }
+                else
+                {
+                    switch (m.command)
+                    {
+                        // The unkeyed -27 request carries one flag byte: -1 for a new session, 0
+                        // for a reconnect.
+                        case -27:
+                            if (!reconnect)
+                            {
+                                dos.Write((sbyte)(-1));
+                            }
+                            else
+                            {
+                                dos.Write((sbyte)0);
+                            }
+
+                            break;
+                    }
+                }
+
+                sendByteCount += 5 + data.Length;
+            }
+            else
+            {
+                if (getKeyComplete)
+                {
+                    int num2 = 0;
+                    int arg5 = writeKey((sbyte)(num2 >> 8));
+                    dos.Write((sbyte)arg5);
+                    int arg6 = writeKey((sbyte)(num2 & 0xFF));
+                    dos.Write((sbyte)arg6);
+                }
+                else
+                {
+                    dos.Write((ushort)0);
+                }
+
+                sendByteCount += 5;
+            }
+
+            dos.Flush();
+        }
+        catch (Exception t)
+        {
+            Debug.Log(t.StackTrace);
+        }
+    }
+
+    public static sbyte readKey(sbyte b)
+    {
+        // XOR with the next key byte, then wrap the index. curR is an sbyte, so this works only
+        // with keys of at most 127 bytes.
+        sbyte num = (sbyte)((key[curR++] & 0xFF) ^ (b & 0xFF));
+        if (curR >= key.Length)
+        {
+            curR %= (sbyte)key.Length;
+        }
+
+        return num;
+    }
+
+    public static sbyte writeKey(sbyte b)
+    {
+        sbyte num = (sbyte)((key[curW++] & 0xFF) ^ (b & 0xFF));
+        if (curW >= key.Length)
+        {
+            curW %= (sbyte)key.Length;
+        }
+
+        return num;
+    }
+
+    /// <summary>
+    /// Messages arriving off the main thread are queued for update(), which runs the handler on the
+    /// main thread.
+    /// </summary>
+    public static void onRecieveMsg(Message msg)
+    {
+        if (Thread.CurrentThread.Name == Main.mainThreadName)
+        {
+            messageHandler.onMessage(msg);
+        }
+        else
+        {
+            recieveMsg.addElement(msg);
+        }
+    }
+
+    /// <summary>
+    /// Stops early while message reading is paused, leaving the rest queued. A null entry is
+    /// dropped and ends this pass.
+    /// </summary>
+    public static void update()
+    {
+        while (recieveMsg.size() > 0)
+        {
+            Message message = (Message)recieveMsg.elementAt(0);
+            if (MessageHandler.isStopReadMessage)
+            {
+                break;
+            }
+
+            if (message == null)
+            {
+                recieveMsg.removeElementAt(0);
+                return;
+            }
+            else
+            {
+                messageHandler.onMessage(message);
+                recieveMsg.removeElementAt(0);
+            }
+        }
+    }
+
+    public void close()
+    {
+        recieveMsg.removeAllElements();
+        cleanNetwork();
+    }
+
+    public void checkConnection()
+    {
+        try
+        {
+            if (firstTimeOpenGame)
+            {
+                return;
+            }
+
+            if (isConnected() && !connecting)
+            {
+                lastTimeRecv = mSystem.currentTimeMillis();
+                // No receive for more than 15 seconds is treated as a dead link, and the socket is
+                // closed so a reconnect can start.
+                second = (int)(lastTimeRecv - timeRecv) / 1000;
+                if (second > 15)
+                {
+                    close();
+                    sysComplete = false;
+                    if (messageHandler == null)
+                    {
+                        return;
+                    }
+
+                    if (mSystem.currentTimeMillis() - timeConnected > 500)
+                    {
+                        if (!isReconnectOk)
+                        {
+                            messageHandler.onDisconnected();
+                        }
+
+                        timeDis = (lasttimeDis = mSystem.currentTimeMillis());
+                        disSecond = 0;
+                    }
+                    else if (!isReconnectOk)
+                    {
+                        messageHandler.onConnectionFail();
+                    }
+                }
+            }
+            else
+            {
+                if (connecting)
+                {
+                    return;
+                }
+
+                lastTimeRecv = (timeRecv = mSystem.currentTimeMillis());
+                if (reconnect)
+                {
+                    return;
+                }
+
+                lasttimeDis = mSystem.currentTimeMillis();
+                disSecond = (int)(lasttimeDis - timeDis) / 1000;
+                // Retries once the link has been down for 5 seconds. After 4 resume attempts it
+                // gives up on the old session and opens a fresh one.
+                if (disSecond >= 5)
+                {
+                    reconnect = true;
+                    disSecond = 0;
+                    sysComplete = false;
+                    if (reconnectTurn >= 4)
+                    {
+                        close();
+                        sysComplete = true;
+                        sessionID = null;
+                        firstTimeConnect = false;
+                        reconnect = false;
+                        connect(lastHost, lastPort);
+                    }
+                    else if (!isConnected())
+                    {
+                        reConnect(lastHost, lastPort);
+                    }
+                }
+            }
+        }
+        catch (Exception e)
+        {
+            CRes.outz(e.StackTrace.ToString());
+        }
+    }
+
+    private static void cleanNetwork()
+    {
+        CRes.outz("mat ket noi da gui len tong cong " + svRecived_ClSended + " nhan ve tong cong " + svSended_ClRecived);
+        // Key state is reset together with the socket so the next connection's key exchange starts
+        // unkeyed.
+        curR = (curW = 0);
+        gI().timeDis = (gI().lasttimeDis = mSystem.currentTimeMillis());
+        gI().timeRecv = (gI().lastTimeRecv = mSystem.currentTimeMillis());
+        try
+        {
+            getKeyComplete = false;
+            key = null;
+            reconnect = false;
+            connected = false;
+            connecting = false;
+            if (sc != null)
+            {
+                sc.Close();
+                sc = null;
+            }
+
+            if (dataStream != null)
+            {
+                dataStream.Close();
+                dataStream = null;
+            }
+
+            if (dos != null)
+            {
+                dos.Close();
+                dos = null;
+            }
+
+            if (dis != null)
+            {
+                dis.Close();
+                dis = null;
+            }
+
+            sendThread = null;
+            collectorThread = null;
+        }
+        catch (Exception)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Environment.TickCount wraps after about 24.9 days, so only short differences between two
+    /// readings are meaningful.
+    /// </summary>
+    public static int currentTimeMillis()
+    {
+        return Environment.TickCount;
+    }
+
+    /// <summary>
+    /// Maps -1 to 255 and -128 to 128. Zero goes through the +256 branch and still casts to 0.
+    /// </summary>
+    public static byte convertSbyteToByte(sbyte var)
+    {
+        if (var > 0)
+        {
+            return (byte)var;
+        }
+
+        return (byte)(var + 256);
+    }
+
+    public static byte[] convertSbyteToByte(sbyte[] var)
+    {
+        byte[] array = new byte[var.Length];
+        for (int i = 0; i < var.Length; i++)
+        {
+            if (var[i] > 0)
+            {
+                array[i] = (byte)var[i];
+            }
+            else
+            {
+                array[i] = (byte)(var[i] + 256);
+            }
+        }
+
+        return array;
+    }
+
+    /// <summary>
+    /// Drops all resume state, including counters, resend buffer and queued sends, so the next
+    /// connect starts a brand new session.
+    /// </summary>
+    public void newSession()
+    {
+        close();
+        sessionID = null;
+        reconnect = false;
+        sysComplete = true;
+        getKeyComplete = false;
+        isReconnectOk = true;
+        firstTimeConnect = (reconnect = false);
+        reconnectTurn = (svRecived_ClSended = (svSended_ClRecived = 0));
+        vResendMessage.removeAllElements();
+        sender.sendingMessage.Clear();
+    }
+
+    public void clearReconnect()
+    {
+        sessionID = null;
+        reconnect = false;
+    }
+}

@@ -1,0 +1,321 @@
+public class SkillFx
+{
+    private const int ID_CHARGE = 3345;
+
+    private const int N_CHARGE = 8;
+
+    private const int ID_CAP = 3353;
+
+    private const int ID_CAP_END = 3356;
+
+    private const int ID_BODY = 3357;
+
+    private const int N_BODY = 12;
+
+    private const int ID_FADE = 3369;
+
+    private const int N_FADE = 4;
+
+    private const int ID_LAST = 3372;
+
+    private const int TILE = 64;
+
+    private const int FRAME_FIRE = 8;
+
+    private const int FRAME_FULL = 14;
+
+    private const int FRAME_FADE = 38;
+
+    private const int FRAME_END = 48;
+
+    private const int BULLET_FRAMES = 4;
+
+    private const int BULLET_FIRST = 3345;
+
+    private const int BULLET_LAST = 3356;
+
+    private static readonly MyVector list = new MyVector("skillfx");
+
+    private int ang;
+
+    private float cosA;
+
+    private float sinA;
+
+    private int x0;
+
+    private int y0;
+
+    private int len;
+
+    private int t;
+
+    private int[] targets;
+
+    private bool[] hit;
+
+    public static bool isIronMan50(CPlayer p)
+    {
+        return p != null && p.isAvenger == 1 && p.head == 294;
+    }
+
+    /// <summary>
+    /// Three bullet styles of 4 frames each, advancing one frame every 2 game ticks. Example: index
+    /// 4 uses style 1, so it takes ids from 3349 on.
+    /// </summary>
+    public static Image bulletFrame(int bulletIndex)
+    {
+        int num = 3;
+        return getImage(3345 + (bulletIndex % num * 4) + ((CCanvas.gameTick / 2) % 4));
+    }
+
+    /// <summary>
+    /// The beam starts 20 px along the aim from the shooter's muzzle point. Screen y grows
+    /// downward, so the sine is subtracted.
+    /// </summary>
+    public static void spawnCannon(int who, int angle, int[] targets, int endX, int endY)
+    {
+        if (who < 0 || who >= PM.p.Length || PM.p[who] == null)
+        {
+            return;
+        }
+
+        requestSprites();
+        CPlayer cPlayer = PM.p[who];
+        SkillFx skillFx = new SkillFx();
+        double num = (double)angle * 3.141592653589793 / 180.0;
+        skillFx.ang = angle;
+        skillFx.cosA = (float)System.Math.Cos(num);
+        skillFx.sinA = (float)System.Math.Sin(num);
+        skillFx.x0 = cPlayer.x - 3 + (int)System.Math.Round(20f * skillFx.cosA);
+        skillFx.y0 = cPlayer.y - 12 - (int)System.Math.Round(20f * skillFx.sinA);
+        skillFx.len = skillFx.calcLength();
+        if (endX >= 0 && endY >= 0)
+        {
+            int num2 = endX - skillFx.x0;
+            int num3 = endY - skillFx.y0;
+            int num4 = (int)System.Math.Round(System.Math.Sqrt(num2 * num2 + num3 * num3));
+            // A given endpoint can shorten the beam but never lengthen it past the map limit, and
+            // the result is at least 16 px.
+            skillFx.len = System.Math.Max(16, System.Math.Min(skillFx.len, num4));
+        }
+
+        skillFx.targets = targets;
+        skillFx.hit = new bool[targets.Length];
+        list.addElement(skillFx);
+    }
+
+    public static void requestSprites()
+    {
+        for (int i = 3345; i <= 3372; i++)
+        {
+            SmallImage.requestImage(i);
+        }
+    }
+
+    public static void clear()
+    {
+        list.removeAllElements();
+    }
+
+    public static void updateAll()
+    {
+        SlashFx.updateAll();
+        for (int num = list.size() - 1; num >= 0; num--)
+        {
+            if (!((SkillFx)list.elementAt(num)).update())
+            {
+                list.removeElementAt(num);
+            }
+        }
+    }
+
+    public static void paintAll(mGraphics g)
+    {
+        SlashFx.paintAll(g);
+        for (int i = 0; i < list.size(); i++)
+        {
+            ((SkillFx)list.elementAt(i)).paint(g);
+        }
+    }
+
+    /// <summary>
+    /// Distance to the nearest map edge along the aim with a margin beyond it. Axes within 0.01 of
+    /// zero are skipped to avoid dividing by near zero. Capped at 3000 and floored at 64.
+    /// </summary>
+    private int calcLength()
+    {
+        float num = 3000f;
+        if (cosA > 0.01f)
+        {
+            num = System.Math.Min(num, (MM.mapWidth + 64 - x0) / cosA);
+        }
+        else if (cosA < -0.01f)
+        {
+            num = System.Math.Min(num, (x0 + 64) / (0f - cosA));
+        }
+
+        if (sinA > 0.01f)
+        {
+            num = System.Math.Min(num, (y0 + 400) / sinA);
+        }
+        else if (sinA < -0.01f)
+        {
+            num = System.Math.Min(num, (MM.mapHeight + 100 - y0) / (0f - sinA));
+        }
+
+        return System.Math.Max(64, (int)num);
+    }
+
+    private int headLength()
+    {
+        if (t < 8)
+        {
+            return 0;
+        }
+
+        if (t >= 14)
+        {
+            return len;
+        }
+
+        // Ease-out growth over frames 8 to 13. Example: at t=8 the factor is 1-(5/6)^3 ≈ 0.42 of
+        // len, and at t=13 it reaches full length.
+        float num = 1f - (float)(t - 8 + 1) / 6f;
+        return (int)((float)len * (1f - num * num * num));
+    }
+
+    private int tailStart()
+    {
+        if (t < 38)
+        {
+            return 0;
+        }
+
+        // The tail accelerates from frame 38. Example: at t=47 it is at 0.81 of len, and the
+        // effect ends at frame 48.
+        float num = (float)(t - 38 + 1) / 10f;
+        return (int)((float)len * num * num);
+    }
+
+    private bool update()
+    {
+        t++;
+        if (t == 8)
+        {
+            Camera.shaking = 3;
+        }
+
+        int num = headLength();
+        if (t >= 8 && t < 48 && GameScr.cam != null)
+        {
+            GameScr.cam.setTargetPointMode(x0 + (int)((float)num * cosA), y0 - (int)((float)num * sinA));
+        }
+
+        for (int i = 0; i < targets.Length; i++)
+        {
+            if (hit[i] || t < 8)
+            {
+                continue;
+            }
+
+            CPlayer cPlayer = ((targets[i] >= 0 && targets[i] < PM.p.Length) ? PM.p[targets[i]] : null);
+            if (cPlayer == null)
+            {
+                hit[i] = true;
+                continue;
+            }
+
+            // Projects the target onto the beam direction. Targets are hit once the head passes
+            // them, and all remaining targets are hit at full length.
+            float num2 = (float)(cPlayer.x - x0) * cosA - (float)(cPlayer.y - 12 - y0) * sinA;
+            if (t >= 14 || num2 <= (float)num)
+            {
+                hit[i] = true;
+                new Explosion(cPlayer.x, cPlayer.y - 12, (sbyte)9);
+            }
+        }
+
+        return t < 48;
+    }
+
+    private static Image getImage(int id)
+    {
+        if (id < 0 || id >= SmallImage.imgNew.Length)
+        {
+            return null;
+        }
+
+        Small small = SmallImage.imgNew[id];
+        if (small == null)
+        {
+            SmallImage.requestImage(id);
+            return null;
+        }
+
+        if (small.img == null || small.img == SmallImage.imgEmpty)
+        {
+            return null;
+        }
+
+        return small.img;
+    }
+
+    private static void drawCenter(mGraphics g, int id, int x, int y)
+    {
+        Image image = getImage(id);
+        if (image != null)
+        {
+            g.drawImage(image, x, y, mGraphics.HCENTER | mGraphics.VCENTER, false);
+        }
+    }
+
+    private void paint(mGraphics g)
+    {
+        // Painting is done in the beam's rotated frame, so the beam is drawn along +x from the
+        // origin.
+        g.rotate(-ang, x0, y0);
+        if (t < 8)
+        {
+            drawCenter(g, 3345 + System.Math.Min(7, t), x0, y0);
+        }
+        else
+        {
+            int num = tailStart();
+            int num2 = headLength();
+            bool flag = t >= 38;
+            Image image = getImage(flag ? (3369 + System.Math.Min(3, (t - 38) * 4 / 10)) : (3357 + (t - 8) % 12));
+            if (image != null)
+            {
+                int imageHeight = mGraphics.getImageHeight(image);
+                // Tiles are aligned to 64 px from the origin so the texture does not slide as the
+                // tail moves. Each tile is clipped to the visible span between tail and head.
+                int num3 = num - num % 64;
+                for (; num3 < num2; num3 += 64)
+                {
+                    int num4 = System.Math.Max(num3, num);
+                    int num5 = System.Math.Min(num3 + 64, num2) - num4;
+                    if (num5 > 0)
+                    {
+                        g.drawRegion(image, num4 - num3, 0, num5, imageHeight, 0, x0 + num4, y0, mGraphics.LEFT | mGraphics.VCENTER, false);
+                    }
+                }
+            }
+
+            if (!flag)
+            {
+                drawCenter(g, 3353 + ((t >= 14) ? (1 + t / 3 % 2) : 0), x0, y0);
+                if (t < 14)
+                {
+                    drawCenter(g, 3353, x0 + num2, y0);
+                }
+            }
+            else
+            {
+                drawCenter(g, 3356, x0 + num, y0);
+            }
+        }
+
+        g.resetRotate();
+    }
+}
