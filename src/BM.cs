@@ -1,4 +1,3 @@
-using Assets.src.efect;
 using System;
 
 public class BM

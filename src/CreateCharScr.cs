@@ -1,5 +1,4 @@
 using System;
-using Assets.src.g;
 
 /// <summary>
 /// Character-creation screen. The player types a name, cycles hair, outfit and gun, sees the

@@ -1,4 +1,3 @@
-using Assets;
 using Assets.lib.monolib;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Assets;
 
 /// <summary>
 /// Receives every incoming message plus three connection-state events from a session.

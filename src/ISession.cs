@@ -1,4 +1,3 @@
-using Assets;
 
 /// <summary>
 /// The handler is set once through setHandler, not passed with each sendMessage.

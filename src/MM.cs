@@ -1,6 +1,4 @@
 using Assets.src.e;
-using Assets.src.f;
-using Assets.src.g;
 using System;
 
 public class MM

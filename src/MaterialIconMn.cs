@@ -1,4 +1,3 @@
-using Assets.src.f;
 using UnityEngine;
 
 public class MaterialIconMn

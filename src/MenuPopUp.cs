@@ -1,4 +1,3 @@
-using Mod.R;
 using System;
 
 public class MenuPopUp

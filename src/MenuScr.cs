@@ -1,8 +1,6 @@
 using System;
 
 using Assets.src.screen;
-using Assets.src.lib;
-using Assets.src.g;
 
 /// <summary>
 /// Main menu screen and single instance (see gI): a root list, a first submenu and a second

@@ -1,4 +1,3 @@
-using Mod.Xml;
 
 /// <summary>
 /// Lớp này để quy ước bản tin trao đổi giữa máy khách và máy chủ:

@@ -915,7 +915,7 @@ public partial class Panel : IActionListener
             cmx += cmdx >> 3;
             cmdx &= TYPE_BIETDOI;
         }
-        if (Math.Abs(cmtoX - cmx) < TYPE_TOP_PLAYER)
+        if (System.Math.Abs(cmtoX - cmx) < TYPE_TOP_PLAYER)
         {
             cmx = cmtoX;
         }

@@ -5,7 +5,6 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Assets.lib.monolib;
-using Sound;
 using UnityEngine;
 
 /// <summary>

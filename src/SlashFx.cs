@@ -40,7 +40,7 @@ public class SlashFx {
         // Travel is the room to the map edge minus 64, floored at 0. Example: mapWidth 1000, x0
         // 900, facing right gives room 100 and travel 36.
         int room = fx.dir > 0 ? MM.mapWidth - fx.x0 : fx.x0;
-        fx.travel = Math.Max(0, room - 64);
+        fx.travel = System.Math.Max(0, room - 64);
         fx.targets = targets;
         // targets must be non-null. hit[] makes each target explode at most once.
         fx.hit = new bool[targets.Length];
@@ -86,7 +86,7 @@ public class SlashFx {
         int width = CCanvas.w;
         int height = CCanvas.h;
         // At least 1 px per tick. Example: a width of 640 gives 768 / 12 = 64.
-        int speed = Math.Max(1, (width + 128) / 12);
+        int speed = System.Math.Max(1, (width + 128) / 12);
         for (int i = streaks.size() - 1; i >= 0; i--) {
             int[] streak = (int[])streaks.elementAt(i);
             streak[0] += dir * speed;
@@ -100,7 +100,7 @@ public class SlashFx {
                 // New streaks start 128 px plus a random lag beyond the leading screen edge.
                 int sx = dir > 0 ? -128 - lag : width + 128 + lag;
                 // Math.Max keeps the upper bound above 8 on very short canvases.
-                int sy = CRes.random(8, Math.Max(9, height - 8));
+                int sy = CRes.random(8, System.Math.Max(9, height - 8));
                 streaks.addElement(new int[]{sx, sy, CRes.random(0, N_STREAK)});
             }
         }
@@ -179,7 +179,7 @@ public class SlashFx {
         bool fading = step > T_RUN_LEN;
         // Fading steps 21–23 use offset 3, 24–26 use 4, and later steps stay at 5, all within
         // ID_FIRST..ID_LAST.
-        int fadeFrame = 3 + Math.Min(2, (step - T_RUN_LEN - 1) / 3);
+        int fadeFrame = 3 + System.Math.Min(2, (step - T_RUN_LEN - 1) / 3);
         for (int i = 0; i < streaks.size(); i++) {
             int[] streak = (int[])streaks.elementAt(i);
             int id = ID_STREAK + (fading ? fadeFrame : (step / 2 + streak[2]) % N_STREAK);

@@ -54,12 +54,12 @@ public static class WideView
 		GUI.matrix = savedMatrix * Matrix4x4.Scale(new Vector3(scale, scale, 1f));
 		// Ceiling keeps the logical area covering the whole screen; a width of 480 at scale 0.6
 		// becomes 800.
-		CCanvas.w = (int)Math.Ceiling(sCw / scale);
-		CCanvas.h = (int)Math.Ceiling(sCh / scale);
+		CCanvas.w = (int)System.Math.Ceiling(sCw / scale);
+		CCanvas.h = (int)System.Math.Ceiling(sCh / scale);
 		CCanvas.hw = CCanvas.w / 2;
 		CCanvas.hh = CCanvas.h / 2;
-		CScreen.w = (int)Math.Ceiling(sSw / scale);
-		CScreen.h = (int)Math.Ceiling(sSh / scale);
+		CScreen.w = (int)System.Math.Ceiling(sSw / scale);
+		CScreen.h = (int)System.Math.Ceiling(sSh / scale);
 		g.setClipScreen(0, 0, CScreen.w, CScreen.h);
 	}
 
@@ -84,21 +84,21 @@ public static class WideView
 	{
 		// Outside enter/exit, the real size is converted by zs(); inside, CScreen already holds
 		// the scaled size.
-		return active ? CScreen.w : (int)Math.Ceiling(CScreen.w / zs());
+		return active ? CScreen.w : (int)System.Math.Ceiling(CScreen.w / zs());
 	}
 
 	public static int vh()
 	{
-		return active ? CScreen.h : (int)Math.Ceiling(CScreen.h / zs());
+		return active ? CScreen.h : (int)System.Math.Ceiling(CScreen.h / zs());
 	}
 
 	public static int hw()
 	{
-		return active ? CCanvas.hw : (int)Math.Ceiling(CCanvas.w / zs()) / 2;
+		return active ? CCanvas.hw : (int)System.Math.Ceiling(CCanvas.w / zs()) / 2;
 	}
 
 	public static int hh()
 	{
-		return active ? CCanvas.hh : (int)Math.Ceiling(CCanvas.h / zs()) / 2;
+		return active ? CCanvas.hh : (int)System.Math.Ceiling(CCanvas.h / zs()) / 2;
 	}
 }

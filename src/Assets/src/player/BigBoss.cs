@@ -1,5 +1,4 @@
 using Assets.src.rpg;
-using Assets.src.stabuff;
 
 namespace Assets.src.player
 {
