@@ -2585,7 +2585,7 @@ public class MessageHandler : IActionListener, IMessageHandler
                         sbyte typeItem = msg.reader().readByte();
                         short arg = msg.reader().readShort();
                         CRes.outz("USED ITEM = " + typeItem);
-                        PM.p[index].UseItem(typeItem, citem: true, 0, arg);
+                        PM.p[index].UseItem(typeItem, true, 0, arg);
                         break;
                     }
                 case 71:
