@@ -203,6 +203,7 @@ public class GameLogicHandler: IActionListener, IGameLogicHandler
 
 	public void onInviteList(MyVector inviteList)
 	{
+		CCanvas.prepareScr.onInviteList(inviteList);
 	}
 
     public void onSearchResult(MyVector searchList)

@@ -595,7 +595,7 @@ using UnityEngine;
 			// The position from the call replaces the local one at turn start.
 			PM.p[(int)whoNext].x = X;
 			PM.p[(int)whoNext].y = Y;
-			PM.p[(int)whoNext].updateAngry((int)PM.p[(int)whoNext].currAngry);
+			PM.p[(int)whoNext].updateAngry(PM.p[(int)whoNext].currAngry);
 			// isMoveAvenger is true only without touch input.
 			if (CCanvas.isTouch)
 			{
@@ -731,9 +731,9 @@ using UnityEngine;
 			PM.p[whoUpdateXY].x = (int)x;
 			PM.p[whoUpdateXY].y = (int)y;
 			PM.p[whoUpdateXY].nextx = (int)x;
-			PM.p[whoUpdateXY].lastx = (int)x;
+			PM.p[whoUpdateXY].lastx = x;
 			PM.p[whoUpdateXY].nexty = (int)y;
-			PM.p[whoUpdateXY].lasty = (int)y;
+			PM.p[whoUpdateXY].lasty = y;
 			if (whoUpdateXY == (int)GameScr.myIndex)
 			{
 				PM.p[whoUpdateXY].resetLastUpdateXY((int)x, (int)y);
