@@ -1,0 +1,192 @@
+// Stand-in for the game server (not the real server): a plain TCP server on 127.0.0.1 that keeps its small
+// state in memory (accounts, characters, rooms) and answers the client as protocol.md says. Tests use
+// new GameServer().Start(0), which returns the port it bound, and Stop().
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+public class Account
+{
+	public string user;
+
+	public string pass;
+
+	public bool guest;
+
+	public Character ch;
+}
+
+public class Character
+{
+	public int id;
+
+	public string name;
+
+	// Parts in the order of the -98/0 record: head, leg, body, hat, wing, weapon.
+	public short[] parts = new short[6];
+
+	public int exp;
+
+	public int xu;
+
+	public int luong;
+
+	public int cup;
+
+	public int clanId = -1;
+}
+
+public class GameServer
+{
+	public object lk = new object();
+
+	public Data data;
+
+	public string dataFile = Path.Combine(AppContext.BaseDirectory, "data.txt");
+
+	public List<Conn> conns = new List<Conn>();
+
+	public List<Account> accounts = new List<Account>();
+
+	public List<Room> rooms = new List<Room>();
+
+	public int nextCharId = 1000;
+
+	public int nextGuest = 1;
+
+	private int nextConn = 1;
+
+	private TcpListener listener;
+
+	private Timer ping;
+
+	private bool stopped;
+
+	/// <summary>
+	/// Loads data.txt, listens on 127.0.0.1 (port 0 = any free port) and returns the bound port.
+	/// </summary>
+	public int Start(int port)
+	{
+		data = Data.load(dataFile);
+		Handler.initRooms(this);
+		listener = new TcpListener(IPAddress.Loopback, port);
+		listener.Start();
+		new Thread(accept) { IsBackground = true }.Start();
+		ping = new Timer(_ => pingAll(), null, 5000, 5000);
+		return ((IPEndPoint)listener.LocalEndpoint).Port;
+	}
+
+	public void Stop()
+	{
+		stopped = true;
+		ping?.Dispose();
+		try
+		{
+			listener.Stop();
+		}
+		catch (Exception)
+		{
+		}
+
+		foreach (Conn c in all())
+		{
+			c.close();
+		}
+	}
+
+	private void accept()
+	{
+		while (!stopped)
+		{
+			try
+			{
+				TcpClient tc = listener.AcceptTcpClient();
+				Conn c;
+				lock (lk)
+				{
+					c = new Conn(this, tc, nextConn++);
+					conns.Add(c);
+				}
+
+				new Thread(c.run) { IsBackground = true }.Start();
+			}
+			catch (Exception)
+			{
+			}
+		}
+	}
+
+	public List<Conn> all()
+	{
+		lock (lk)
+		{
+			return new List<Conn>(conns);
+		}
+	}
+
+	/// <summary>
+	/// -102 with an empty body every 5 s keeps the client's watchdog (15 s) from closing the link.
+	/// </summary>
+	private void pingAll()
+	{
+		foreach (Conn c in all())
+		{
+			if (c.keyed())
+			{
+				c.send(new Msg(-102));
+			}
+		}
+	}
+
+	/// <summary>
+	/// A line typed on standard input: a server notice to every connected client (J39).
+	/// notice TEXT (45), alert TEXT (10), big TEXT (-70), link NAME URL (86), hours 0|1 (-89).
+	/// </summary>
+	public void command(string line)
+	{
+		line = line.Trim();
+		int sp = line.IndexOf(' ');
+		string cmd = sp < 0 ? line : line.Substring(0, sp);
+		string arg = sp < 0 ? string.Empty : line.Substring(sp + 1).Trim();
+		Msg m = null;
+		switch (cmd)
+		{
+			case "notice":
+				m = new Msg(45).utf(arg);
+				break;
+			case "alert":
+				m = new Msg(10).utf(arg);
+				break;
+			case "big":
+				m = new Msg(-70).utf(arg).b(0);
+				break;
+			case "link":
+				{
+					int k = arg.IndexOf(' ');
+					m = new Msg(86).utf(k < 0 ? arg : arg.Substring(0, k)).utf(k < 0 ? arg : arg.Substring(k + 1)).b(0);
+					break;
+				}
+			case "hours":
+				m = new Msg(-89).b(arg == "0" ? 0 : 1);
+				break;
+			default:
+				if (line.Length > 0)
+				{
+					Console.WriteLine("commands: notice TEXT | alert TEXT | big TEXT | link NAME URL | hours 0|1");
+				}
+
+				return;
+		}
+
+		foreach (Conn c in all())
+		{
+			if (c.keyed())
+			{
+				c.send(m);
+			}
+		}
+	}
+}
