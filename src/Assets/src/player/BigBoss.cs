@@ -675,7 +675,7 @@ namespace Assets.src.player
 					this.nexty = this.y;
 					this.isMoveAvenger = true;
 				}
-				else if (this.movePoint < CPlayer.MAX_MOVE_POINT)
+				else if (this.movePoint < this.MAX_MOVE_POINT)
 				{
 					this.nexty = this.y;
 					this.y -= (int)step;
