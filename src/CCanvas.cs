@@ -70,6 +70,15 @@ public class CCanvas:IActionListener
 
 	public static Command cmdMenu;
 
+	// Action ids of MenuScr's commands (back, exit, select, confirm exit, no, team link, wap link).
+	public const int cBACK = 10001;
+	public const int cEXIT = 10002;
+	public const int cSELECT = 10003;
+	public const int cOkExit = 10004;
+	public const int cNo = 10005;
+	public const int cteam = 10006;
+	public const int cWAP = 10007;
+
 	public static Dialog currentDialog;
 
 	public static Panel panel;
@@ -286,8 +295,8 @@ public class CCanvas:IActionListener
 				{
                     CCanvas.parts[i].pi[j] = new PartImage();
 					CCanvas.parts[i].pi[j].id = dis.readShort();
-					CCanvas.parts[i].pi[j].dx = (int)dis.readByte();
-					CCanvas.parts[i].pi[j].dy = (int)dis.readByte();
+					CCanvas.parts[i].pi[j].dx = (sbyte)dis.readByte();
+					CCanvas.parts[i].pi[j].dy = (sbyte)dis.readByte();
 				}
 			}
 		}

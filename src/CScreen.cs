@@ -9,6 +9,13 @@ public abstract class CScreen
 
 	public const sbyte CMD_CENTER = 2;
 
+	// Menu levels of MenuScr: the root list, its submenus and their second level.
+	public const sbyte MENU_ROOT = 0;
+
+	public const sbyte MENU_FIRST = 1;
+
+	public const sbyte MENU_SECOND = 2;
+
 	public static int cmdW = 76;
 
 	public static int cmdH = 25;

@@ -169,6 +169,35 @@ public class MenuScr : CScreen, IActionListener
             subMenuString[MENU_CHUCNANG] = new string[] { "Diễn đàn", L.option() };
     }
 
+    /// <summary>
+    /// Builds the root menu after login (S→C 3): the root list, the MENU_* index of each root entry
+    /// (-1 for one that is not in the list) and the submenus by root index. Slot 2 is left to the
+    /// ranking names of S→C -14, slots 6 and 8 hold the second levels of play and functions. type 0 is
+    /// a logged-in account (account entry); any other offers registration instead.
+    /// </summary>
+    public static void getIdMenu(int type)
+    {
+        MENU_BATDAU = 0;
+        MENU_CUAHANG = 1;
+        MENU_SUKIEN = 2;
+        MENU_THONGTIN = 3;
+        MENU_CHUCNANG = 4;
+        MENU_TAIKHOAN = (sbyte)(type == 0 ? 5 : -1);
+        MENU_DANGKI = (sbyte)(type == 0 ? -1 : 5);
+        MENU_QUANGCAO = -1;
+        menuString = new string[] { L.startGame(), L.CUAHANG(), L.eventz(), L.information(), L.function(), type == 0 ? L.account() : L.reg() };
+        subMenuString[MENU_BATDAU] = new string[] { L.playnow(), L.area(), L.NANGCAP(), L.trangbi(), "Khảm nạm", L.training() };
+        if (subMenuString[MENU_CUAHANG] == null || subMenuString[MENU_CUAHANG].Length != 4)
+            subMenuString[MENU_CUAHANG] = new string[] { L.shop(), L.trangbi() };
+        subMenuString[MENU_THONGTIN] = new string[] { L.FRIEND(), L.MESS(), L.topScore(), L.BIETDOI(), L.achievement() };
+        if (mSystem.clientType == mSystem.IP_JB || mSystem.clientType == mSystem.IP_APPSTORE)
+            subMenuString[MENU_CHUCNANG] = new string[] { L.advertise() };
+        else
+            subMenuString[MENU_CHUCNANG] = new string[] { L.advertise(), L.option() };
+        subMenuString[6] = new string[] { L.toArea(), "1 vs 1", "2 vs 2", "3 vs 3", "4 vs 4", L.bossbattle() };
+        subMenuString[8] = new string[] { L.graphicQuality(), L.amthanh() };
+    }
+
     public static void loadImage()
     {
         imgStone = CCanvas.loadImage("/gui2/stone.png");
@@ -290,9 +319,9 @@ public class MenuScr : CScreen, IActionListener
         if (LoginScr.gI() != null)
         {
             if (LoginScr.gI().tU.editText != null)
-                LoginScr.gI().tU.editText.end();
+                LoginScr.gI().tU.editText.active = false;
             if (LoginScr.gI().tP.editText != null)
-                LoginScr.gI().tP.editText.end();
+                LoginScr.gI().tP.editText.active = false;
         }
         GameScr.chatList.removeAllElements();
         CPlayer.myPlayer.look = 2;
