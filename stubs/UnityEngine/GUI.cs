@@ -22,9 +22,12 @@ namespace UnityEngine
 		public static int depth;
 		public static List<(float x, float y, string text)> drawnTexts = new List<(float x, float y, string text)>();
 
+		/// <summary>Records the text at its place on the screen (position moved by matrix).</summary>
 		public static void Label(Rect position, string text)
 		{
-			drawnTexts.Add((position.x, position.y, text));
+			float x = matrix[0, 0] * position.x + matrix[0, 1] * position.y + matrix[0, 3];
+			float y = matrix[1, 0] * position.x + matrix[1, 1] * position.y + matrix[1, 3];
+			drawnTexts.Add((x, y, text));
 		}
 
 		public static void Label(Rect position, string text, GUIStyle style)
