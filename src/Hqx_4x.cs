@@ -9,4 +9,12 @@ public partial class Hqx_4x : Hqx
 	public Hqx_4x()
 	{
 	}
+
+	/// <summary>
+	/// Quadruples an image the hqx way (see Hqx_2x.hqnx).
+	/// </summary>
+	public static void hq4x_32_rb(int[] sp, int[] dp, int Xres, int Yres)
+	{
+		Hqx_2x.hqnx(4, sp, dp, Xres, Yres);
+	}
 }
