@@ -78,6 +78,11 @@ public class PrepareScr : CScreen, IActionListener
 		return keyCode < 32 || keyCode == 35 || keyCode == 42 || (keyCode >= 48 && keyCode <= 57);
 	}
 
+	public static bool isBossMap()
+	{
+		return PrepareScr.isBossRoom || PrepareScr.currLevel == 4;
+	}
+
 	public static void calcBalance()
 	{
 		PrepareScr.teamPower[0] = 0;
@@ -164,7 +169,7 @@ public class PrepareScr : CScreen, IActionListener
 	public void addInfo(string info)
 	{
 		this.infos.addElement(info);
-		while (this.infos.size() > 4)
+		while (this.infos.size() > 3)
 		{
 			this.infos.removeElementAt(0);
 		}
@@ -260,7 +265,7 @@ public class PrepareScr : CScreen, IActionListener
 
 	private int seatY(int i)
 	{
-		return 90 + i / 2 * 50;
+		return 75 + i / 2 * 42;
 	}
 
 	private int itemY()
@@ -378,7 +383,7 @@ public class PrepareScr : CScreen, IActionListener
 		int x = this.seatX(i);
 		int y = this.seatY(i);
 		g.setColor((i % 2 == 0) ? 0x2e6fb5 : 0xb53a2e);
-		g.fillRect(x - 60, y - 40, 120, 46, false);
+		g.fillRect(x - 60, y - 36, 120, 40, false);
 		CPlayer p = PM.p[i];
 		if (p == null || p.IDDB == -1)
 		{
@@ -494,13 +499,13 @@ public class PrepareScr : CScreen, IActionListener
 			break;
 		case 7:
 		{
-			// On level 4 only the boss maps, which come last in mapFiles, can be chosen.
+			// A boss room (level 4) offers only the boss maps, the others only the rest.
 			MyVector menu = new MyVector();
 			menu.addElement(new Command(L.random(), this, 16, (sbyte)100));
 			for (int i = 0; i < MM.mapFiles.size(); i++)
 			{
 				MapFile mapFile = (MapFile)MM.mapFiles.elementAt(i);
-				if ((PrepareScr.currLevel == 4) == mapFile.mapName.StartsWith("Boss"))
+				if (PrepareScr.isBossMap() == mapFile.mapName.StartsWith("Boss"))
 				{
 					menu.addElement(new Command(mapFile.mapName, this, 16, mapFile.mapID));
 				}
@@ -566,8 +571,7 @@ public class PrepareScr : CScreen, IActionListener
 		}
 		case 16:
 			// Boss rooms send the map choice as 75, the others as 70.
-			CCanvas.startWaitDlg(L.pleaseWait());
-			if (PrepareScr.isBossRoom)
+			if (PrepareScr.isBossMap())
 			{
 				GameService.gI().mapSelect((sbyte)p);
 			}
