@@ -96,15 +96,73 @@ namespace UnityEngine
 		{
 		}
 
-		/// <summary>Reads the size from a PNG header; the pixels stay blank (nothing is drawn here).</summary>
+		/// <summary>Decodes a PNG of 8-bit channels, not interlaced (the game reads terrain land from
+		/// pixel alpha); another PNG keeps its size with blank pixels. Not a PNG: false.</summary>
 		public bool LoadImage(byte[] data)
 		{
-			if (data == null || data.Length < 24 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G')
+			if (data == null || data.Length < 29 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G')
 			{
 				return false;
 			}
-			Resize(data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19], data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23]);
+			Resize(BE(data, 16), BE(data, 20));
+			int bpp = new int[] { 1, 0, 3, 1, 2, 0, 4, 0 }[data[25] & 7];
+			if (data[24] != 8 || data[28] != 0 || bpp == 0)
+			{
+				return true;
+			}
+			MemoryStream idat = new MemoryStream();
+			byte[] plte = new byte[0], trns = new byte[0];
+			for (int p = 8; p + 12 <= data.Length; p += 12 + BE(data, p))
+			{
+				string type = System.Text.Encoding.ASCII.GetString(data, p + 4, 4);
+				byte[] chunk = data.AsSpan(p + 8, Math.Min(BE(data, p), data.Length - p - 8)).ToArray();
+				if (type == "IDAT") idat.Write(chunk, 0, chunk.Length);
+				else if (type == "PLTE") plte = chunk;
+				else if (type == "tRNS") trns = chunk;
+			}
+			idat.Position = 0;
+			int stride = width * bpp;
+			byte[] raw = new byte[height * (stride + 1)];
+			using (System.IO.Compression.ZLibStream z = new System.IO.Compression.ZLibStream(idat, System.IO.Compression.CompressionMode.Decompress))
+			{
+				z.ReadExactly(raw);
+			}
+			byte[] prev = new byte[stride], cur = new byte[stride];
+			for (int y = 0; y < height; y++)
+			{
+				int filter = raw[y * (stride + 1)];
+				for (int i = 0; i < stride; i++)
+				{
+					int a = (i >= bpp) ? cur[i - bpp] : 0, b = prev[i], c = (i >= bpp) ? prev[i - bpp] : 0;
+					int pa = Math.Abs(b - c), pb = Math.Abs(a - c), pc = Math.Abs(a + b - 2 * c);
+					int pred = filter == 1 ? a : filter == 2 ? b : filter == 3 ? (a + b) / 2 : filter == 4 ? ((pa <= pb && pa <= pc) ? a : (pb <= pc) ? b : c) : 0;
+					cur[i] = (byte)(raw[y * (stride + 1) + 1 + i] + pred);
+				}
+				for (int x = 0; x < width; x++)
+				{
+					int i = x * bpp, k = cur[i] * 3;
+					Color32 px = bpp == 4 ? new Color32(cur[i], cur[i + 1], cur[i + 2], cur[i + 3])
+						: bpp == 3 ? new Color32(cur[i], cur[i + 1], cur[i + 2], 255)
+						: bpp == 2 ? new Color32(cur[i], cur[i], cur[i], cur[i + 1])
+						: data[25] == 3 ? new Color32(At(plte, k), At(plte, k + 1), At(plte, k + 2), (cur[i] < trns.Length) ? trns[cur[i]] : (byte)255)
+						: new Color32(cur[i], cur[i], cur[i], 255);
+					pixels[(height - 1 - y) * width + x] = px;
+				}
+				byte[] t = prev;
+				prev = cur;
+				cur = t;
+			}
 			return true;
+		}
+
+		private static int BE(byte[] d, int i)
+		{
+			return d[i] << 24 | d[i + 1] << 16 | d[i + 2] << 8 | d[i + 3];
+		}
+
+		private static byte At(byte[] d, int i)
+		{
+			return (i < d.Length) ? d[i] : (byte)0;
 		}
 	}
 
