@@ -165,7 +165,8 @@ public class TField : IActionListener
 
 	/// <summary>
 	/// Focuses the field and opens a keyboard on it: the system one, or VKeyboard where the platform
-	/// has none. changeTo is the callers' form only; both values open the keyboard the same way.
+	/// has none and no keys either (not a PC). changeTo is the callers' form only; both values open the
+	/// keyboard the same way.
 	/// </summary>
 	public void doChangeToTextBox(bool changeTo)
 	{
@@ -175,7 +176,7 @@ public class TField : IActionListener
 		{
 			this.editText = TouchScreenKeyboard.Open(this.text, (this.inputType == INPUT_TYPE_NUMERIC) ? TouchScreenKeyboardType.NumberPad : TouchScreenKeyboardType.ASCIICapable, false, false, this.inputType == INPUT_TYPE_PASSWORD, false, this.name);
 		}
-		if (this.editText == null)
+		if (this.editText == null && !Main.isPC)
 		{
 			VKeyboard.open(this);
 		}
