@@ -973,6 +973,13 @@ public partial class Panel : IActionListener
     }
     private void clearVector()
     {
+        // A closed trade leaves nothing behind for the next one.
+        if (type == TYPE_GIAODICH)
+        {
+            vMyGD.removeAllElements();
+            vFriendGD.removeAllElements();
+        }
+        shopBietDoi = null;
     }
     public void paint(mGraphics g)
     {

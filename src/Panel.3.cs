@@ -20,17 +20,17 @@ public partial class Panel : IActionListener {
         }
         for (int i = 0; i < this.currentListLength; i++) {
             int x = this.xScroll;
-            int iconY = this.yScroll + i * Panel.ITEM_HEIGHT;
+            int iconY = this.yScroll + i * this.ITEM_HEIGHT;
             int iconW = Panel.TYPE_GIAODICH;
-            int rowH = Panel.ITEM_HEIGHT - 1;
+            int rowH = this.ITEM_HEIGHT - 1;
             int textX = this.xScroll + iconW;
-            int rowY = this.yScroll + i * Panel.ITEM_HEIGHT;
+            int rowY = this.yScroll + i * this.ITEM_HEIGHT;
             int textW = this.wScroll - iconW;
-            int fillH = Panel.ITEM_HEIGHT - 1;
+            int fillH = this.ITEM_HEIGHT - 1;
             // Only rows near the viewport are painted. A row is kept if its scrolled top is no
             // lower than the bottom of the scroll area and no more than one row height above its
             // top. The test uses the position before the deltaH shift.
-            if (rowY - this.cmy <= this.yScroll + this.hScroll && rowY - this.cmy >= this.yScroll - Panel.ITEM_HEIGHT) {
+            if (rowY - this.cmy <= this.yScroll + this.hScroll && rowY - this.cmy >= this.yScroll - this.ITEM_HEIGHT) {
                 mFont font = mFont.tahoma_7_grey;
                 mFont titleFont = mFont.tahoma_7b_dark;
                 if (i == this.selected) {
@@ -123,7 +123,7 @@ public partial class Panel : IActionListener {
                     font.drawString(g, member.clanPoint.ToString() + " " + L.diem(), textX + textW - 3, rowY, 1, null);
                 }
                 if (i == this.selected) {
-                    this.paintDetail2(g, 2 + this.X, rowY + Panel.ITEM_HEIGHT - 1);
+                    this.paintDetail2(g, 2 + this.X, rowY + this.ITEM_HEIGHT - 1);
                     // paintDetail2 can move the translation and clip. This undoes all of it,
                     // rebuilds the panel origin (X, Y) with the horizontal scroll, then restores
                     // the list clip and the vertical scroll offset so the next rows line up again.
@@ -161,14 +161,14 @@ public partial class Panel : IActionListener {
         }
         for (int j = 0; j < this.currentListLength; j++) {
             int x = this.xScroll;
-            int iconY = this.yScroll + j * Panel.ITEM_HEIGHT;
+            int iconY = this.yScroll + j * this.ITEM_HEIGHT;
             int iconW = Panel.TYPE_GIAODICH;
-            int rowH = Panel.ITEM_HEIGHT - 1;
+            int rowH = this.ITEM_HEIGHT - 1;
             int textX = this.xScroll + iconW;
-            int rowY = this.yScroll + j * Panel.ITEM_HEIGHT;
+            int rowY = this.yScroll + j * this.ITEM_HEIGHT;
             int textW = this.wScroll - iconW;
-            int fillH = Panel.ITEM_HEIGHT - 1;
-            if (rowY - this.cmy <= this.yScroll + this.hScroll && rowY - this.cmy >= this.yScroll - Panel.ITEM_HEIGHT) {
+            int fillH = this.ITEM_HEIGHT - 1;
+            if (rowY - this.cmy <= this.yScroll + this.hScroll && rowY - this.cmy >= this.yScroll - this.ITEM_HEIGHT) {
                 // Row 0 holds the option tabs and row 1 the header. Data rows start at j = 2,
                 // which is why every data lookup below uses j - 2.
                 if (j == 0) {
@@ -283,7 +283,7 @@ public partial class Panel : IActionListener {
                         }
                     }
                     if (j == this.selected) {
-                        this.paintDetail2(g, 2 + this.X, rowY + Panel.ITEM_HEIGHT - 1);
+                        this.paintDetail2(g, 2 + this.X, rowY + this.ITEM_HEIGHT - 1);
                         g.translate(-g.getTranslateX(), -g.getTranslateY());
                         g.translate(-this.cmx, 0);
                         g.translate(this.X, this.Y);
@@ -310,12 +310,12 @@ public partial class Panel : IActionListener {
         // ghepListLength() to be at most 3.
         for (int i = 0; i < this.ghepListLength(); i++) {
             int x = this.xScroll;
-            int iconY = this.yScroll + i * Panel.ITEM_HEIGHT;
+            int iconY = this.yScroll + i * this.ITEM_HEIGHT;
             int iconW = 32;
-            int rowH = Panel.ITEM_HEIGHT - 1;
+            int rowH = this.ITEM_HEIGHT - 1;
             int textX = this.xScroll + iconW;
-            int rowY = this.yScroll + i * Panel.ITEM_HEIGHT;
-            int fillH = Panel.ITEM_HEIGHT - 1;
+            int rowY = this.yScroll + i * this.ITEM_HEIGHT;
+            int fillH = this.ITEM_HEIGHT - 1;
             mFont font = mFont.tahoma_7_grey;
             if (i == this.selected) {
                 fillH = this.ch;
@@ -360,9 +360,9 @@ public partial class Panel : IActionListener {
         g.translate(0, -this.cmy);
         g.setColor(0);
         for (int i = 0; i < this.currentListLength; i++) {
-            int rowH = Panel.ITEM_HEIGHT - 1;
-            int rowY = this.yScroll + i * Panel.ITEM_HEIGHT;
-            int fillH = Panel.ITEM_HEIGHT - 1;
+            int rowH = this.ITEM_HEIGHT - 1;
+            int rowY = this.yScroll + i * this.ITEM_HEIGHT;
+            int fillH = this.ITEM_HEIGHT - 1;
             mFont font = mFont.tahoma_7_grey;
             if (i == this.selected) {
                 fillH = this.ch;
@@ -395,7 +395,7 @@ public partial class Panel : IActionListener {
                 "m"
             }), this.xScroll + this.wScroll - 5, rowY + 5, 1, null);
             if (i == this.selected) {
-                this.paintDetail2(g, 2 + this.X, rowY + Panel.ITEM_HEIGHT - 1);
+                this.paintDetail2(g, 2 + this.X, rowY + this.ITEM_HEIGHT - 1);
                 g.translate(-g.getTranslateX(), -g.getTranslateY());
                 g.translate(-this.cmx, 0);
                 g.translate(this.X, this.Y);
@@ -412,9 +412,9 @@ public partial class Panel : IActionListener {
         // Filter rows never expand, yet rows after the selected one still shift by deltaH.
         for (int i = 0; i < this.currentListLength; i++) {
             int x = this.xScroll;
-            int iconY = this.yScroll + i * Panel.ITEM_HEIGHT;
-            int rowY = this.yScroll + i * Panel.ITEM_HEIGHT;
-            int fillH = Panel.ITEM_HEIGHT - 1;
+            int iconY = this.yScroll + i * this.ITEM_HEIGHT;
+            int rowY = this.yScroll + i * this.ITEM_HEIGHT;
+            int fillH = this.ITEM_HEIGHT - 1;
             mFont font = mFont.tahoma_7_grey;
             if (i == this.selected) {
                 font = mFont.tahoma_7_yellow;
@@ -447,9 +447,9 @@ public partial class Panel : IActionListener {
         g.setColor(0);
         for (int i = 0; i < this.currentListLength; i++) {
             int x = this.xScroll;
-            int iconY = this.yScroll + i * Panel.ITEM_HEIGHT;
-            int rowY = this.yScroll + i * Panel.ITEM_HEIGHT;
-            int fillH = Panel.ITEM_HEIGHT - 1;
+            int iconY = this.yScroll + i * this.ITEM_HEIGHT;
+            int rowY = this.yScroll + i * this.ITEM_HEIGHT;
+            int fillH = this.ITEM_HEIGHT - 1;
             mFont font = mFont.tahoma_7_grey;
             if (i == this.selected) {
                 font = mFont.tahoma_7_yellow;
@@ -464,7 +464,7 @@ public partial class Panel : IActionListener {
             if (this.isCheckMoneyFilter[i]) {
                 g.drawRegion(Panel.imgIcon, 0, 0, Panel.TYPE_TOP_CLAN, Panel.TYPE_MONEY, 0, x + Panel.TYPE_TOP_PLAYER, iconY + Panel.TYPE_MISSION, 3, true);
             }
-            font.drawString(g, this.strMoney[i], this.xScroll + Panel.TYPE_KHAMNAM_WITH_EQUIP, rowY + 5, 0, null);
+            font.drawString(g, Panel.strMoney[i], this.xScroll + Panel.TYPE_KHAMNAM_WITH_EQUIP, rowY + 5, 0, null);
         }
     }
     private void paintCommandInDetails(mGraphics g, int cx, int cy) {
@@ -524,7 +524,7 @@ public partial class Panel : IActionListener {
                     }
                 }
                 MapFile mapFile = (MapFile)MM.mapFiles.elementAt((PrepareScr.currLevel == 4) ? (MM.mapFiles.size() - bossCount + this.selected) : this.selected);
-                this.paintPopUp(g, cx + (this.W >> 1) - 50, cy, 100, 50, 16777215, false);
+                Panel.paintPopUp(g, cx + (this.W >> 1) - 50, cy, 100, 50, 16777215, false);
                 g.setClip(cx + (this.W >> 1) - 48, cy + 2, 96, 46);
                 SmallImage.drawSmallImage(g, mapFile.iconID, cx + (this.W >> 1), cy + Panel.TYPE_ZONE, 0, 3, false);
                 // The clip includes cmy because the graphics are still translated by -cmy at this
@@ -678,7 +678,7 @@ public partial class Panel : IActionListener {
         // Pull hints appear only on the active touch panel when the current tab has more than one
         // shop page. Pulling past 50 beyond either end shows the loading spinner; a smaller pull
         // shows the text hint.
-        if (object.Equals(CCanvas.panel, this) && this.maxPageShop[this.currentTabIndex] > 1 && CCanvas.isTouch) {
+        if (object.Equals(CCanvas.panel, this) && Panel.maxPageShop[this.currentTabIndex] > 1 && CCanvas.isTouch) {
             if (this.cmy < -50) {
                 CCanvas.paintShukiren(this.xScroll + this.wScroll / 2, this.yScroll + 30, g);
             }
@@ -702,13 +702,13 @@ public partial class Panel : IActionListener {
         }
         for (int i = 0; i < this.currentListLength; i++) {
             int x = this.xScroll;
-            int iconY = this.yScroll + i * Panel.ITEM_HEIGHT;
+            int iconY = this.yScroll + i * this.ITEM_HEIGHT;
             int iconW = Panel.TYPE_PLAYER_INFO;
-            int rowH = Panel.ITEM_HEIGHT - 1;
+            int rowH = this.ITEM_HEIGHT - 1;
             int textX = this.xScroll + iconW;
-            int rowY = this.yScroll + i * Panel.ITEM_HEIGHT;
+            int rowY = this.yScroll + i * this.ITEM_HEIGHT;
             int textW = this.wScroll - iconW;
-            int fillH = Panel.ITEM_HEIGHT - 1;
+            int fillH = this.ITEM_HEIGHT - 1;
             mFont font = mFont.tahoma_7_grey;
             if (i == this.selected) {
                 fillH = this.ch;
@@ -740,18 +740,18 @@ public partial class Panel : IActionListener {
                     // show gold on the first line.
                     if (item.buyCoin > 0) {
                         mFont.tahoma_7_yellow.drawString(g, item.strbuyCoin, textX + textW - Panel.TYPE_ACHIEVEMENT, rowY + 7, 1, mFont.tahoma_7_grey);
-                        g.drawImage(this.coin, textX + textW - Panel.TYPE_KHAMNAM, rowY + 5, 0, true);
+                        g.drawImage(Panel.coin, textX + textW - Panel.TYPE_KHAMNAM, rowY + 5, 0, true);
                         if (item.buyGold > 0 && this.selected == i) {
                             mFont.tahoma_7_yellow.drawString(g, item.strbuyGold, textX + textW - Panel.TYPE_ACHIEVEMENT, rowY + Panel.TYPE_ACHIEVEMENT, 1, mFont.tahoma_7_grey);
-                            g.drawImage(this.gold, textX + textW - Panel.TYPE_KHAMNAM, rowY + Panel.TYPE_CLANS, 0, true);
+                            g.drawImage(Panel.gold, textX + textW - Panel.TYPE_KHAMNAM, rowY + Panel.TYPE_CLANS, 0, true);
                         }
                     }
                     else if (item.buyGold > 0) {
                         mFont.tahoma_7_yellow.drawString(g, item.strbuyGold, textX + textW - Panel.TYPE_ACHIEVEMENT, rowY + 7, 1, mFont.tahoma_7_grey);
-                        g.drawImage(this.gold, textX + textW - Panel.TYPE_KHAMNAM, rowY + 6, 0, true);
+                        g.drawImage(Panel.gold, textX + textW - Panel.TYPE_KHAMNAM, rowY + 6, 0, true);
                     }
                     if (i == this.selected) {
-                        this.paintDetail2(g, 2 + this.X, rowY + Panel.ITEM_HEIGHT - 1);
+                        this.paintDetail2(g, 2 + this.X, rowY + this.ITEM_HEIGHT - 1);
                         g.translate(-g.getTranslateX(), -g.getTranslateY());
                         g.translate(-this.cmx, 0);
                         g.translate(this.X, this.Y);

@@ -597,18 +597,52 @@ public partial class Panel : IActionListener
 
 	private void paintClan(mGraphics g)
 	{
+		this.paintTopClans(g);
 	}
 
 	private void paintClanMember(mGraphics g)
 	{
+		this.paintTopClans(g);
 	}
 
 	private void paintMoney(mGraphics g)
 	{
+		g.setClip(this.xScroll, this.yScroll, this.wScroll, this.hScroll);
+		g.translate(0, -this.cmy);
+		for (int i = 0; i < this.currentListLength; i++)
+		{
+			int num = this.yScroll + i * this.ITEM_HEIGHT;
+			int num2 = this.ITEM_HEIGHT - 1;
+			if (i == this.selected)
+			{
+				num2 = this.ch;
+				g.setClip(2 + this.X, num, this.wScroll, this.ITEM_HEIGHT - 1 + this.deltaH);
+			}
+			if (i > this.selected)
+			{
+				num += this.deltaH;
+			}
+			g.setColor((i != this.selected) ? 11657202 : 24725);
+			g.fillRect(2 + this.X, num, Panel.WIDTH_PANEL, num2, true);
+			g.drawImage((i != 1) ? Panel.gold : Panel.coin, this.xScroll + 15, num + 11, 3, true);
+			((i != this.selected) ? mFont.tahoma_7b_dark : mFont.tahoma_7b_white).drawString(g, Panel.strNapTien[i], this.xScroll + 32, num + 5, 0);
+			if (i == this.selected)
+			{
+				this.paintDetail2(g, 2 + this.X, num + this.ITEM_HEIGHT - 1);
+				g.translate(-g.getTranslateX(), -g.getTranslateY());
+				g.translate(-this.cmx, 0);
+				g.translate(this.X, this.Y);
+				g.setClip(-1000, -1000, 2000, 2000);
+				g.setClip(this.xScroll, this.yScroll, this.wScroll, this.hScroll);
+				g.translate(0, -this.cmy);
+			}
+		}
 	}
 
 	private void paintMission(mGraphics g)
 	{
+		// The mission reply is not kept, so the list is always empty.
+		mFont.tahoma_7_grey.drawString(g, "Chưa có nhiệm vụ", this.xScroll + this.wScroll / 2, this.yScroll + this.hScroll / 2, 2);
 	}
 
 	private void paintInventory(mGraphics g)

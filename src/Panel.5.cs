@@ -10,7 +10,7 @@ public partial class Panel : IActionListener
         // Draws the help text below the list. It starts 8 pixels past the last row, draws a
         // 1-pixel divider, then leaves another 8-pixel gap.
         g.setClip((int)this.xScroll, (int)this.yScroll, (int)this.wScroll, (int)this.hScroll);
-        int fy = (int)this.yScroll + rows * Panel.ITEM_HEIGHT + 8;
+        int fy = (int)this.yScroll + rows * this.ITEM_HEIGHT + 8;
         g.setColor(3569919);
         g.fillRect((int)this.xScroll + 4, fy, (int)this.wScroll - 8, 1, false);
         fy += 8;
@@ -49,12 +49,12 @@ public partial class Panel : IActionListener
                 }
                 else
                 {
-                    g.drawImage(this.socket, x, y + Panel.TYPE_TOP, 0, false);
+                    g.drawImage(Panel.socket, x, y + Panel.TYPE_TOP, 0, false);
                 }
                 x += Panel.TYPE_MONEY;
             }
         }
-        this.paintDetail2(g, 2 + this.X, y + Panel.ITEM_HEIGHT - 1);
+        this.paintDetail2(g, 2 + this.X, y + this.ITEM_HEIGHT - 1);
         // Resets the translation to the origin, then rebuilds the scrolled list's transform:
         // horizontal camera offset, panel position, clip, and finally the vertical scroll.
         // paintDetail2 may leave the graphics state changed, and later list drawing depends on
@@ -94,7 +94,7 @@ public partial class Panel : IActionListener
                     if (clan != null)
                     {
                         mFont.tahoma_7b_white.drawString(g, clan.name, this.W / 2, 32, mFont.CENTER);
-                        Assets.src.player.TextInfo.paint(g, clan.slogan, 0, 44, this.wScroll - 5, Panel.ITEM_HEIGHT, mFont.tahoma_7_white);
+                        Assets.src.player.TextInfo.paint(g, clan.slogan, 0, 44, this.wScroll - 5, this.ITEM_HEIGHT, mFont.tahoma_7_white);
                     }
                 }
                 else
@@ -119,6 +119,13 @@ public partial class Panel : IActionListener
 
     private void paintBuyMultiItems(string s, mGraphics g)
     {
+        // The plus (x 36) and minus (x 116) buttons that updateBuyMultiItems reads, with the
+        // amount between them; the pressed one is lit while tShop counts down.
+        Panel.paintPopUp(g, 36, 32, 24, 21, (this.selectedShop != 0) ? 0 : 1, true);
+        Panel.paintPopUp(g, 116, 32, 24, 21, (this.selectedShop != 1) ? 0 : 1, true);
+        mFont.tahoma_7b_dark.drawString(g, "+", 48, 36, mFont.CENTER);
+        mFont.tahoma_7b_dark.drawString(g, "-", 128, 36, mFont.CENTER);
+        mFont.tahoma_7_white.drawString(g, s, 88, 36, mFont.CENTER);
     }
 
     private void paintTopInfo(mGraphics g)
@@ -135,9 +142,9 @@ public partial class Panel : IActionListener
                 if (this.currentTabIndex <= CPlayer.arrItemShop.Length - 1)
                 {
                     string str = "Chọn một vật phẩm";
-                    if (this.maxPageShop[this.currentTabIndex] > 1)
+                    if (Panel.maxPageShop[this.currentTabIndex] > 1)
                     {
-                        str = str + " (Trang " + (int)(this.currPageShop[this.currentTabIndex] + 1) + "/" + (int)this.maxPageShop[this.currentTabIndex] + ")";
+                        str = str + " (Trang " + (int)(Panel.currPageShop[this.currentTabIndex] + 1) + "/" + (int)Panel.maxPageShop[this.currentTabIndex] + ")";
                     }
                     mFont.tahoma_7_white.drawString(g, str, this.X + (this.W >> 1), 38, mFont.CENTER);
                     return;
@@ -504,6 +511,15 @@ public partial class Panel : IActionListener
 
     private void paintInfomation(mGraphics g)
     {
+        if (this.detail == null)
+        {
+            return;
+        }
+        Panel.paintPopUp(g, Panel.inforX, Panel.inforY, Panel.inforW, Panel.inforH, 16777215, false);
+        g.setClip(Panel.inforX, Panel.inforY + 2, Panel.inforW, Panel.inforH - 4);
+        this.yPaint = 0;
+        this.indexRowMax = 0;
+        this.paintMultiLine(g, mFont.tahoma_7, this.detail, null, Panel.inforX + 5, Panel.inforY + 5 - Panel.cmySK, 0);
     }
 
     public void paintMultiLine(mGraphics g, mFont f, string[] arr, string str, int x, int y, int align)
@@ -559,7 +575,7 @@ public partial class Panel : IActionListener
     {
         // Wide touch screens (width 320 or more) leave a larger right margin when wrapping.
         int margin = (CCanvas.isTouch && CCanvas.w >= 320) ? Panel.TYPE_KHAMNAM_WITH_EQUIP : Panel.TYPE_TOP_PLAYER;
-        string[] array = f.splitFontArray(str, this.inforW - margin);
+        string[] array = f.splitFontArray(str, Panel.inforW - margin);
         for (int i = 0; i < array.Length; i++)
         {
             if (i == 0)
@@ -841,13 +857,13 @@ public partial class Panel : IActionListener
                 // scrolling moves down. If the row's top is above cmy, scrolling moves up to it.
                 if (this.selected != -1 && this.isDetail)
                 {
-                    if (this.selected * Panel.ITEM_HEIGHT + this.ch > this.cmy + this.hScroll)
+                    if (this.selected * this.ITEM_HEIGHT + this.ch > this.cmy + this.hScroll)
                     {
-                        this.cmtoY = this.cmy + (this.selected * Panel.ITEM_HEIGHT + this.ch - this.cmy - this.hScroll);
+                        this.cmtoY = this.cmy + (this.selected * this.ITEM_HEIGHT + this.ch - this.cmy - this.hScroll);
                     }
-                    if (this.selected * Panel.ITEM_HEIGHT < this.cmy)
+                    if (this.selected * this.ITEM_HEIGHT < this.cmy)
                     {
-                        this.cmtoY = this.cmy + (this.selected * Panel.ITEM_HEIGHT - this.cmy);
+                        this.cmtoY = this.cmy + (this.selected * this.ITEM_HEIGHT - this.cmy);
                     }
                 }
             }

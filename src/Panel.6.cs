@@ -38,14 +38,28 @@ public partial class Panel : IActionListener
 
 	private void addMapFile(MapFile map)
 	{
+		initPopupDetail("|0|1|" + map.mapName + "\n|4|1|" + map.mapW + "m x" + map.mapH + "m", null);
 	}
 
 	private void doFireClanMember()
 	{
+		if (selected != -1)
+		{
+			currMem = getCurrTopClanMember();
+			command = new MyVector("cmd do fire clan member");
+			command.addElement(new Command(L.close(), this, 8000, null));
+			addClanMemberDetail(currMem);
+		}
 	}
 
 	private void doFireMission()
 	{
+		if (selected != -1)
+		{
+			command = new MyVector("cmd do fire mission");
+			command.addElement(new Command(L.close(), this, 8000, null));
+			initPopupDetail(string.Empty, null);
+		}
 	}
 
 	private void doFireMoney()
@@ -69,6 +83,7 @@ public partial class Panel : IActionListener
 
 	private void addClanMoreDetail(Clan clan)
 	{
+		initPopupDetail("|0|1|" + clan.name + "\n|4|0|" + L.clan_leader() + ": " + clan.leaderName + "\n|4|0|" + L.member() + ": " + clan.currMember + "/" + clan.maxMember + "\n|4|0|" + L.clan_birthday() + NinjaUtil.getDate(clan.date) + "\n--\n|3|" + clan.slogan, null);
 	}
 
 	private void doFireLevel()

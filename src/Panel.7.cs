@@ -6,6 +6,19 @@ public partial class Panel : IActionListener
 {
     private void paintUpgradeEffect(int x, int y, int w, int h, int upgrade, mGraphics g)
     {
+        // An upgraded item gets a short trail of dots running round its icon, coloured by its
+        // level: one ramp of colorBorder per two levels, the head brightest and largest.
+        if (upgrade <= 0)
+        {
+            return;
+        }
+        int[] colors = colorBorder[System.Math.Min((upgrade - 1) / 2, colorBorder.Length - 1)];
+        int tick = CCanvas.gameTick % (indexSize * 4) + indexSize * 4;
+        for (int i = 0; i < colors.Length; i++)
+        {
+            g.setColor(colors[i]);
+            g.fillRect(x - w / 2 + upgradeEffectX(tick - i, indexSize) * w / indexSize, y - h / 2 + upgradeEffectY(tick - i, indexSize) * h / indexSize, size[i], size[i], true);
+        }
     }
 
     /// <summary>
@@ -861,7 +874,7 @@ public partial class Panel : IActionListener
 
     public static int indexSelect = 0;
 
-    public static int indexRow = -1;
+    public int indexRow = -1;
 
     public static int indexMenu = 0;
 

@@ -92,7 +92,7 @@ public partial class Panel : IActionListener
 
 	public int ITEM_HEIGHT;
 
-	public int TAB_W;
+	public static int TAB_W;
 
 	public int cmtoY;
 
@@ -378,7 +378,7 @@ public partial class Panel : IActionListener
 
 	public static int isselectedRow;
 
-	public static int indexRowMax;
+	public int indexRowMax;
 
 	public static int rows;
 
@@ -612,6 +612,10 @@ public partial class Panel : IActionListener
 
 	public void getMaterialIcon(int id, Image img)
 	{
+		if (img != null && !MaterialIconMn.isExistIcon(id))
+		{
+			MaterialIconMn.addIcon(new ImageIcon(id, img));
+		}
 	}
 
 	private void setPosNoTab()
