@@ -2254,7 +2254,7 @@ public class Bullet
 				GameScr.bm.activeExplore(this.xD, this.yD, this.x, this.y, this.vx, this.vy, (byte)this.force, this.angle);
 			}
 			new Explosion(this.x, this.y, 0);
-			GameScr.mm.makeHole(this.x, this.y, (int)this.type);
+			GameScr.mm.makeHole(this.x, this.y, this.type);
 		}
 		else if (this.type == 26)
 		{
@@ -2264,7 +2264,7 @@ public class Bullet
 				GameScr.bm.active4Missle(this.xS, this.yS, this.xD, this.yD);
 			}
 			new Explosion(this.x, this.y, 0);
-			GameScr.mm.makeHole(this.x, this.y, (int)this.type);
+			GameScr.mm.makeHole(this.x, this.y, this.type);
 		}
 		else if (this.type == 28)
 		{
@@ -2314,7 +2314,7 @@ public class Bullet
 			if (this.type == 47)
 			{
 				new Explosion(this.x, this.y, 10);
-				GameScr.mm.makeHole(this.x, this.y, (int)this.type);
+				GameScr.mm.makeHole(this.x, this.y, this.type);
 			}
 			else
 			{
@@ -2333,7 +2333,7 @@ public class Bullet
 				}
 				else
 				{
-					GameScr.mm.makeHole(this.x, this.y, (int)this.type);
+					GameScr.mm.makeHole(this.x, this.y, this.type);
 				}
 				if (this.type == 0 || this.type == 7 || this.type == 3 || this.type == 31 || this.type == 32)
 				{

@@ -13,6 +13,10 @@ public class ItemOption
 
 	public bool isCompareOption;
 
+	public ItemOption()
+	{
+	}
+
 	public ItemOption(int optionTemplateId, int param)
 	{
 		this.param = param;
