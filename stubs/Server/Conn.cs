@@ -174,6 +174,9 @@ public class Conn
 
 	public Room room;
 
+	// A room that asked for its password (-28 [1]), joined when -28 [3] brings the right one.
+	public Room pending;
+
 	public int seat = -1;
 
 	public Conn(GameServer sv, TcpClient tc, int id)

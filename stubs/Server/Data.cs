@@ -80,6 +80,22 @@ public class Data
 
 	public List<string> ranks = new List<string>();
 
+	public Dictionary<int, string> areas = new Dictionary<int, string>();
+
+	public List<int[]> rooms = new List<int[]>();
+
+	public List<string> roomNames = new List<string>();
+
+	public short[] botParts = { 0, 7, 8, 9, 10, 57 };
+
+	public string botName = "Bot";
+
+	public int hp = 1000;
+
+	public int turnSeconds = 30;
+
+	public int trainingMap;
+
 	public static Data load(string path)
 	{
 		Data dt = new Data();
@@ -183,6 +199,22 @@ public class Data
 				case "rank":
 					dt.ranks.Add(txt[1]);
 					break;
+				case "area":
+					dt.areas[n[0]] = txt[1];
+					break;
+				case "room":
+					dt.rooms.Add(n);
+					dt.roomNames.Add(txt[1]);
+					break;
+				case "bot":
+					dt.botParts = Array.ConvertAll(n, v => (short)v);
+					dt.botName = txt[1];
+					break;
+				case "battle":
+					dt.hp = n[0];
+					dt.turnSeconds = n[1];
+					dt.trainingMap = n[2];
+					break;
 			}
 		}
 
@@ -278,6 +310,38 @@ public class Data
 		}
 
 		return m;
+	}
+
+	/// <summary>
+	/// The top of the ground at x (the first solid tile from above), or -1 where there is none.
+	/// </summary>
+	public int groundTop(MapData md, int x)
+	{
+		int top = -1;
+		foreach (int[] t in md.tiles)
+		{
+			int[] wh;
+			if (tiles.TryGetValue(t[0], out wh) && x >= t[1] && x < t[1] + wh[0] && (top < 0 || t[2] < top))
+			{
+				top = t[2];
+			}
+		}
+
+		return top;
+	}
+
+	public bool solid(MapData md, int x, int y)
+	{
+		foreach (int[] t in md.tiles)
+		{
+			int[] wh;
+			if (tiles.TryGetValue(t[0], out wh) && x >= t[1] && x < t[1] + wh[0] && y >= t[2] && y < t[2] + wh[1])
+			{
+				return true;
+			}
+		}
+
+		return false;
 	}
 
 	public int level(int exp)
