@@ -979,7 +979,6 @@ public partial class Panel : IActionListener
             vMyGD.removeAllElements();
             vFriendGD.removeAllElements();
         }
-        shopBietDoi = null;
     }
     public void paint(mGraphics g)
     {
