@@ -875,10 +875,6 @@ public partial class Panel : IActionListener
 	public void setTabTopClans()
 	{
 		topClanMember = false;
-		if (topClans == null)
-		{
-			GameService.gI().topClan();
-		}
 		currentListLength = ((topClans != null) ? topClans.Length : 0);
 		setCmy();
 	}
@@ -891,10 +887,6 @@ public partial class Panel : IActionListener
 
 	public void setTabClansStatus()
 	{
-		if (clansStatus == null)
-		{
-			GameService.gI().clanStatus();
-		}
 		currentListLength = ((clansStatus != null) ? clansStatus.Length : 0);
 		setCmy();
 	}
