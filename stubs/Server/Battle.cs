@@ -750,6 +750,13 @@ public static partial class Handler
 				}
 
 				break;
+			case -91:
+				if (me != null && r.playing && r.turn == c.seat && r.shooter < 0)
+				{
+					skill(sv, r, c.seat, m.rb(), m.left() > 0 ? m.rb() : 0);
+				}
+
+				break;
 		}
 	}
 
@@ -1050,6 +1057,55 @@ public static partial class Handler
 		}
 
 		return pts;
+	}
+
+	/// <summary>
+	/// Hero skills (C→S -91 [b action, b index]), answered with the -91 the client's handler reads: 0 Loki takes
+	/// the target's look ([0, b me, b target]); 1, 3, 6 strike the target ([4, b, b hole, b n, n × {s x, s y}],
+	/// then [9] for Thor) and hurt it; 4 the wind slash ([8, b type, b dir, b n, n × b]); 5 the cannon ([12, b super,
+	/// s x, b n, n × b]). The turn then passes.
+	/// </summary>
+	private static void skill(GameServer sv, Room r, int seat, int action, int index)
+	{
+		Seat me = r.seats[seat];
+		Seat t = index >= 0 && index < 8 ? r.seats[index] : null;
+		switch (action)
+		{
+			case 0:
+				if (t != null)
+				{
+					toRoom(r, new Msg(-91).b(0).b(seat).b(index));
+				}
+
+				break;
+			case 1:
+			case 3:
+			case 6:
+				if (t != null && t.alive)
+				{
+					toRoom(r, new Msg(-91).b(4).b(0).b(1).b(1).s(t.x).s(t.y));
+					t.hp = Math.Max(0, t.hp - DAMAGE / 2);
+					t.alive = t.hp > 0;
+					toRoom(r, new Msg(51).b(index).s(t.hp).b(t.hp * 25 / sv.data.hp).b(t.alive ? 0 : 2));
+				}
+
+				if (action != 1)
+				{
+					toRoom(r, new Msg(-91).b(9));
+				}
+
+				break;
+			case 4:
+				toRoom(r, new Msg(-91).b(8).b(0).b(index).b(0));
+				break;
+			case 5:
+				toRoom(r, new Msg(-91).b(12).b(0).s(me.x).b(0));
+				break;
+		}
+
+		r.shooter = seat;
+		int st = r.step;
+		later(sv, 2000, () => afterShot(sv, r, st));
 	}
 
 	private static void afterShot(GameServer sv, Room r, int st)
