@@ -431,14 +431,7 @@ public class PrepareScr : CScreen, IActionListener
 		switch (idAction)
 		{
 		case 1:
-			for (int i = 0; i < 8; i++)
-			{
-				if (PM.p[i] != null && PM.p[i].IDDB != -1 && PM.p[i].IDDB != this.ownerID && !PM.p[i].isReady)
-				{
-					CCanvas.startOKDlg(L.notReady());
-					return;
-				}
-			}
+			// Whether everyone is ready is the server's call: it answers 45 when not.
 			GameService.gI().startGame();
 			break;
 		case 2:

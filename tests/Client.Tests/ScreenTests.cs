@@ -103,20 +103,13 @@ public class ScreenTests
 	}
 
 	[Fact]
-	public void OwnerStartsWhenTheOthersAreReady()
+	public void OwnersCommandStartsTheBattle()
 	{
 		seat(0, ME, "toi", ME);
 		seat(1, OTHER, "ban", ME);
 		CCanvas.prepareScr.center.performAction();
-		Assert.Null(lastSent(20));
-
-		receive(16, w =>
-		{
-			w.writeInt(OTHER);
-			w.writeBool(true);
-		});
-		CCanvas.prepareScr.center.performAction();
 		Assert.NotNull(lastSent(20));
+		Assert.Null(lastSent(16));
 	}
 
 	[Fact]
