@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Threading;
 using UnityEngine;
 
@@ -24,7 +23,7 @@ public class Main : MonoBehaviour
 
 	public static int numberQuit;
 
-	public static sbyte clientType = 4;
+	public static sbyte clientType = (sbyte)mSystem.clientType;
 
 	private mGraphics g = new mGraphics();
 
@@ -34,7 +33,7 @@ public class Main : MonoBehaviour
 		Thread.CurrentThread.Name = Main.mainThreadName;
 		Application.targetFrameRate = Main.FPS;
 		// Game pixels are screen pixels divided by the zoom level: the short side keeps about 320.
-		mGraphics.zoomLevel = Math.Max(1, Math.Min(4, Math.Min(Screen.width, Screen.height) / 320));
+		mGraphics.zoomLevel = System.Math.Max(1, System.Math.Min(4, System.Math.Min(Screen.width, Screen.height) / 320));
 		// SERVER_LIST (the form of linkDefault, e.g. "Local:127.0.0.1:19150:0") replaces the
 		// address list written in the code; ServerListScreen reads it when the splash loads.
 		string list = Environment.GetEnvironmentVariable("SERVER_LIST");
@@ -47,6 +46,10 @@ public class Main : MonoBehaviour
 		MessageHandler.gI().setGameLogicHandler(GameLogicHandler.gI());
 		MyMidlet.instance = new MyMidlet();
 		MotherCanvas.instance = new MotherCanvas();
+		// The screens made during the splash read the own player (InfoPopup's airplane hangs at its
+		// x), so the player table and the own player exist before the first screen.
+		PM.p = new CPlayer[PM.MAX_PLAYER];
+		PM.p[(int)GameScr.myIndex] = new CPlayer();
 		new CCanvas();
 	}
 
@@ -164,9 +167,6 @@ public class Main : MonoBehaviour
 	/// </summary>
 	public void doClearRMS()
 	{
-		foreach (string file in Directory.GetFiles(Application.persistentDataPath))
-		{
-			File.Delete(file);
-		}
+		Rms.delRMS();
 	}
 }

@@ -1837,7 +1837,7 @@ public class MessageHandler : IActionListener, IMessageHandler
                             icdata = null;
                             if (SmallImage.imgNew != null && SmallImage.imgNew[idic] != null)
                             {
-                                SmallImage.imgNew[idic].img = Image.createRGBImage(new int[1] { 8912896 }, 1, 1, processAlpha: true);
+                                SmallImage.imgNew[idic].img = Image.createRGBImage(new int[1] { 8912896 }, 1, 1, true);
                             }
                         }
 
