@@ -384,6 +384,13 @@ public static partial class Handler
 					c.send(new Msg(-41).s(id).arr(Data.png(16, 16, false)));
 					break;
 				}
+			case -112:
+				{
+					// Effect data (EffectData.read): ub nFrames, each 6 x s {x, y, w, h, dx, dy}; then the image.
+					int id = m.rs();
+					c.send(new Msg(-112).s(id).arr(new Msg(0).b(1).s(0).s(0).s(16).s(16).s(0).s(0).data()).arr(Data.png(16, 16, false)));
+					break;
+				}
 			case 126:
 				{
 					int id = m.rs();
