@@ -31,15 +31,30 @@ public class StartTests
 		return output;
 	}
 
+	/// <summary>
+	/// A loopback port where nothing listens, below 32768: the client keeps ports as shorts.
+	/// </summary>
+	public static int FreePort()
+	{
+		for (int port = 20000 + new Random().Next(10000); ; port++)
+		{
+			try
+			{
+				TcpListener l = new TcpListener(IPAddress.Loopback, port);
+				l.Start();
+				l.Stop();
+				return port;
+			}
+			catch (SocketException)
+			{
+			}
+		}
+	}
+
 	[Fact]
 	public void SplashThenConnectionFailed()
 	{
-		// A loopback port where nothing listens: the client's connect during the splash fails.
-		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		string output = RunPlayer("Local:127.0.0.1:" + port + ":0", "wait 3\nscreen\nwait 8\nscreen\nquit\n");
+		string output = RunPlayer("Local:127.0.0.1:" + FreePort() + ":0", "wait 3\nscreen\nwait 8\nscreen\nquit\n");
 		string[] screens = output.Split("screen: ");
 		Assert.Equal(3, screens.Length);
 		Assert.StartsWith("SplashScr", screens[1]);
