@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading.Tasks;
 using Xunit;
 
 public class StartTests
@@ -26,9 +27,14 @@ public class StartTests
 		p.BeginErrorReadLine();
 		p.StandardInput.Write(script);
 		p.StandardInput.Close();
-		string output = p.StandardOutput.ReadToEnd();
-		Assert.True(p.WaitForExit(60000));
-		return output;
+		Task<string> output = p.StandardOutput.ReadToEndAsync();
+		bool exited = p.WaitForExit(60000);
+		if (!exited)
+		{
+			p.Kill(true);
+		}
+		Assert.True(exited, "the Player did not end: " + output.Result);
+		return output.Result;
 	}
 
 	/// <summary>
