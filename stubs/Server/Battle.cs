@@ -58,6 +58,9 @@ public class Room
 
 	public bool made;
 
+	// A duel room: no computer player.
+	public bool noBot;
+
 	public int turn = -1;
 
 	// Counts turns and battles, so a timer set for an earlier one does nothing.
@@ -251,7 +254,7 @@ public static partial class Handler
 			r.owner = c.ch.id;
 		}
 
-		if (!Array.Exists(r.seats, s => s != null && s.c == null))
+		if (!r.noBot && !Array.Exists(r.seats, s => s != null && s.c == null))
 		{
 			int b = freeSeat(r, 1 - i % 2);
 			if (b < 0)
@@ -366,14 +369,6 @@ public static partial class Handler
 		}
 	}
 
-	private static void townMore(GameServer sv, Conn c, Msg m, int sub)
-	{
-		if (sub == 5)
-		{
-			c.send(new Msg(45).utf("Lời mời đã hết hạn."));
-		}
-	}
-
 	private static void other(GameServer sv, Conn c, Msg m)
 	{
 		switch (m.cmd)
@@ -414,6 +409,12 @@ public static partial class Handler
 		Room r = c.room;
 		Seat me = r != null && c.seat >= 0 ? r.seats[c.seat] : null;
 		bool owner = r != null && r.owner == c.ch.id;
+		if (m.cmd == 103 || m.cmd == -33 || m.cmd == -43 || m.cmd == 104 || m.cmd == 72 || m.cmd == -3 || m.cmd == -12 || m.cmd == -48 || m.cmd == -44 || m.cmd == -46 || m.cmd == -65 || m.cmd == -66 || m.cmd == -25 || m.cmd == 119 || m.cmd == -126 || (m.cmd == 26 && (r == null || !r.playing)))
+		{
+			items(sv, c, m);
+			return;
+		}
+
 		switch (m.cmd)
 		{
 			case -28:

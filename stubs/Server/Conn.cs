@@ -2,6 +2,7 @@
 // protocol.md §1 and the client's Session_ME read and write them; Msg is one message body, written and read
 // big-endian like the client's myWriter/myReader.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
 using System.Text;
@@ -176,6 +177,17 @@ public class Conn
 
 	// A room that asked for its password (-28 [1]), joined when -28 [3] brings the right one.
 	public Room pending;
+
+	// Who asked this player to a duel (-98/4) or a trade (-98/9), and the trade going on.
+	public Conn duelFrom;
+
+	public Conn tradeFrom;
+
+	public Trade trade;
+
+	public List<int> mapFilter = new List<int>();
+
+	public List<int> moneyFilter = new List<int>();
 
 	public int seat = -1;
 

@@ -62,6 +62,26 @@ public class Data
 
 	public List<string[]> itemTexts = new List<string[]>();
 
+	// Each item template's options {id, param}, given to new items of it.
+	public List<List<int[]>> itemOpts = new List<List<int[]>>();
+
+	// {kind, tab, template, xu, luong}; kind 0 equipment (103), 1 items (-33), 2 the doctor.
+	public List<int[]> shop = new List<int[]>();
+
+	public Dictionary<string, string> shopTabs = new Dictionary<string, string>();
+
+	public List<int[]> teamShop = new List<int[]>();
+
+	public List<string> teamShopNames = new List<string>();
+
+	public List<int[]> gifts = new List<int[]>();
+
+	public List<string> giftCodes = new List<string>();
+
+	public List<int> chest = new List<int>();
+
+	public List<int[]> newItems = new List<int[]>();
+
 	public List<NpcData> npcs = new List<NpcData>();
 
 	public Dictionary<string, string> npcSay = new Dictionary<string, string>();
@@ -164,8 +184,40 @@ public class Data
 					dt.options.Add(new string[] { f[1], txt[1] });
 					break;
 				case "item":
-					dt.items.Add(n);
-					dt.itemTexts.Add(new string[] { txt[1], txt[2] });
+					{
+						List<int[]> o = new List<int[]>();
+						for (int j = 7; j < f.Length; j++)
+						{
+							string[] t = f[j].Split(',');
+							o.Add(new int[] { int.Parse(t[0]), int.Parse(t[1]) });
+						}
+
+						dt.items.Add(n);
+						dt.itemTexts.Add(new string[] { txt[1], txt[2] });
+						dt.itemOpts.Add(o);
+						break;
+					}
+				case "shop":
+					dt.shop.Add(n);
+					if (txt.Length > 1 && txt[1].Length > 0)
+					{
+						dt.shopTabs[n[0] + " " + n[1]] = txt[1].Replace('/', '\n');
+					}
+
+					break;
+				case "teamshop":
+					dt.teamShop.Add(n);
+					dt.teamShopNames.Add(txt[1]);
+					break;
+				case "gift":
+					dt.gifts.Add(n);
+					dt.giftCodes.Add(txt[1].ToUpper());
+					break;
+				case "chest":
+					dt.chest.AddRange(n);
+					break;
+				case "newitem":
+					dt.newItems.Add(n);
 					break;
 				case "npc":
 					{

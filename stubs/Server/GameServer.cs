@@ -37,6 +37,24 @@ public class Character
 	public int cup;
 
 	public int clanId = -1;
+
+	// The parts chosen when the character was made, shown where no item is worn.
+	public short[] baseParts = new short[6];
+
+	public Item[] body = new Item[6];
+
+	public Item[] bag = new Item[20];
+
+	public List<Item> box = new List<Item>();
+
+	// Places in the bag of the items taken into battle.
+	public List<int> balo = new List<int>();
+
+	public int point = 3;
+
+	public int[] stats = new int[6];
+
+	public List<string> gifts = new List<string>();
 }
 
 public class GameServer
@@ -143,7 +161,8 @@ public class GameServer
 
 	/// <summary>
 	/// A line typed on standard input: a server notice to every connected client (J39).
-	/// notice TEXT (45), alert TEXT (10), big TEXT (-70), link NAME URL (86), hours 0|1 (-89).
+	/// notice TEXT (45), alert TEXT (10), big TEXT (-70), link NAME URL (86), hours 0|1 (-89); chest offers the
+	/// reward chest (119 [0]).
 	/// </summary>
 	public void command(string line)
 	{
@@ -172,10 +191,13 @@ public class GameServer
 			case "hours":
 				m = new Msg(-89).b(arg == "0" ? 0 : 1);
 				break;
+			case "chest":
+				m = new Msg(119).b(0);
+				break;
 			default:
 				if (line.Length > 0)
 				{
-					Console.WriteLine("commands: notice TEXT | alert TEXT | big TEXT | link NAME URL | hours 0|1");
+					Console.WriteLine("commands: notice TEXT | alert TEXT | big TEXT | link NAME URL | hours 0|1 | chest");
 				}
 
 				return;

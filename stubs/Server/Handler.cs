@@ -77,6 +77,12 @@ public static partial class Handler
 					Character ch = new Character { id = sv.nextCharId++, name = name, xu = dt.newXu, luong = dt.newLuong };
 					short head = (short)m.rs(), leg = (short)m.rs(), body = (short)m.rs(), wing = (short)m.rs(), wp = (short)m.rs(), hat = (short)m.rs();
 					ch.parts = new short[] { head, leg, body, hat, wing, wp };
+					ch.baseParts = (short[])ch.parts.Clone();
+					foreach (int[] g in dt.newItems)
+					{
+						give(sv, ch, g[0], g[1]);
+					}
+
 					c.acc.ch = ch;
 					loginOk(sv, c);
 					break;
@@ -242,16 +248,26 @@ public static partial class Handler
 	{
 		Character ch = c.ch;
 		Msg body = new Msg(-34).b(0).b(6);
-		for (int j = 0; j < 6; j++)
+		foreach (Item i in ch.body)
 		{
-			body.s(-1);
+			item(body, i);
 		}
 
 		c.send(body);
 		c.send(new Msg(3).i(ch.id).utf(ch.name).i(ch.xu).i(ch.luong).i(ch.exp).i(ch.cup).s(ch.clanId).i(0).i(0).i(0).b(0).b(0).b(0));
-		c.send(new Msg(-35).b(0).b(0));
-		c.send(new Msg(-42).b(0).b(0));
+		sendItems(c);
 		money(c);
+		// An item about to expire (option 6, days left) asks whether to extend it (-25; its id: bag index, 100 +
+		// body slot).
+		for (int j = 0; j < 26; j++)
+		{
+			Item it = j < 20 ? ch.bag[j] : ch.body[j - 20];
+			int[] exp = it?.opts.Find(o => o[0] == 6);
+			if (exp != null && exp[1] <= 1)
+			{
+				c.send(new Msg(-25).i(j < 20 ? j : 80 + j).utf(sv.data.itemTexts[it.t][0] + " sắp hết hạn. Gia hạn 7 ngày với 5 ngọc?"));
+			}
+		}
 		if (c.dataOk && !c.sent83)
 		{
 			c.sent83 = true;
@@ -379,6 +395,11 @@ public static partial class Handler
 			c.townIndex = -1;
 		}
 
+		if (c.trade != null)
+		{
+			endTrade(sv, c.trade, false);
+		}
+
 		leaveRoom(sv, c);
 		if (c.closed)
 		{
@@ -438,6 +459,7 @@ public static partial class Handler
 					Conn o = zoneOf(sv, c).Find(p => p.townIndex == idx);
 					if (o != null && o != c)
 					{
+						o.duelFrom = c;
 						o.send(new Msg(-98).b(4).b(c.townIndex));
 					}
 
