@@ -22,13 +22,13 @@ public class Image
 	}
 
 	/// <summary>Path without extension under Resources, e.g. "res/x2/gui/lg". Missing art gives a
-	/// blank placeholder one game pixel square.</summary>
+	/// blank placeholder 16 game pixels square.</summary>
 	public static Image createImage(string filename)
 	{
 		Texture2D texture = Resources.Load(filename) as Texture2D;
 		if (texture == null)
 		{
-			return Image.createImage(mGraphics.zoomLevel, mGraphics.zoomLevel);
+			return Image.createImage(16 * mGraphics.zoomLevel, 16 * mGraphics.zoomLevel);
 		}
 		return new Image(texture);
 	}

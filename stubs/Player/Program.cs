@@ -26,6 +26,11 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Console.OutputEncoding = new UTF8Encoding(false);
+		// Runs here talk to this machine: the server stand-in's default address unless SERVER_LIST says otherwise.
+		if (Environment.GetEnvironmentVariable("SERVER_LIST") == null)
+		{
+			Environment.SetEnvironmentVariable("SERVER_LIST", "Local:127.0.0.1:19150:0");
+		}
 		for (int i = 0; i + 1 < args.Length; i++)
 		{
 			if (args[i] == "--size")
