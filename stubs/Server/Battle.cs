@@ -415,6 +415,12 @@ public static partial class Handler
 			return;
 		}
 
+		if (m.cmd == 29 || m.cmd == 36 || m.cmd == 32 || m.cmd == 33 || m.cmd == 5 || m.cmd == 123 || m.cmd == -57 || m.cmd == 88 || m.cmd == -23 || (m.cmd <= -103 && m.cmd >= -119 && m.cmd != -112 && m.cmd != -107 && m.cmd != -114))
+		{
+			social(sv, c, m);
+			return;
+		}
+
 		switch (m.cmd)
 		{
 			case -28:

@@ -185,6 +185,9 @@ public class Conn
 
 	public Trade trade;
 
+	// The clan that invited this player (-111).
+	public int clanInvite = -1;
+
 	public List<int> mapFilter = new List<int>();
 
 	public List<int> moneyFilter = new List<int>();

@@ -82,6 +82,16 @@ public class Data
 
 	public List<int[]> newItems = new List<int[]>();
 
+	public List<int[]> achvs = new List<int[]>();
+
+	public List<string[]> achvTexts = new List<string[]>();
+
+	public List<int[]> missions = new List<int[]>();
+
+	public List<string[]> missionTexts = new List<string[]>();
+
+	public List<int[]> clanIcons = new List<int[]>();
+
 	public List<NpcData> npcs = new List<NpcData>();
 
 	public Dictionary<string, string> npcSay = new Dictionary<string, string>();
@@ -218,6 +228,17 @@ public class Data
 					break;
 				case "newitem":
 					dt.newItems.Add(n);
+					break;
+				case "achv":
+					dt.achvs.Add(n);
+					dt.achvTexts.Add(new string[] { txt[1], txt[2] });
+					break;
+				case "mission":
+					dt.missions.Add(n);
+					dt.missionTexts.Add(new string[] { txt[1], txt[2] });
+					break;
+				case "clanicon":
+					dt.clanIcons.Add(n);
 					break;
 				case "npc":
 					{

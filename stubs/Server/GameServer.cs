@@ -55,6 +55,12 @@ public class Character
 	public int[] stats = new int[6];
 
 	public List<string> gifts = new List<string>();
+
+	public List<int> friends = new List<int>();
+
+	public List<int> achvDone = new List<int>();
+
+	public List<int> missionDone = new List<int>();
 }
 
 public class GameServer
@@ -70,6 +76,8 @@ public class GameServer
 	public List<Account> accounts = new List<Account>();
 
 	public List<Room> rooms = new List<Room>();
+
+	public List<Clan> clans = new List<Clan>();
 
 	public int nextCharId = 1000;
 
