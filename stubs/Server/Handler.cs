@@ -78,6 +78,9 @@ public static partial class Handler
 					short head = (short)m.rs(), leg = (short)m.rs(), body = (short)m.rs(), wing = (short)m.rs(), wp = (short)m.rs(), hat = (short)m.rs();
 					ch.parts = new short[] { head, leg, body, hat, wing, wp };
 					ch.baseParts = (short[])ch.parts.Clone();
+					// The client needs a weapon worn at all times: the gun whose part was chosen, else the first gun.
+					int gun = dt.items.FindIndex(v => v[0] == 5 && v[5] == wp);
+					ch.body[5] = new Item { t = gun >= 0 ? gun : Math.Max(0, dt.items.FindIndex(v => v[0] == 5)) };
 					foreach (int[] g in dt.newItems)
 					{
 						give(sv, ch, g[0], g[1]);

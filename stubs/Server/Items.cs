@@ -355,6 +355,12 @@ public static partial class Handler
 					return;
 				}
 
+				if (j == 5)
+				{
+					c.send(new Msg(45).utf("Không thể tháo súng, hãy trang bị súng khác."));
+					return;
+				}
+
 				it = ch.body[j];
 				if (type == 3)
 				{
