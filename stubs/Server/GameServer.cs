@@ -17,6 +17,9 @@ public class Account
 	public bool guest;
 
 	public Character ch;
+
+	// The personal information form (43), as sent.
+	public string[] info;
 }
 
 public class Character
@@ -170,7 +173,7 @@ public class GameServer
 	/// <summary>
 	/// A line typed on standard input: a server notice to every connected client (J39).
 	/// notice TEXT (45), alert TEXT (10), big TEXT (-70), link NAME URL (86), hours 0|1 (-89); chest offers the
-	/// reward chest (119 [0]).
+	/// reward chest (119 [0]); form TYPE asks for the personal information form (43).
 	/// </summary>
 	public void command(string line)
 	{
@@ -202,10 +205,13 @@ public class GameServer
 			case "chest":
 				m = new Msg(119).b(0);
 				break;
+			case "form":
+				m = new Msg(43).b(arg.Length > 0 ? int.Parse(arg) : 0);
+				break;
 			default:
 				if (line.Length > 0)
 				{
-					Console.WriteLine("commands: notice TEXT | alert TEXT | big TEXT | link NAME URL | hours 0|1 | chest");
+					Console.WriteLine("commands: notice TEXT | alert TEXT | big TEXT | link NAME URL | hours 0|1 | chest | form TYPE");
 				}
 
 				return;

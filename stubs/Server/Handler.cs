@@ -162,6 +162,25 @@ public static partial class Handler
 				c.sent83 = false;
 				c.send(new Msg(2));
 				break;
+			case 43:
+				{
+					// The personal information form (charInfo: day, month, year, address, id number, its date and
+					// place, phone, name); a 2-byte body is buyAvatar, which the stand-in has no shop for.
+					if (c.acc == null || m.left() <= 2)
+					{
+						break;
+					}
+
+					string[] f = new string[9];
+					for (int j = 0; j < 9; j++)
+					{
+						f[j] = m.rutf().Trim();
+					}
+
+					c.acc.info = f;
+					c.send(new Msg(45).utf(Array.Exists(f, v => v.Length == 0) ? "Hãy điền đủ thông tin." : "Đã lưu thông tin cá nhân."));
+					break;
+				}
 			case -14:
 				{
 					int type = m.rb();
