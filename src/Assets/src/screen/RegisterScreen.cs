@@ -26,7 +26,7 @@ namespace Assets.src.screen
 			{
 				this.tf[i] = new TField();
 				this.tf[i].width = 160;
-				this.tf[i].height = CScreen.ITEM_HEIGHT + 2;
+				this.tf[i].height = 20;
 				this.tf[i].name = RegisterScreen.names[i];
 				this.tf[i].strInfo = RegisterScreen.names[i];
 				// Day, month, year and phone are numbers.
@@ -57,14 +57,14 @@ namespace Assets.src.screen
 				this.right = this.tf[this.focus].cmdClear;
 			}
 			// Scrolls so the focused field stays above the command bar.
-			int y = 40 + this.focus * (CScreen.ITEM_HEIGHT + 14);
+			int y = 30 + this.focus * 26;
 			if (y - this.cmy > CCanvas.h - CScreen.cmdH - 40)
 			{
 				this.cmy = y - (CCanvas.h - CScreen.cmdH - 40);
 			}
-			if (y - this.cmy < 40)
+			if (y - this.cmy < 30)
 			{
-				this.cmy = y - 40;
+				this.cmy = y - 30;
 			}
 		}
 
@@ -73,7 +73,7 @@ namespace Assets.src.screen
 			for (int i = 0; i < this.tf.Length; i++)
 			{
 				this.tf[i].x = CCanvas.hw - 80;
-				this.tf[i].y = 40 + i * (CScreen.ITEM_HEIGHT + 14) - this.cmy;
+				this.tf[i].y = 30 + i * 26 - this.cmy;
 				this.tf[i].update();
 			}
 		}
@@ -113,7 +113,7 @@ namespace Assets.src.screen
 			mFont.tahoma_7b_white.drawString(g, L.information(), CCanvas.hw, 10, mFont.CENTER);
 			for (int i = 0; i < this.tf.Length; i++)
 			{
-				mFont.tahoma_7_white.drawString(g, RegisterScreen.names[i], this.tf[i].x, this.tf[i].y - 12, mFont.LEFT);
+				mFont.tahoma_7_white.drawString(g, RegisterScreen.names[i], this.tf[i].x - 5, this.tf[i].y + 5, mFont.RIGHT);
 				this.tf[i].paint(g);
 			}
 			base.paint(g);
