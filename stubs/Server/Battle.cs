@@ -72,6 +72,9 @@ public class Room
 
 	public int shooter = -1;
 
+	// Time bombs lying on the map: {id, x, y, turns left, owner seat}.
+	public List<int[]> bombs = new List<int[]>();
+
 	public List<Seat> humans()
 	{
 		List<Seat> l = new List<Seat>();
@@ -115,7 +118,12 @@ public static partial class Handler
 
 	private const int DAMAGE = 300;
 
+	// The bullet type of the time bomb (109).
+	private const int TIME_BOMB = 19;
+
 	private static int botIds = 1;
+
+	private static int bombIds;
 
 	public static void initRooms(GameServer sv)
 	{
@@ -807,6 +815,7 @@ public static partial class Handler
 		r.step++;
 		r.turn = -1;
 		r.shooter = -1;
+		r.bombs.Clear();
 		int n = r.count(), k = 0;
 		Msg m = new Msg(20).b(md.id).b(dt.turnSeconds);
 		for (int i = 0; i < 8; i++)
@@ -891,6 +900,26 @@ public static partial class Handler
 	private static void nextTurn(GameServer sv, Room r)
 	{
 		if (!r.playing || checkEnd(sv, r))
+		{
+			return;
+		}
+
+		for (int k = r.bombs.Count - 1; k >= 0; k--)
+		{
+			int[] bomb = r.bombs[k];
+			if (--bomb[3] > 0)
+			{
+				toRoom(r, new Msg(109).b(4).b(bomb[0]).b(bomb[3]));
+				continue;
+			}
+
+			toRoom(r, new Msg(109).b(1).b(bomb[0]).b(0));
+			blast(sv, r, bomb[4], bomb[1], bomb[2], true, 1);
+			toRoom(r, new Msg(109).b(3).b(bomb[0]));
+			r.bombs.RemoveAt(k);
+		}
+
+		if (checkEnd(sv, r))
 		{
 			return;
 		}
@@ -991,6 +1020,31 @@ public static partial class Handler
 		toRoom(r, o.b(0));
 		int[] hit = pts[pts.Count - 1];
 		bool inside = hit[0] >= 0 && hit[0] < md.width && hit[1] < md.height;
+		r.shooter = seat;
+		if (bt == TIME_BOMB && inside)
+		{
+			// The time bomb lies where it fell (109 [0]) and goes off after two turns.
+			int[] bomb = { bombIds++ % 100 + 1, hit[0], hit[1], 2, seat };
+			r.bombs.Add(bomb);
+			toRoom(r, new Msg(109).b(0).b(bomb[0]).i(bomb[1]).i(bomb[2]).b(bomb[3]));
+			int st0 = r.step;
+			later(sv, pts.Count * 50 + 3000, () => afterShot(sv, r, st0));
+			return;
+		}
+
+		blast(sv, r, seat, hit[0], hit[1], inside, shots);
+		int st = r.step;
+		later(sv, pts.Count * 50 + 3000, () => afterShot(sv, r, st));
+	}
+
+	/// <summary>
+	/// Damage around (x, y): 51 to each player near it, 97 exp and 52 xu to the shooter.
+	/// </summary>
+	private static void blast(GameServer sv, Room r, int seat, int x, int y, bool inside, int shots)
+	{
+		Data dt = sv.data;
+		Seat me = r.seats[seat];
+		int[] hit = { x, y };
 		int dealt = 0, xu = 0;
 		for (int i = 0; i < 8; i++)
 		{
@@ -1018,21 +1072,17 @@ public static partial class Handler
 			toRoom(r, new Msg(51).b(i).s(s.hp).b(s.hp * 25 / dt.hp).b(s.alive ? 0 : 2));
 		}
 
-		if (dealt > 0 && me.c != null)
+		if (dealt > 0 && me != null && me.c != null)
 		{
 			me.ch.exp += dealt / 10;
 			me.c.send(new Msg(97).s(dealt / 10).i(me.ch.exp).b(0));
 		}
 
-		if (xu > 0)
+		if (xu > 0 && me != null)
 		{
 			me.ch.xu += xu;
 			toRoom(r, new Msg(52).i(me.ch.id).i(xu).i(me.ch.xu));
 		}
-
-		r.shooter = seat;
-		int st = r.step;
-		later(sv, pts.Count * 50 + 3000, () => afterShot(sv, r, st));
 	}
 
 	/// <summary>
