@@ -1,6 +1,7 @@
 // Stand-in for the Unity player (the host's part): creates the start class Main, calls Start, then runs
 // Update and OnGUI frames at the game's rate, and feeds them input read from standard input, one command a line:
-//   key NAME     a Unity KeyCode name (e.g. Return, UpArrow, F1, A): key down, then key up on the next frame
+//   key NAME [S] a Unity KeyCode name (e.g. Return, UpArrow, F1, A): key down, then key up on the next frame,
+//                or after S seconds held
 //   type TEXT    one character event per character
 //   tap X Y      pointer down, then up on the next frame, at X,Y (screen pixels, y down)
 //   wait SECONDS run frames for that long
@@ -91,9 +92,15 @@ public static class Program
 		switch (w[0])
 		{
 		case "key":
-			if (Enum.TryParse(arg.Trim(), true, out KeyCode k))
+			string[] ks = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (ks.Length > 0 && Enum.TryParse(ks[0], true, out KeyCode k))
 			{
 				events.Enqueue(new Event { type = EventType.KeyDown, keyCode = k });
+				int held = (ks.Length > 1) ? (int)(double.Parse(ks[1], System.Globalization.CultureInfo.InvariantCulture) * global::Main.FPS) : 0;
+				for (int i = 0; i < held; i++)
+				{
+					events.Enqueue(null);
+				}
 				events.Enqueue(new Event { type = EventType.KeyUp, keyCode = k });
 			}
 			else
@@ -139,9 +146,10 @@ public static class Program
 		Time.time += Time.deltaTime;
 		Time.realtimeSinceStartup = Time.time;
 		Run(main.Update);
-		if (events.Count > 0)
+		Event e = (events.Count > 0) ? events.Dequeue() : null;
+		if (e != null)
 		{
-			Event.current = events.Dequeue();
+			Event.current = e;
 			Run(main.OnGUI);
 		}
 		GUI.drawnTexts.Clear();

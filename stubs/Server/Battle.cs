@@ -149,7 +149,7 @@ public static partial class Handler
 				}
 				catch (Exception e)
 				{
-					Console.WriteLine("ERR timer " + e.Message);
+					sv.log.WriteLine("ERR timer " + e.Message);
 				}
 			}
 		});

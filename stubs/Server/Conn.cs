@@ -248,7 +248,7 @@ public class Conn
 				read1();
 			}
 
-			Console.WriteLine("IN  " + cmd + " len=" + n + " #" + id);
+			sv.log.WriteLine("IN  " + cmd + " len=" + n + " #" + id);
 			if (cmd != -27)
 			{
 				return;
@@ -281,7 +281,7 @@ public class Conn
 				}
 
 				Msg msg = new Msg(c, body);
-				Console.WriteLine("IN  " + msg.name(body) + " len=" + len + " #" + id);
+				sv.log.WriteLine("IN  " + msg.name(body) + " len=" + len + " #" + id);
 				lock (sv.lk)
 				{
 					try
@@ -290,7 +290,7 @@ public class Conn
 					}
 					catch (Exception e)
 					{
-						Console.WriteLine("ERR " + c + " #" + id + " " + e.Message);
+						sv.log.WriteLine("ERR " + c + " #" + id + " " + e.Message);
 					}
 				}
 			}
@@ -347,7 +347,7 @@ public class Conn
 			}
 		}
 
-		Console.WriteLine("OUT " + m.name(body) + " len=" + body.Length + " #" + id);
+		sv.log.WriteLine("OUT " + m.name(body) + " len=" + body.Length + " #" + id);
 	}
 
 	private byte x1(byte v)

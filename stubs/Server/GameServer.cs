@@ -70,6 +70,9 @@ public class GameServer
 {
 	public object lk = new object();
 
+	// One line per message in and out; tests give each server its own writer.
+	public TextWriter log = Console.Out;
+
 	public Data data;
 
 	public string dataFile = Path.Combine(AppContext.BaseDirectory, "data.txt");
