@@ -241,6 +241,13 @@ public class PrepareScr : CScreen, IActionListener
 
 	public void getPlayerIcon(short id, Image img)
 	{
+		for (int i = 0; i < this.clanIcons.size(); i++)
+		{
+			if (((ImageIcon)this.clanIcons.elementAt(i)).id == id)
+			{
+				return;
+			}
+		}
 		this.clanIcons.addElement(new ImageIcon(id, img));
 	}
 
