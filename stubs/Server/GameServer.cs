@@ -176,7 +176,7 @@ public class GameServer
 	/// <summary>
 	/// A line typed on standard input: a server notice to every connected client (J39).
 	/// notice TEXT (45), alert TEXT (10), big TEXT (-70), link NAME URL (86), hours 0|1 (-89); chest offers the
-	/// reward chest (119 [0]); form TYPE asks for the personal information form (43).
+	/// reward chest (119 [0]); form TYPE asks for the personal information form (43); payment offers the card top-up (-62).
 	/// </summary>
 	public void command(string line)
 	{
@@ -211,10 +211,13 @@ public class GameServer
 			case "form":
 				m = new Msg(43).b(arg.Length > 0 ? int.Parse(arg) : 0);
 				break;
+			case "payment":
+				m = Handler.paymentMsg();
+				break;
 			default:
 				if (line.Length > 0)
 				{
-					Console.WriteLine("commands: notice TEXT | alert TEXT | big TEXT | link NAME URL | hours 0|1 | chest | form TYPE");
+					Console.WriteLine("commands: notice TEXT | alert TEXT | big TEXT | link NAME URL | hours 0|1 | chest | form TYPE | payment");
 				}
 
 				return;

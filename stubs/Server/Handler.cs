@@ -204,6 +204,13 @@ public static partial class Handler
 			case -98:
 				town(sv, c, m);
 				break;
+			case -62:
+				if (c.ch != null)
+				{
+					payment(c, m);
+				}
+
+				break;
 			case -127:
 				c.send(new Msg(-127).b(0));
 				break;
@@ -279,6 +286,12 @@ public static partial class Handler
 		c.send(new Msg(3).i(ch.id).utf(ch.name).i(ch.xu).i(ch.luong).i(ch.exp).i(ch.cup).s(ch.clanId).i(0).i(0).i(0).b(0).b(0).b(0));
 		sendItems(c);
 		money(c);
+		// Top-up by card is offered from level 2 (the client's tip: "Level 2 đến Đội trưởng để nạp tiền").
+		if (sv.data.level(ch.exp) >= 1)
+		{
+			c.send(paymentMsg());
+		}
+
 		// An item about to expire (option 6, days left) asks whether to extend it (-25; its id: bag index, 100 +
 		// body slot).
 		for (int j = 0; j < 26; j++)

@@ -170,6 +170,28 @@ public static partial class Handler
 		c.send(new Msg(45).utf(text));
 	}
 
+	/// <summary>
+	/// -62 PAYMENT: utf guide2, utf title2 (gems), utf guide1, utf title1 (gold); it opens "Nạp vàng"/"Nạp ngọc" at
+	/// the NPC "Đội trưởng".
+	/// </summary>
+	public static Msg paymentMsg()
+	{
+		string guide = "Mua thẻ cào điện thoại.\nChọn Nạp thẻ, nhập số seri và mã thẻ.\nMỗi thẻ chỉ nạp được một lần.";
+		return new Msg(-62).utf(guide).utf("Nạp ngọc bằng thẻ cào").utf(guide).utf("Nạp vàng bằng thẻ cào");
+	}
+
+	/// <summary>
+	/// -62 doPayment (utf serial, utf code, b type 0 gold / 1 gems): the stand-in is no billing service, so every
+	/// card is refused and the money stays as it was.
+	/// </summary>
+	private static void payment(Conn c, Msg m)
+	{
+		m.rutf();
+		m.rutf();
+		int type = m.rb();
+		c.send(new Msg(45).utf("Thẻ không hợp lệ hoặc đã được sử dụng. Nạp " + (type == 1 ? "ngọc" : "vàng") + " không thành công."));
+	}
+
 	private static bool pay(Conn c, int xu, int luong, int moneyType)
 	{
 		Character ch = c.ch;
