@@ -2523,6 +2523,11 @@ public class MessageHandler : IActionListener, IMessageHandler
                     }
                 case 83:
                     MenuScr.gI().show();
+                    if (CCanvas.gameScr == null)
+                    {
+                        CCanvas.gameScr = new GameScr();
+                    }
+
                     CCanvas.gameScr.clearObject();
                     mSystem.mNotify();
                     break;
