@@ -34,7 +34,8 @@ public class Session_ME : Session_Cmd, ISession
         /// </summary>
         public void run()
         {
-            while (connected)
+            TcpClient mine = sc;
+            while (connected && sc == mine)
             {
                 try
                 {
@@ -86,9 +87,12 @@ public class Session_ME : Session_Cmd, ISession
         /// </summary>
         public void run()
         {
+            // The socket this collector reads: once it is closed and another connected (a server
+            // change), this one must not report or tear down the new link.
+            TcpClient mine = sc;
             try
             {
-                while (connected)
+                while (connected && sc == mine)
                 {
                     Message message = readMessage();
                     if (message == null)
@@ -136,7 +140,7 @@ public class Session_ME : Session_Cmd, ISession
                 Debug.Log(e.Message);
             }
 
-            if (!connected)
+            if (!connected || sc != mine)
             {
                 return;
             }
