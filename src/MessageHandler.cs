@@ -961,7 +961,9 @@ public class MessageHandler : IActionListener, IMessageHandler
                             case 0:
                                 {
                                     GameScr.vBig = msg.reader().readByte();
-                                    if (CCanvas.loadImage("/Big0.png") != null)
+                                    // A data pack shipped in the build needs no download. Asked of Resources: CCanvas.loadImage
+                                    // gives missing art a blank placeholder, never null.
+                                    if (Resources.Load(CCanvas.cutPng(Main.res + "/x" + mGraphics.zoomLevel + "/Big0.png")) != null)
                                     {
                                         Rms.saveRMSInt("vcBig", GameScr.vBig);
                                     }
