@@ -211,10 +211,10 @@ public static partial class Handler
 			case 29:
 				{
 					int a = m.rb();
+					// Adding is answered with the list too: only a 29 reply ends the client's wait.
 					if (a == 1)
 					{
 						addFriend(sv, c, m.ri());
-						break;
 					}
 
 					if (a == 2)
