@@ -371,8 +371,8 @@ public static partial class Handler
 	}
 
 	/// <summary>
-	/// Into the town (or a zone of it): my own record first (it builds the town map on the client), then the
-	/// others there, the NPCs, and my record to the others.
+	/// Into the town (or a zone of it): the NPCs first (my own record then targets the nearest), my own record
+	/// (it builds the town map on the client), then the others there, and my record to the others.
 	/// </summary>
 	private static void enter(GameServer sv, Conn c)
 	{
@@ -392,6 +392,14 @@ public static partial class Handler
 			c.y = dt.spawnY;
 		}
 
+		Msg n = new Msg(-98).b(10).b(dt.npcs.Count);
+		foreach (NpcData p in dt.npcs)
+		{
+			// The fields as the client's Npc constructor takes them: x, y, template, avatar, head, body, leg.
+			n.b(0).s(p.v[1]).s(p.v[2]).b(p.v[0]).s(p.v[3]).s(p.v[4]).s(p.v[5]).s(p.v[6]);
+		}
+
+		c.send(n);
 		c.send(joinRec(new Msg(-98).b(0), c));
 		foreach (Conn o in zoneOf(sv, c))
 		{
@@ -401,15 +409,6 @@ public static partial class Handler
 				o.send(joinRec(new Msg(-98).b(0), c));
 			}
 		}
-
-		Msg n = new Msg(-98).b(10).b(dt.npcs.Count);
-		foreach (NpcData p in dt.npcs)
-		{
-			// The fields as the client's Npc constructor takes them: x, y, template, avatar, head, body, leg.
-			n.b(0).s(p.v[1]).s(p.v[2]).b(p.v[0]).s(p.v[3]).s(p.v[4]).s(p.v[5]).s(p.v[6]);
-		}
-
-		c.send(n);
 	}
 
 	/// <summary>
