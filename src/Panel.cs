@@ -1106,6 +1106,7 @@ public partial class Panel : IActionListener
 					CCanvas.clearKeyHold();
 					CCanvas.clearKeyPressed();
 					CCanvas.clearAllPointerEvent();
+					pointerIsDowning = false;
 					return;
 				}
 				num = num + dxCommand + 42;

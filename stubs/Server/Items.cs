@@ -42,6 +42,8 @@ public static partial class Handler
 {
 	private const int BALO = 8;
 
+	private const int BOX = 20;
+
 	private static Msg item(Msg m, Item i)
 	{
 		if (i == null)
@@ -64,11 +66,14 @@ public static partial class Handler
 	public static void sendItems(Conn c)
 	{
 		Character ch = c.ch;
-		Msg m = new Msg(-34).b(0).b(6);
+		// The client lists seven body rows; the seventh place is always empty here.
+		Msg m = new Msg(-34).b(0).b(7);
 		foreach (Item i in ch.body)
 		{
 			item(m, i);
 		}
+
+		m.s(-1);
 
 		c.send(m);
 		m = new Msg(-35).b(0).b(ch.bag.Length);
@@ -79,17 +84,25 @@ public static partial class Handler
 
 		c.send(m);
 		ch.balo.RemoveAll(j => ch.bag[j] == null);
-		m = new Msg(-42).b(0).b(ch.balo.Count);
-		foreach (int j in ch.balo)
+		// Balo and box go out at their full size, empty places as -1: an open panel keeps its row count.
+		m = new Msg(-42).b(0).b(BALO);
+		for (int j = 0; j < BALO; j++)
 		{
-			item(m, ch.bag[j]).b(j);
+			if (j < ch.balo.Count)
+			{
+				item(m, ch.bag[ch.balo[j]]).b(ch.balo[j]);
+			}
+			else
+			{
+				m.s(-1);
+			}
 		}
 
 		c.send(m);
-		m = new Msg(-36).b(0).b(ch.box.Count);
-		foreach (Item i in ch.box)
+		m = new Msg(-36).b(0).b(BOX);
+		for (int j = 0; j < BOX; j++)
 		{
-			item(m, i);
+			item(m, j < ch.box.Count ? ch.box[j] : null);
 		}
 
 		c.send(m);
@@ -338,6 +351,12 @@ public static partial class Handler
 				it = ch.bag[j];
 				if (type == 1)
 				{
+					if (ch.box.Count >= BOX)
+					{
+						c.send(new Msg(45).utf("Rương đồ đã đầy."));
+						return;
+					}
+
 					ch.bag[j] = null;
 					ch.box.Add(it);
 				}
@@ -386,6 +405,12 @@ public static partial class Handler
 				it = ch.body[j];
 				if (type == 3)
 				{
+					if (ch.box.Count >= BOX)
+					{
+						c.send(new Msg(45).utf("Rương đồ đã đầy."));
+						return;
+					}
+
 					ch.box.Add(it);
 				}
 				else
