@@ -545,7 +545,7 @@ public class CCanvas:IActionListener
 
 	public static void loadScreen()
 	{
-		CCanvas.infoPopup = new InfoPopup();
+		CCanvas.infoPopup = InfoPopup.gI();
 		CCanvas.prepareScr = new PrepareScr();
 		CCanvas.inputDlg = new InputDlg();
 		CCanvas.serverScreen = new ServerListScreen();

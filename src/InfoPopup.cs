@@ -167,7 +167,7 @@ public class InfoPopup : Popup
 
 	private int nMid;
 
-	private Airplane ap = new Airplane(1, 0);
+	private Airplane ap = new Airplane((sbyte)1, (sbyte)0);
 
 	private int v;
 }
