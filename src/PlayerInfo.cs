@@ -32,7 +32,7 @@ public class PlayerInfo
 	public MyVector itemME;
 	public bool isBoss = false;
 	/// <summary>
-	/// Only the outer arrays are allocated here; each inner entry stays null until assigned.
+	/// Per gun, the five part ids worn with it (the invite list and ranking pages fill the row of the player's gun).
 	/// </summary>
 	public short[][] equipID = new short[10][];
 	public short[][] equipVipID = new short[10][];
@@ -57,6 +57,14 @@ public class PlayerInfo
 
 	public string clanContribute1;
 	public string clanContribute2;
+
+	public PlayerInfo()
+	{
+		for (int i = 0; i < equipID.Length; i++)
+		{
+			equipID[i] = new short[5];
+		}
+	}
 
 	public void getAttribute()
 	{
