@@ -3441,6 +3441,7 @@ public class MessageHandler : IActionListener, IMessageHandler
                             mis.addElement(info);
                         }
 
+                        CCanvas.panel.vMission = mis;
                         CCanvas.panel.setTypeMission();
                         CCanvas.panel.show();
                         break;

@@ -641,8 +641,32 @@ public partial class Panel : IActionListener
 
 	private void paintMission(mGraphics g)
 	{
-		// The mission reply is not kept, so the list is always empty.
-		mFont.tahoma_7_grey.drawString(g, "Chưa có nhiệm vụ", this.xScroll + this.wScroll / 2, this.yScroll + this.hScroll / 2, 2);
+		if (this.vMission.size() == 0)
+		{
+			mFont.tahoma_7_grey.drawString(g, "Chưa có nhiệm vụ", this.xScroll + this.wScroll / 2, this.yScroll + this.hScroll / 2, 2);
+			return;
+		}
+		g.setClip(this.xScroll, this.yScroll, this.wScroll, this.hScroll);
+		g.translate(0, -this.cmy);
+		for (int i = 0; i < this.currentListLength; i++)
+		{
+			Mission mission = (Mission)this.vMission.elementAt(i);
+			int num = this.yScroll + i * this.ITEM_HEIGHT + ((i > this.selected) ? this.deltaH : 0);
+			g.setColor((i != this.selected) ? 11657202 : 24725);
+			g.fillRect(2 + this.X, num, Panel.WIDTH_PANEL, (i != this.selected) ? (this.ITEM_HEIGHT - 1) : this.ch, true);
+			((i == this.selected) ? mFont.tahoma_7b_yellow : mFont.tahoma_7b_green2).drawString(g, mission.name, this.xScroll + 5, num + 1, 0);
+			mFont.tahoma_7_grey.drawString(g, mission.isComplete ? L.received() : (mission.have + "/" + mission.require), this.xScroll + 5, num + 12, 0);
+			mFont.tahoma_7_grey.drawString(g, mission.reward, this.xScroll + this.wScroll - 5, num + 12, 1);
+			if (i == this.selected)
+			{
+				this.paintDetail2(g, 2 + this.X, num + this.ITEM_HEIGHT - 1);
+				g.translate(-g.getTranslateX(), -g.getTranslateY());
+				g.translate(-this.cmx, 0);
+				g.translate(this.X, this.Y);
+				g.setClip(this.xScroll, this.yScroll, this.wScroll, this.hScroll);
+				g.translate(0, -this.cmy);
+			}
+		}
 	}
 
 	private void paintInventory(mGraphics g)

@@ -57,6 +57,11 @@ public partial class Panel : IActionListener
 		if (selected != -1)
 		{
 			command = new MyVector("cmd do fire mission");
+			Mission mission = (Mission)vMission.elementAt(selected);
+			if (!mission.isComplete && mission.have >= mission.require)
+			{
+				command.addElement(new Command(L.receiveGem(), this, 1077, mission));
+			}
 			command.addElement(new Command(L.close(), this, 8000, null));
 			initPopupDetail(string.Empty, null);
 		}

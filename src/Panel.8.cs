@@ -150,6 +150,10 @@ public partial class Panel : IActionListener
 			}
 			CCanvas.endDlg();
 			break;
+		case 1077:
+			GameService.gI().mission(1, (sbyte)((Mission)p).id);
+			closeDetail();
+			break;
 		case 1084:
 			CCanvas.doNapThe((sbyte)((selected != 1) ? 0 : 1));
 			break;
@@ -653,7 +657,7 @@ public partial class Panel : IActionListener
 	{
 		type = TYPE_MISSION;
 		setType(0);
-		currentListLength = 0;
+		currentListLength = vMission.size();
 		setCmy();
 	}
 

@@ -453,6 +453,8 @@ public partial class Panel : IActionListener
 
 	public MyVector vFriend;
 
+	public MyVector vMission = new MyVector("vMission");
+
 	public MyVector roomList;
 
 	public MyVector vAchievement;

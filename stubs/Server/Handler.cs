@@ -569,6 +569,13 @@ public static partial class Handler
 						opt = m.rb();
 					}
 
+					// Đại úy's "Nhiệm vụ hôm nay" lists the missions (J37).
+					if (npc == 3 && opt == 0)
+					{
+						missions(sv, c);
+						break;
+					}
+
 					string text;
 					if (!dt.npcSay.TryGetValue(npc + " " + opt, out text))
 					{

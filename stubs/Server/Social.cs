@@ -331,11 +331,12 @@ public static partial class Handler
 						}
 					}
 
+					// The received byte as the client reads it: 0 not finished (its button inert), 1 to claim, 2 claimed.
 					Msg r = new Msg(88).b(0).b(dt.achvs.Count);
 					for (int k = 0; k < dt.achvs.Count; k++)
 					{
 						int[] v = dt.achvs[k];
-						r.b(v[0]).utf(dt.achvTexts[k][0]).utf(dt.achvTexts[k][1]).b(ch.achvDone.Contains(v[0]) ? 1 : 0).i(progress(ch, v[1])).i(Math.Max(1, v[2])).i(v[3]).b(v[4]);
+						r.b(v[0]).utf(dt.achvTexts[k][0]).utf(dt.achvTexts[k][1]).b(ch.achvDone.Contains(v[0]) ? 2 : progress(ch, v[1]) >= v[2] ? 1 : 0).i(progress(ch, v[1])).i(Math.Max(1, v[2])).i(v[3]).b(v[4]);
 					}
 
 					c.send(r);
@@ -343,32 +344,28 @@ public static partial class Handler
 				}
 			case -23:
 				{
+					// The list goes first: the client's -23 handler closes any open dialog, the message would go with it.
+					string text = null;
 					if (m.rb() == 1)
 					{
 						int id = m.rb();
 						int k = dt.missions.FindIndex(x => x[0] == id);
-						if (k < 0 || ch.missionDone.Contains(id) || progress(ch, dt.missions[k][2]) < dt.missions[k][3])
-						{
-							c.send(new Msg(45).utf("Nhiệm vụ chưa hoàn thành."));
-						}
-						else
+						text = "Nhiệm vụ chưa hoàn thành.";
+						if (k >= 0 && !ch.missionDone.Contains(id) && progress(ch, dt.missions[k][2]) >= dt.missions[k][3])
 						{
 							ch.missionDone.Add(id);
 							ch.xu += dt.missions[k][4];
 							money(c);
-							c.send(new Msg(45).utf("Hoàn thành nhiệm vụ, nhận " + dt.missions[k][4] + " xu."));
+							text = "Hoàn thành nhiệm vụ, nhận " + dt.missions[k][4] + " xu.";
 						}
 					}
 
-					Msg r = new Msg(-23);
-					for (int k = 0; k < dt.missions.Count; k++)
+					missions(sv, c);
+					if (text != null)
 					{
-						int[] v = dt.missions[k];
-						int have = progress(ch, v[2]);
-						r.b(v[0]).b(v[1]).utf(dt.missionTexts[k][0]).utf(dt.missionTexts[k][1]).i(v[3]).i(Math.Min(have, v[3])).bo(ch.missionDone.Contains(v[0]));
+						c.send(new Msg(45).utf(text));
 					}
 
-					c.send(r);
 					break;
 				}
 			case -108:
@@ -572,6 +569,22 @@ public static partial class Handler
 					break;
 				}
 		}
+	}
+
+	/// <summary>
+	/// -23: the missions with their progress, done when rewarded (also the answer to the NPC menu's "Nhiệm vụ hôm nay").
+	/// </summary>
+	public static void missions(GameServer sv, Conn c)
+	{
+		Data dt = sv.data;
+		Msg r = new Msg(-23);
+		for (int k = 0; k < dt.missions.Count; k++)
+		{
+			int[] v = dt.missions[k];
+			r.b(v[0]).b(v[1]).utf(dt.missionTexts[k][0]).utf(dt.missionTexts[k][1]).i(v[3]).i(Math.Min(progress(c.ch, v[2]), v[3])).bo(c.ch.missionDone.Contains(v[0]));
+		}
+
+		c.send(r);
 	}
 
 	/// <summary>
