@@ -69,6 +69,12 @@ public class Main : MonoBehaviour
 		{
 		case EventType.KeyDown:
 		{
+			// The back button (Escape on a PC) asks whether to quit.
+			if (e.keyCode == KeyCode.Escape)
+			{
+				CCanvas.checkBackButton();
+				break;
+			}
 			int key = (e.keyCode != KeyCode.None) ? Main.mapKey(e.keyCode) : e.character;
 			if (key != 0)
 			{
@@ -85,14 +91,24 @@ public class Main : MonoBehaviour
 			}
 			break;
 		}
+		// The game's own keyboard, while open, takes the touches that fall on it.
 		case EventType.MouseDown:
-			canvas.pointerPressed(x, y);
+			if (!VKeyboard.onDown(x, y))
+			{
+				canvas.pointerPressed(x, y);
+			}
 			break;
 		case EventType.MouseDrag:
-			canvas.pointerDragged(x, y);
+			if (!VKeyboard.onMove(x, y))
+			{
+				canvas.pointerDragged(x, y);
+			}
 			break;
 		case EventType.MouseUp:
-			canvas.pointerReleased(x, y);
+			if (!VKeyboard.onUp(x, y))
+			{
+				canvas.pointerReleased(x, y);
+			}
 			break;
 		case EventType.MouseMove:
 			canvas.pointerMouse(x, y);
@@ -125,7 +141,6 @@ public class Main : MonoBehaviour
 		case KeyCode.F1:
 			return -6;
 		case KeyCode.F2:
-		case KeyCode.Escape:
 			return -7;
 		case KeyCode.Backspace:
 			return -8;
