@@ -108,6 +108,11 @@ public class PrepareScr : CScreen, IActionListener
 		}
 		this.isChooseItem = false;
 		this.isTouchItem = false;
+		// The room list a room was joined from closes, as the battle screen closes the panel (-67).
+		if (CCanvas.panel.isShow)
+		{
+			CCanvas.panel.hide();
+		}
 		PrepareScr.calcBalance();
 		this.setCommand();
 		base.show();

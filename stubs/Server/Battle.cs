@@ -242,14 +242,14 @@ public static partial class Handler
 	{
 		if (r.playing)
 		{
-			c.send(new Msg(45).utf("Phòng đang chơi, hãy chọn phòng khác."));
+			c.send(new Msg(10).utf("Phòng đang chơi, hãy chọn phòng khác."));
 			return;
 		}
 
 		int i = freeSeat(r, -1);
 		if (i < 0)
 		{
-			c.send(new Msg(45).utf("Phòng đã đầy."));
+			c.send(new Msg(10).utf("Phòng đã đầy."));
 			return;
 		}
 
@@ -454,7 +454,7 @@ public static partial class Handler
 						Room f = sv.rooms.Find(o => (o.area + "-" + o.board) == id || ("P" + o.area + "-" + o.board) == id);
 						if (f == null)
 						{
-							c.send(new Msg(45).utf("Không tìm thấy phòng " + id + "."));
+							c.send(new Msg(10).utf("Không tìm thấy phòng " + id + "."));
 						}
 						else
 						{
@@ -471,7 +471,7 @@ public static partial class Handler
 
 						if (pass != c.pending.pass)
 						{
-							c.send(new Msg(45).utf("Mật khẩu phòng không đúng."));
+							c.send(new Msg(10).utf("Mật khẩu phòng không đúng."));
 						}
 						else
 						{
@@ -496,7 +496,7 @@ public static partial class Handler
 					Room f = sv.rooms.Find(o => o.area == area && o.board == board);
 					if (f == null)
 					{
-						c.send(new Msg(45).utf("Phòng không còn nữa."));
+						c.send(new Msg(10).utf("Phòng không còn nữa."));
 					}
 					else
 					{
@@ -793,7 +793,7 @@ public static partial class Handler
 			}
 			else
 			{
-				c.send(new Msg(45).utf("Mật khẩu phòng không đúng."));
+				c.send(new Msg(10).utf("Mật khẩu phòng không đúng."));
 			}
 
 			return;
@@ -1020,6 +1020,7 @@ public static partial class Handler
 		toRoom(r, o.b(0));
 		int[] hit = pts[pts.Count - 1];
 		bool inside = hit[0] >= 0 && hit[0] < md.width && hit[1] < md.height;
+		sv.log.WriteLine("SHOT seat " + seat + " from " + x0 + "," + y0 + " angle " + angle + " force " + force + ": " + pts.Count + " points to " + hit[0] + "," + hit[1]);
 		r.shooter = seat;
 		if (bt == TIME_BOMB && inside)
 		{
