@@ -321,9 +321,11 @@ public class GameLogicHandler: IActionListener, IGameLogicHandler
 			if (CCanvas.isBB)
 			{
 				CCanvas.msgdlg.setInfo(info, null, new Command(L.exit(), instance, 1002, url), new Command(L.no(), instance, 1003, null));
+				CCanvas.msgdlg.show();
 				return;
 			}
 			CCanvas.msgdlg.setInfo(info, new Command(L.exit(), instance, 1002, url), new Command(string.Empty, instance, 1002, url), new Command(L.no(), instance, 1003, null));
+			CCanvas.msgdlg.show();
 			return;
 		}
 		else
@@ -331,6 +333,7 @@ public class GameLogicHandler: IActionListener, IGameLogicHandler
 			if (Auto == 1)
 			{
 				CCanvas.msgdlg.setInfo(info, new Command(L.exit(), instance, 1002, url), new Command(string.Empty, instance, 1002, url), new Command(L.no(), instance, 1003, null));
+				CCanvas.msgdlg.show();
 				return;
 			}
 			if (Auto == 2)

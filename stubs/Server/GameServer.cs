@@ -175,8 +175,8 @@ public class GameServer
 
 	/// <summary>
 	/// A line typed on standard input: a server notice to every connected client (J39).
-	/// notice TEXT (45), alert TEXT (10), big TEXT (-70), link NAME URL (86), hours 0|1 (-89); chest offers the
-	/// reward chest (119 [0]); form TYPE asks for the personal information form (43); payment offers the card top-up (-62).
+	/// notice TEXT (45), alert TEXT (10), big TEXT (-70), link NAME URL (86; the url is the last word), hours 0|1
+	/// (-89); chest offers the reward chest (119 [0]); form TYPE asks for the personal information form (43); payment offers the card top-up (-62).
 	/// </summary>
 	public void command(string line)
 	{
@@ -198,7 +198,7 @@ public class GameServer
 				break;
 			case "link":
 				{
-					int k = arg.IndexOf(' ');
+					int k = arg.LastIndexOf(' ');
 					m = new Msg(86).utf(k < 0 ? arg : arg.Substring(0, k)).utf(k < 0 ? arg : arg.Substring(k + 1)).b(0);
 					break;
 				}
