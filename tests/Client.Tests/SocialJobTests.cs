@@ -1,0 +1,71 @@
+extern alias server;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Xunit;
+
+/// <summary>
+/// Jobs J31–J37: friends, mail and chat, clans, rankings, achievements, missions, from the program's start.
+/// In town fire (Return) talks to the focused one: first Quân nhu, the right soft key (F2) steps to the next
+/// NPC (Tình báo 1, Đội trưởng 2, Đại úy 3 …) and after the seventh to the players.
+/// </summary>
+public class SocialJobTests
+{
+	/// <summary>A guest makes a character and walks into town.</summary>
+	static string Town(string name, int wait = 3)
+	{
+		return "wait 6\ntap 432 300\nwait 4\ntap 344 144\ntype " + name + "\nkey Return\nwait 1\ntap 438 504\nwait 6\nwait " + wait + "\n";
+	}
+
+	static string Keys(string key, int n)
+	{
+		return string.Concat(Enumerable.Repeat("key " + key + "\nwait 0.3\n", n));
+	}
+
+	/// <summary>Fire on the focused one, then the menu row (0 first).</summary>
+	static string Menu(int row)
+	{
+		return "key Return\nwait 1\n" + Keys("DownArrow", row) + "key Return\nwait 2\n";
+	}
+
+	/// <summary>Waits until the server holds the named character.</summary>
+	static server::Character Ch(Jobs j, string name)
+	{
+		server::Character c = null;
+		SpinWait.SpinUntil(() =>
+		{
+			lock (j.sv.lk)
+			{
+				c = j.sv.accounts.FirstOrDefault(a => a.ch != null && a.ch.name == name)?.ch;
+			}
+			return c != null;
+		}, 60000);
+		Assert.NotNull(c);
+		return c;
+	}
+
+	/// <summary>How often a text is drawn in the panel (the left part of the screen, the town's names stand further right).</summary>
+	static int Panel(string screen, string text)
+	{
+		return screen.Split('\n').Count(l => l.EndsWith(": " + text) && int.TryParse(l.Split(' ', ',')[1], out int x) && x < 300);
+	}
+
+	[Fact]
+	public void J31_FriendList()
+	{
+		using Jobs j = new Jobs();
+		// A adds the two others from their player menus ("Kết bạn", row 3), opens the list at Tình báo
+		// ("Bạn bè", row 1), and deletes the first (detail, "Xóa bạn", "Có").
+		string a = Town("anA", 5) + Keys("F2", 7) + Menu(3) + "key Return\nwait 0.5\nkey F2\nwait 0.5\n" + Keys("F2", 1) + Menu(3)
+			+ "key Return\nwait 0.5\nkey F2\nwait 0.5\n" + Keys("F2", 2) + Menu(1) + "screen\nkey DownArrow\nwait 0.3\nkey Return\nwait 0.5\ntap 216 222\nwait 0.5\ntap 382 554\nwait 2\nkey Return\nwait 1\nscreen\n";
+		string idle = Town("X", 40);
+		string o = j.Play(a, idle.Replace("X", "banB"), idle.Replace("X", "banC"))[0];
+		string[] s = o.Split("screen: ");
+		Assert.Contains("Bạn bè", s[1]);
+		Assert.Contains("banB", s[1]);
+		Assert.Contains("banC", s[1]);
+		Assert.Equal(1, Panel(s[2], "banB") + Panel(s[2], "banC"));
+		Assert.Single(Ch(j, "anA").friends);
+		Assert.Contains("IN  33", j.Log);
+	}
+}
