@@ -1,6 +1,8 @@
 extern alias server;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -94,5 +96,87 @@ public class FeatureJobTests
 		Assert.Contains("Bạn có muốn thoát ra không ?", back[1]);
 		Assert.DoesNotContain("screen: ", o[1]);
 		Assert.Contains("IN  -98/0", j.Log);
+	}
+}
+
+/// <summary>The battle map's scaling and the game's own keyboard, in-process (the Player runs at one size, on a PC).</summary>
+[Collection("game")]
+public class FeatureUnitTests
+{
+	[Theory]
+	[InlineData(2)]
+	[InlineData(3)]
+	[InlineData(4)]
+	public void J42_MapZoomedAndRebuiltAfterCrater(int zoom)
+	{
+		mGraphics.zoomLevel = zoom;
+		CMap.getHole();
+		MM.loadImage();
+		int land = unchecked((int)0xFF8B5A2B);
+		int[] px = new int[200 * 100];
+		System.Array.Fill(px, land);
+		CMap m = new CMap(1, 100, 50, Image.createRGBImage(px, 200, 100, true), true);
+		MM.maps = new MyVector();
+		MM.maps.addElement(m);
+		PM.p = new CPlayer[PM.MAX_PLAYER];
+		System.Func<Image> drawn = () => (Image)typeof(CMap).GetField("map", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(m);
+		Assert.Equal(200 * zoom, drawn().getRealImageWidth());
+		// A blast at the map's middle (bullet 2) cuts the land there; the zoomed image is built again.
+		new MM().makeHole(200, 100, 2);
+		Assert.True(m.changed);
+		new MM().update();
+		int[] big = new int[200 * zoom * 100 * zoom];
+		drawn().getRGB(ref big, 0, 200 * zoom, 0, 0, 200 * zoom, 100 * zoom);
+		Assert.False(CRes.isLand(m.getPixel(100, 50)));
+		Assert.False(CRes.isLand(big[50 * zoom * 200 * zoom + 100 * zoom]));
+		Assert.True(CRes.isLand(m.getPixel(0, 0)));
+		Assert.Equal(land, big[0]);
+		Assert.Equal(land, big[big.Length - 1]);
+	}
+
+	private class Done : IActionListener
+	{
+		public int action;
+
+		public void perform(int idAction, object p)
+		{
+			action = idAction;
+		}
+	}
+
+	[Fact]
+	public void VKeyboardTypesAndClosesOnATouchPhone()
+	{
+		mGraphics.zoomLevel = 1;
+		CCanvas.w = 240;
+		CCanvas.h = 320;
+		MotherCanvas.instance = new MotherCanvas { tCanvas = (CCanvas)RuntimeHelpers.GetUninitializedObject(typeof(CCanvas)) };
+		Main main = new Main();
+		Done done = new Done();
+		TField tf = new TField { x = 20, y = 100, width = 200, cmdDoneAction = new Command("OK", done, 7, null) };
+		Main.isPC = false;
+		try
+		{
+			// No system keyboard here: the field opens the game's own, whose keys sit in the lowest 148 pixels.
+			tf.doChangeToTextBox(false);
+			Assert.True(VKeyboard.isTarget(tf));
+			foreach ((int x, int y) in new[] { (10, 190), (30, 190), (220, 300) })
+			{
+				Time.frameCount += 2;
+				foreach (EventType t in new[] { EventType.MouseDown, EventType.MouseUp })
+				{
+					Event.current = new Event { type = t, mousePosition = new Vector2(x, y) };
+					main.OnGUI();
+				}
+			}
+		}
+		finally
+		{
+			Main.isPC = true;
+		}
+		Assert.Equal("qw", tf.getText());
+		Assert.False(VKeyboard.show);
+		Assert.False(tf.isFocus);
+		Assert.Equal(7, done.action);
 	}
 }
