@@ -36,6 +36,8 @@ public class Trade
 	public List<int>[] items = { new List<int>(), new List<int>() };
 
 	public bool[] locked = new bool[2];
+
+	public bool[] accepted = new bool[2];
 }
 
 public static partial class Handler
@@ -973,7 +975,8 @@ public static partial class Handler
 
 	/// <summary>
 	/// -98/9 trade: 0 invite [i id], 1 accept [i id], 2 money [b type, i amount], 4 item [b bag index], 5 lock,
-	/// 3 cancel. Items and money change hands only once both sides have locked.
+	/// 6 accept the locked offers, 3 cancel. Items and money change hands only once both sides have locked and
+	/// accepted.
 	/// </summary>
 	private static void trade(GameServer sv, Conn c, Msg m)
 	{
@@ -1043,7 +1046,15 @@ public static partial class Handler
 					}
 
 					t.who[1 - me].send(r);
-					if (t.locked[1 - me])
+				}
+
+				break;
+			case 6:
+				// Accept, once both sides have locked; the exchange happens when both have accepted.
+				if (t != null && t.locked[0] && t.locked[1])
+				{
+					t.accepted[me] = true;
+					if (t.accepted[1 - me])
 					{
 						endTrade(sv, t, true);
 					}
