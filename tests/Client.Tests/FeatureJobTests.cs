@@ -1,5 +1,7 @@
 extern alias server;
+using System.IO;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
@@ -69,6 +71,36 @@ public class FeatureJobTests
 		string o = j.Play(Town() + Functions + "tap 134 418\nwait 1\ntap 416 316\nwait 1\nscreen\n")[0];
 		Assert.Contains("OPEN URL http://forum.example/", o);
 		Assert.Contains("screen: GameScrRPG", o);
+	}
+
+	[Fact]
+	public void J43_WideViewAndForceSettings()
+	{
+		using Jobs a = new Jobs(), b = new Jobs();
+		// Stored mod settings (this client version's records are kept): wide view, force limit 10, charge at half speed.
+		string dir = Jobs.DataDir();
+		Directory.CreateDirectory(dir);
+		foreach ((string name, int v) in new[] { ("2.3.2", 1), ("modGocRong", 1), ("modLucMax", 10), ("modTocDo", 50) })
+		{
+			File.WriteAllBytes(Path.Combine(dir, name), new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v });
+		}
+		// Training at NPC "Đội trưởng"; fire held 1 s, then 3 s on the next turn.
+		string script = Town() + "key F2\nwait 0.5\nkey F2\nwait 0.5\nkey Return\nwait 1\nkey DownArrow\nkey Return\nwait 6\nscreen\nkey Return 1\nwait 8\nkey Return 3\nwait 3\n";
+		Task<string> mod = Task.Run(() => Jobs.Player("Local:127.0.0.1:" + a.port + ":0", script, dir));
+		string plain = Jobs.Player("Local:127.0.0.1:" + b.port + ":0", script);
+		Assert.InRange(Spread(mod.Result) * 10, Spread(plain) * 6 - 20, Spread(plain) * 6 + 20);
+		Assert.Matches("force [0-9]:", a.Log.Split("SHOT")[1]);
+		Assert.Contains("force 10:", a.Log.Split("SHOT")[2]);
+		Assert.Matches("force 1[4-6]:", b.Log.Split("SHOT")[1]);
+		Assert.Contains("force 30:", b.Log.Split("SHOT")[2]);
+	}
+
+	/// <summary>Horizontal distance between the two players' HP labels on the battle screen.</summary>
+	private static int Spread(string o)
+	{
+		MatchCollection m = Regex.Matches(o, "text (-?[0-9]+),-?[0-9]+: 1000\n");
+		Assert.Equal(2, m.Count);
+		return System.Math.Abs(int.Parse(m[1].Groups[1].Value) - int.Parse(m[0].Groups[1].Value));
 	}
 
 	[Fact]
