@@ -68,4 +68,59 @@ public class SocialJobTests
 		Assert.Single(Ch(j, "anA").friends);
 		Assert.Contains("IN  33", j.Log);
 	}
+
+	[Fact]
+	public void J35_Rankings()
+	{
+		using Jobs j = new Jobs();
+		// Tình báo, "Xếp hạng" (row 2): the first tab orders the characters by exp.
+		string script = Town("X", 8) + Keys("F2", 1) + Menu(2) + "screen\n";
+		Task<string[]> t = Task.Run(() => j.Play(script.Replace("X", "hangA"), script.Replace("X", "hangB")));
+		server::Character a = Ch(j, "hangA"), b = Ch(j, "hangB");
+		lock (j.sv.lk)
+		{
+			a.exp = 300;
+			b.exp = 900;
+		}
+		string o = t.Result[0];
+		Assert.Contains("Kinh nghiệm", o);
+		Assert.True(o.IndexOf(": 1. hangB") < o.IndexOf(": 2. hangA") && o.IndexOf(": 1. hangB") > 0, o);
+		Assert.Contains("IN  -57", j.Log);
+	}
+
+	[Fact]
+	public void J36_Achievements()
+	{
+		using Jobs j = new Jobs();
+		// Tình báo, "Thành tích" (row 3); "Chiến binh" (500 exp, row 1) is claimed; the unfinished first one is not.
+		string script = Town("thanhA", 8) + Keys("F2", 1) + Menu(3) + Keys("DownArrow", 2) + "key Return\nwait 0.5\nkey Return\nwait 2\nscreen\n"
+			+ "key Return\nwait 0.5\nkey UpArrow\nwait 0.3\nkey Return\nwait 0.5\nkey Return\nwait 2\nscreen\n";
+		Task<string[]> t = Task.Run(() => j.Play(script));
+		server::Character a = Ch(j, "thanhA");
+		lock (j.sv.lk)
+		{
+			a.exp = 600;
+		}
+		string[] s = t.Result[0].Split("screen: ");
+		Assert.Contains("600/500", s[1]);
+		Assert.Contains(": 1.300", s[1]);
+		Assert.Contains("OUT 45", j.Log);
+		Assert.Equal(1, j.Log.Split('\n').Count(l => l.StartsWith("IN  88 len=2")));
+	}
+
+	[Fact]
+	public void J37_Missions()
+	{
+		using Jobs j = new Jobs();
+		// A makes B a friend ("Kết một người bạn" is then done), asks Đại úy for today's missions ("Nhiệm vụ hôm
+		// nay", row 1 after "Chiến đấu") and claims that one (row 1, fire twice).
+		string a = Town("nhiemA", 5) + Keys("F2", 7) + Menu(3) + "key Return\nwait 0.5\nkey F2\nwait 0.5\n" + Keys("F2", 4) + Menu(1)
+			+ "screen\n" + Keys("DownArrow", 2) + "key Return\nwait 0.5\nkey Return\nwait 2\nscreen\n";
+		string[] s = j.Play(a, Town("nhiemB", 40))[0].Split("screen: ");
+		Assert.Contains("Kết một người bạn", s[1]);
+		Assert.Contains("1/1", s[1]);
+		Assert.Contains("Hoàn thành nhiệm vụ, nhận 100 xu.", s[2]);
+		Assert.Contains("Đã nhận", s[2]);
+		Assert.Contains("IN  -23 len=2", j.Log);
+	}
 }
