@@ -17,7 +17,7 @@ namespace Assets.src.screen
             return WaitingScr.instance;
         }
 
-        public void paint(mGraphics g)
+        public override void paint(mGraphics g)
         {
             BackgroundNew.paintBGGameScr2(g);
             // Resets the translation to the screen origin so the logo, spinner and tips are placed
