@@ -219,7 +219,8 @@ public static partial class Handler
 
 		if ((moneyType == 1 ? ch.luong : ch.xu) < price)
 		{
-			c.send(new Msg(45).utf(moneyType == 1 ? "Không đủ ngọc để mua." : "Không đủ xu để mua."));
+			// The refusal comes with the unchanged money and bag, as a purchase's answer does (the bag ends the wait).
+			done(c, moneyType == 1 ? "Không đủ ngọc để mua." : "Không đủ xu để mua.");
 			return false;
 		}
 
@@ -871,7 +872,7 @@ public static partial class Handler
 						int k = sv.data.giftCodes.IndexOf(code);
 						if (k < 0 || ch.gifts.Contains(code))
 						{
-							c.send(new Msg(45).utf(k < 0 ? "Mã quà tặng không đúng." : "Mã quà tặng đã được dùng."));
+							done(c, k < 0 ? "Mã quà tặng không đúng." : "Mã quà tặng đã được dùng.");
 							break;
 						}
 

@@ -1,0 +1,108 @@
+extern alias server;
+using System.Linq;
+using Xunit;
+
+/// <summary>Item jobs J15–J17 and J25–J30, each run from the program's start against the server stand-in.</summary>
+public class ItemJobTests
+{
+	// "Chơi mới" (a new guest), a named character, into town.
+	static string NewChar(string name)
+	{
+		return "wait 6\ntap 432 300\nwait 4\ntap 344 144\ntype " + name + "\ntap 438 504\nwait 6\n";
+	}
+
+	// Walks to the town's left end (Quân nhu is the nearest), the right soft key moves the focus n NPCs on, fire talks.
+	static string Npc(int n)
+	{
+		return "key LeftArrow 3\nwait 1\n" + string.Concat(Enumerable.Repeat("key F2\n", n)) + "wait 0.5\nkey Return\nwait 1\n";
+	}
+
+	static server::Character Char(Jobs j, string name)
+	{
+		return j.sv.accounts.Single(a => a.ch != null && a.ch.name == name).ch;
+	}
+
+	[Fact]
+	public void J27_ShopBuyAndSell()
+	{
+		using Jobs j = new Jobs();
+		// Quân trang: Mũ sắt (800 xu) is bought, Nón lính (300 xu) is refused with 200 left; Mũ sắt is sold back.
+		string o = j.Play(NewChar("mua01") + Npc(0) + "key DownArrow\nkey Return\nwait 3\ntap 70 130\nwait 1\ntap 166 294\nwait 2\nscreen\ntap 468 554\nwait 1\n"
+			+ "tap 70 226\nwait 1\ntap 166 390\nwait 2\nscreen\ntap 468 554\nwait 1\ntap 694 550\nwait 1\ntap 888 590\nwait 2\nscreen\n")[0];
+		string[] s = o.Split("screen: ");
+		Assert.Contains("Đã mua Mũ sắt.", s[1]);
+		Assert.Contains("Không đủ xu để mua.", s[2]);
+		Assert.Contains("Đã bán được 400 xu.", s[3]);
+		Assert.Contains("text 424,8: 600", s[3]);
+		Assert.Contains("IN  103", j.Log);
+		Assert.Equal(600, Char(j, "mua01").xu);
+		Assert.DoesNotContain(Char(j, "mua01").bag, i => i != null && i.t == 10);
+	}
+
+	[Fact]
+	public void J25_EquipUnequipAndBox()
+	{
+		using Jobs j = new Jobs();
+		// Trang bị tab: Mũ tân binh (bag row 7) is worn, then taken off (body row 0), then put in the box.
+		string o = j.Play(NewChar("mac01") + "key F1\nwait 2\ntap 78 466\nwait 1\ntap 46 540\nwait 2\nkey F2\nwait 1\nkey F1\nwait 1\nscreen\n"
+			+ "tap 78 130\nwait 1\ntap 72 270\nwait 2\nscreen\ntap 78 466\nwait 1\ntap 144 540\nwait 2\ntap 192 20\nwait 1\nscreen\n")[0];
+		string[] s = o.Split("screen: ");
+		Assert.Contains("text 78,130: Mũ tân binh", s[1]);
+		Assert.Contains("text 78,466: Mũ tân binh", s[2]);
+		Assert.Contains("text 78,130: Mũ tân binh", s[3]);
+		Assert.Equal(3, j.Log.Split('\n').Count(l => l.StartsWith("IN  -44 ")));
+		server::Character ch = Char(j, "mac01");
+		Assert.Null(ch.body[0]);
+		Assert.Equal(0, ch.box.Single().t);
+	}
+
+	[Fact]
+	public void J26_AddPointsUntilNoneLeft()
+	{
+		using Jobs j = new Jobs();
+		// Nâng cấp: three points (Sinh lực twice, Phòng thủ once); a fourth "Tăng" sends nothing.
+		string o = j.Play(NewChar("diem01") + Npc(0) + "key DownArrow\nkey DownArrow\nkey Return\nwait 3\nscreen\n"
+			+ "tap 78 130\nwait 1\ntap 160 198\nwait 1\ntap 78 130\nwait 1\ntap 160 198\nwait 1\ntap 78 178\nwait 1\ntap 160 246\nwait 1\ntap 78 178\nwait 1\ntap 160 246\nwait 1\nscreen\n")[0];
+		string[] s = o.Split("screen: ");
+		Assert.Contains("Tiềm năng: 3 điểm", s[1]);
+		Assert.Contains("Tiềm năng: 0 điểm", s[2]);
+		Assert.Contains("Bạn hãy tiếp tục chiến đấu", s[2]);
+		Assert.Equal(3, j.Log.Split('\n').Count(l => l.StartsWith("IN  -46 len=2")));
+		server::Character ch = Char(j, "diem01");
+		Assert.Equal(0, ch.point);
+		Assert.Equal(new[] { 2, 1, 0, 0, 0, 0 }, ch.stats);
+	}
+
+	[Fact]
+	public void J17_GiftCode()
+	{
+		using Jobs j = new Jobs();
+		// Thủ quỹ: a wrong code is refused, TANTHU gives 500 xu, 10 ngọc and a Hộp máu once (fire talks to him again).
+		string code = "key Return\nwait 1\ntype {0}\nkey Return\nwait 2\nscreen\ntap 468 554\nwait 1\n";
+		string o = j.Play(NewChar("qua01") + Npc(5) + string.Format(code, "SAIMA") + "key Return\nwait 1\n" + string.Format(code, "tanthu"))[0];
+		string[] s = o.Split("screen: ");
+		Assert.Contains("Mã quà tặng không đúng.", s[1]);
+		Assert.Contains("Nhận quà thành công", s[2]);
+		Assert.Equal(1500, Char(j, "qua01").xu);
+		Assert.Equal(2, j.Log.Split('\n').Count(l => l.StartsWith("IN  -98/14")));
+	}
+
+	[Fact]
+	public void J15_TradeBetweenTwoPlayers()
+	{
+		using Jobs j = new Jobs();
+		// A asks B to trade (the player after the last NPC), offers Mũ tân binh and locks; B accepts the invite, offers
+		// 100 xu and locks; both press "Xong" (the first tap on a row after a row's action closes its detail).
+		string a = NewChar("ban01") + "wait 2\n" + Npc(7) + "key Return\nwait 6\ntap 78 466\nwait 1\ntap 146 550\nwait 1\ntap 154 20\nwait 4\n"
+			+ "tap 78 226\nwait 5\ntap 78 274\nwait 0.5\ntap 78 274\nwait 1\ntap 382 554\nwait 3\nscreen\n";
+		string b = NewChar("ban02") + "wait 10\nscreen\ntap 382 554\nwait 4\ntap 154 20\nwait 1\ntap 78 130\nwait 1\ntype 100\ntap 384 588\nwait 1\n"
+			+ "tap 78 178\nwait 0.5\ntap 78 178\nwait 3\ntap 78 226\nwait 0.5\ntap 78 226\nwait 1\ntap 382 554\nwait 6\nscreen\n";
+		string[] o = j.Play(a, b);
+		Assert.Contains("ban01 muốn giao dịch với bạn", o[1]);
+		Assert.Contains("Giao dịch thành công.", o[0]);
+		Assert.Contains("Giao dịch thành công.", o[1]);
+		Assert.Equal(1100, Char(j, "ban01").xu);
+		Assert.Equal(900, Char(j, "ban02").xu);
+		Assert.Contains(Char(j, "ban02").bag, i => i != null && i.t == 0);
+	}
+}
