@@ -292,17 +292,6 @@ public static partial class Handler
 			c.send(paymentMsg());
 		}
 
-		// An item about to expire (option 6, days left) asks whether to extend it (-25; its id: bag index, 100 +
-		// body slot).
-		for (int j = 0; j < 26; j++)
-		{
-			Item it = j < 20 ? ch.bag[j] : ch.body[j - 20];
-			int[] exp = it?.opts.Find(o => o[0] == 6);
-			if (exp != null && exp[1] <= 1)
-			{
-				c.send(new Msg(-25).i(j < 20 ? j : 80 + j).utf(sv.data.itemTexts[it.t][0] + " sắp hết hạn. Gia hạn 7 ngày với 5 ngọc?"));
-			}
-		}
 		if (c.dataOk && !c.sent83)
 		{
 			c.sent83 = true;
@@ -407,6 +396,18 @@ public static partial class Handler
 			{
 				c.send(joinRec(new Msg(-98).b(0), o));
 				o.send(joinRec(new Msg(-98).b(0), c));
+			}
+		}
+
+		// An item about to expire (option 6, days left) asks, once in town, whether to extend it (-25; its id: bag
+		// index, 100 + body slot); earlier the town's arrival would close the question.
+		for (int j = 0; j < 26; j++)
+		{
+			Item it = j < 20 ? c.ch.bag[j] : c.ch.body[j - 20];
+			int[] exp = it?.opts.Find(o => o[0] == 6);
+			if (exp != null && exp[1] <= 1)
+			{
+				c.send(new Msg(-25).i(j < 20 ? j : 80 + j).utf(sv.data.itemTexts[it.t][0] + " sắp hết hạn. Gia hạn 7 ngày với 5 ngọc?"));
 			}
 		}
 	}

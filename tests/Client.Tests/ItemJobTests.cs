@@ -105,4 +105,20 @@ public class ItemJobTests
 		Assert.Equal(900, Char(j, "ban02").xu);
 		Assert.Contains(Char(j, "ban02").bag, i => i != null && i.t == 0);
 	}
+
+	[Fact]
+	public void J30_ExtendExpiry()
+	{
+		using Jobs j = new Jobs();
+		// Súng máy has one day left: logging in asks to extend it; yes costs 5 ngọc for 7 more days.
+		server::Character ch = new server::Character { id = 700, name = "Hạn", luong = 100 };
+		server::Handler.give(j.sv, ch, 11, 1);
+		j.sv.accounts.Add(new server::Account { user = "han01", pass = "mk", ch = ch });
+		string o = j.Play("wait 6\ntap 396 360\nwait 1\ntype han01\nkey DownArrow\ntype mk\ntap 380 494\nwait 1\ntap 432 300\nwait 5\nscreen\ntap 382 554\nwait 2\nscreen\n")[0];
+		string[] s = o.Split("screen: ");
+		Assert.Contains("Súng máy sắp hết hạn", s[1]);
+		Assert.Contains("Đã gia hạn thêm 7 ngày.", s[2]);
+		Assert.Equal(95, ch.luong);
+		Assert.Equal(8, ch.bag[0].opts.Single(p => p[0] == 6)[1]);
+	}
 }
