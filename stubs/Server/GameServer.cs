@@ -176,7 +176,8 @@ public class GameServer
 	/// <summary>
 	/// A line typed on standard input: a server notice to every connected client (J39).
 	/// notice TEXT (45), alert TEXT (10), big TEXT (-70), link NAME URL (86; the url is the last word), hours 0|1
-	/// (-89); chest offers the reward chest (119 [0]); form TYPE asks for the personal information form (43); payment offers the card top-up (-62).
+	/// (-89); chest offers the reward chest (119 [0]); form TYPE asks for the personal information form (43); payment offers the card top-up (-62);
+	/// info TEXT is a system message (5 from id -1), shown as the banner.
 	/// </summary>
 	public void command(string line)
 	{
@@ -214,10 +215,13 @@ public class GameServer
 			case "payment":
 				m = Handler.paymentMsg();
 				break;
+			case "info":
+				m = new Msg(5).i(-1).utf("Hệ thống").utf(arg);
+				break;
 			default:
 				if (line.Length > 0)
 				{
-					Console.WriteLine("commands: notice TEXT | alert TEXT | big TEXT | link NAME URL | hours 0|1 | chest | form TYPE | payment");
+					Console.WriteLine("commands: notice TEXT | alert TEXT | big TEXT | link NAME URL | hours 0|1 | chest | form TYPE | payment | info TEXT");
 				}
 
 				return;

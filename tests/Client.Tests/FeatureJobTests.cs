@@ -35,13 +35,14 @@ public class FeatureJobTests
 		// NPC "Đội trưởng" (two targets on from the nearest), "Nạp vàng", "Nạp thẻ", serial, card code.
 		string o = j.Play(Town() + "key F2\nwait 0.5\nkey F2\nwait 0.5\nkey Return\nwait 1\nscreen\n"
 			+ "key DownArrow\nkey DownArrow\nkey Return\nwait 1\nkey DownArrow\nkey Return\nwait 1\nscreen\n"
-			+ "type AB123\nkey Return\ntype 98765\nkey Return\nwait 2\nscreen\n")[0];
+			+ "type AB123\nkey Return\ntype 98765\nkey Return\nwait 2\nscreen\nkey Return\nwait 0.5\nscreen\n")[0];
 		push.Wait();
 		string[] s = o.Split("screen: ");
 		Assert.Contains("Nạp vàng", s[1]);
 		Assert.Contains("dialog: InputDlg", s[2]);
 		Assert.Contains("Nạp vàng bằng thẻ cào", s[2]);
 		Assert.Contains("Thẻ không hợp lệ", s[3]);
+		Assert.Contains("dialog: none", s[4]);
 		Assert.Contains("IN  -62 len=15", j.Log);
 		server::Character ch = j.sv.accounts.Find(a => a.ch != null).ch;
 		Assert.Equal((j.sv.data.newXu, j.sv.data.newLuong), (ch.xu, ch.luong));
@@ -104,16 +105,27 @@ public class FeatureJobTests
 	}
 
 	[Fact]
-	public void J44_ChatDialogAndBubble()
+	public void J44_DialogsPopupsAndTips()
 	{
 		using Jobs j = new Jobs();
-		// The chat box (top right) takes the text; the server's echo shows it over the player for 3 s.
-		string[] s = j.Play(Town() + "tap 950 10\nwait 1\nscreen\ntype xin chao\nkey Return\nwait 1\nscreen\nwait 4\nscreen\n")[0].Split("screen: ");
+		Task push = Task.Run(() =>
+		{
+			SpinWait.SpinUntil(() => j.Log.Contains("OUT -98/10"), 60000);
+			j.sv.command("info Bảo trì lúc 22h");
+		});
+		// The chat box (top right) takes the text and the server's echo shows over the player for 3 s; then training
+		// at NPC "Đội trưởng" waits on the tips screen.
+		string[] s = j.Play(Town() + "tap 950 10\nwait 1\nscreen\ntype xin chao\nkey Return\nwait 1\nscreen\nwait 4\nscreen\n"
+			+ "key F2\nwait 0.5\nkey F2\nwait 0.5\nkey Return\nwait 1\nkey DownArrow\nkey Return\nscreen\n")[0].Split("screen: ");
+		push.Wait();
 		Assert.Contains("dialog: InputDlg", s[1]);
 		Assert.Contains(": Chat\n", s[1]);
+		Assert.Contains(": Hệ thống: Bảo trì lúc 22h\n", s[1]);
 		Assert.Contains("dialog: none", s[2]);
 		Assert.Contains(": xin chao\n", s[2]);
 		Assert.DoesNotContain("xin chao", s[3]);
+		Assert.StartsWith("WaitingScr", s[4]);
+		Assert.Matches("\ntext [0-9]+,[0-9]+: [^\n]{20,}\n", s[4]);
 		Assert.Contains("IN  -98/3 len=11", j.Log);
 	}
 
