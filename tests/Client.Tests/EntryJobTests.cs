@@ -1,6 +1,10 @@
 extern alias server;
+using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 /// <summary>Entry jobs J1–J14 and J39, each run from the program's start against the server stand-in.</summary>
@@ -8,6 +12,20 @@ public class EntryJobTests
 {
 	// From the server screen: "Chơi mới" (a new guest), then a named character, into town.
 	const string NewChar = "wait 6\ntap 432 300\nwait 4\ntap 344 144\ntype linh01\ntap 438 504\nwait 6\n";
+
+	// Server stand-in commands (standard input lines), given `ms` after the log holds `count` lines with `seen`.
+	static void After(Jobs j, string seen, int count, int ms, params string[] cmds)
+	{
+		Task.Run(() =>
+		{
+			for (int t = 0; t < 900 && Regex.Matches(j.Log, Regex.Escape(seen)).Count < count; t++)
+			{
+				Thread.Sleep(100);
+			}
+			Thread.Sleep(ms);
+			Array.ForEach(cmds, j.sv.command);
+		});
+	}
 
 	static server::Account Acc(string user, string pass, string name)
 	{
@@ -139,5 +157,104 @@ public class EntryJobTests
 		// Fire talks to the nearest NPC: Tình báo's own menu.
 		Assert.Contains("Đồng chí cần tìm thông tin gì?", s[3]);
 		Assert.Contains("Xếp hạng", s[3]);
+	}
+
+	[Fact]
+	public void J06_Register()
+	{
+		using Jobs j = new Jobs();
+		// Đội trưởng (double tap), "Đăng ký", name and password, "Đăng ký", "Đồng ý".
+		string o = j.Play(NewChar + "tap 852 294\ntap 852 294\nwait 1\nkey Return\nwait 2\ntype linh01\nkey DownArrow\ntype matkhau\ntap 360 494\nwait 1\nscreen\ntap 380 560\nwait 5\nscreen\n")[0];
+		string[] s = o.Split("screen: ");
+		Assert.Contains("Tên tài khoản: linh01", s[1]);
+		Assert.StartsWith("GameScrRPG", s[2]);
+		server::Account a = Assert.Single(j.sv.accounts);
+		Assert.Equal("linh01", a.user);
+		Assert.False(a.guest);
+		Assert.Equal("linh01", a.ch.name);
+	}
+
+	[Fact]
+	public void J08_PersonalForm()
+	{
+		using Jobs j = new Jobs();
+		After(j, "OUT -98/0", 1, 1000, "form 0");
+		After(j, "IN  43", 1, 4000, "form 0");
+		// Eight fields (no phone number) are refused; the form comes back as it was and the phone is added.
+		string o = j.Play(NewChar + "wait 1\nscreen\ntype 12\nkey DownArrow\ntype 5\nkey DownArrow\ntype 1990\nkey DownArrow\ntype Ha Noi\nkey DownArrow\ntype 0123456\nkey DownArrow\ntype 1/1/2010\nkey DownArrow\ntype Ha Noi\nkey DownArrow\nkey DownArrow\ntype Linh\ntap 468 600\nwait 1\nscreen\ntap 468 554\nwait 5\nkey UpArrow\ntype 0987\ntap 468 600\nwait 2\nscreen\n")[0];
+		string[] s = o.Split("screen: ");
+		Assert.StartsWith("RegisterScreen", s[1]);
+		Assert.Contains("Hãy điền đủ thông tin.", s[2]);
+		Assert.Contains("Đã lưu thông tin cá nhân.", s[3]);
+		Assert.Equal(new[] { "12", "5", "1990", "Ha Noi", "0123456", "1/1/2010", "Ha Noi", "0987", "Linh" }, j.sv.accounts[0].info);
+	}
+
+	[Fact]
+	public void J09_ForgotPassword()
+	{
+		using Jobs j = new Jobs();
+		j.sv.accounts.Add(Acc("hung01", "matkhau", "Hùng"));
+		string forgot = "wait 6\ntap 396 360\nwait 1\ntap 500 494\nwait 1\ntype {0}\ntap 390 594\nwait 2\nscreen\n";
+		string[] o = j.Play(string.Format(forgot, "hung01"), string.Format(forgot, "ai_do"));
+		Assert.Contains("Mật khẩu mới đã được gửi tới hung01.", o[0]);
+		Assert.Contains("Không tìm thấy tài khoản này.", o[1]);
+	}
+
+	[Fact]
+	public void J11_LogoutChangeAccount()
+	{
+		using Jobs j = new Jobs();
+		j.sv.accounts.Add(Acc("hung01", "matkhau", "Hùng"));
+		j.sv.accounts.Add(Acc("lan02", "bimat", "Lan"));
+		// Panel (left soft key), tab Chức năng, Đăng xuất; then the other account in the cleared fields.
+		string bs = string.Concat(Enumerable.Repeat("key Backspace\n", 7));
+		string o = j.Play(Login("hung01", "matkhau") + "key F1\nwait 1\ntap 296 20\nwait 1\ntap 150 470\nwait 3\nscreen\n" + bs + "type lan02\nkey DownArrow\n" + bs + "type bimat\ntap 380 494\nwait 1\ntap 432 300\nwait 5\nscreen\n")[0];
+		string[] s = o.Split("screen: ");
+		Assert.Contains("Hùng", s[1]);
+		Assert.StartsWith("LoginScr", s[2]);
+		Assert.Contains("IN  2 ", j.Log);
+		Assert.StartsWith("GameScrRPG", s[3]);
+		Assert.Contains("Lan", s[3]);
+	}
+
+	[Fact]
+	public void J13_ServerNpcMenu()
+	{
+		using Jobs j = new Jobs();
+		// The right soft key cycles the target to Đại úy; fire opens its server menu; its second own option.
+		string o = j.Play(NewChar + "key F2\nkey F2\nkey F2\nwait 0.5\nkey Return\nwait 2\nscreen\nkey DownArrow\nkey DownArrow\nwait 0.3\nkey Return\nwait 2\nscreen\n")[0];
+		string[] s = o.Split("screen: ");
+		Assert.Contains("Đại úy đây, đồng chí cần gì?", s[1]);
+		Assert.Contains("Chiến đấu", s[1]);
+		Assert.Contains("Tin tức chiến trường", s[1]);
+		Assert.Contains("IN  -98/11", j.Log);
+		Assert.Contains("Chiến trường yên tĩnh, chưa có tin mới.", s[2]);
+	}
+
+	[Fact]
+	public void J14_TownChat()
+	{
+		using Jobs j = new Jobs();
+		string o = j.Play(NewChar + "tap 940 20\nwait 1\ntype xin chao\ntap 390 594\nwait 1\nscreen\n")[0];
+		// The server's echo (-98/3) puts the line in a bubble over the player's name.
+		Match bubble = Regex.Match(o, @"text \d+,(\d+): xin chao"), name = Regex.Match(o, @"text \d+,(\d+): linh01");
+		Assert.True(bubble.Success && name.Success, o);
+		Assert.True(int.Parse(bubble.Groups[1].Value) < int.Parse(name.Groups[1].Value));
+		Assert.Contains("OUT -98/3", j.Log);
+	}
+
+	[Fact]
+	public void J39_ServerNotices()
+	{
+		using Jobs j = new Jobs();
+		After(j, "OUT -98/0", 1, 1000, "link Diễn đàn http://forum.example");
+		// The second round once the player has walked (its second move report).
+		After(j, "IN  -98/2", 2, 1000, "notice Bảo trì lúc 22h", "hours 1");
+		string o = j.Play(NewChar + "wait 1\nscreen\ntap 536 554\nkey RightArrow 0.3\nwait 3\nscreen\n")[0];
+		string[] s = o.Split("screen: ");
+		Assert.Contains("Diễn đàn", s[1]);
+		Assert.Contains("Thoát", s[1]);
+		Assert.Contains("Bảo trì lúc 22h", s[2]);
+		Assert.Contains("Chơi quá 180 phút", s[2]);
 	}
 }
