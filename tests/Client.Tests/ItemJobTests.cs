@@ -121,4 +121,22 @@ public class ItemJobTests
 		Assert.Equal(95, ch.luong);
 		Assert.Equal(8, ch.bag[0].opts.Single(p => p[0] == 6)[1]);
 	}
+
+	[Fact]
+	public void J29_DrillAndInsertGem()
+	{
+		using Jobs j = new Jobs();
+		// Tiến sĩ: "Đục lỗ" puts Mũ tân binh in the drill slot and drills it (500 xu); "Đính ngọc" puts it and a Ngọc đỏ
+		// in the two slots, then the item's slot inserts the gem.
+		string o = j.Play(NewChar("ngoc01") + Npc(4) + "key DownArrow\nkey Return\nwait 2\ntap 694 406\nwait 1\ntap 766 570\nwait 1\ntap 74 130\nwait 1\ntap 76 294\nwait 2\nscreen\n"
+			+ "tap 468 554\nwait 1\nkey F2\nwait 1\nkey Return\nwait 1\nkey DownArrow\nkey DownArrow\nkey Return\nwait 2\ntap 694 406\nwait 1\ntap 882 588\nwait 1\n"
+			+ "tap 694 502\nwait 1\ntap 846 588\nwait 1\ntap 78 130\nwait 1\ntap 86 312\nwait 2\nscreen\n")[0];
+		string[] s = o.Split("screen: ");
+		Assert.Contains("Đục lỗ thành công.", s[1]);
+		Assert.Contains("Đã khảm 1 viên ngọc.", s[2]);
+		server::Character ch = Char(j, "ngoc01");
+		Assert.Equal(500, ch.xu);
+		Assert.Contains(ch.bag[0].opts, p => p[0] == 16 && p[1] == 8);
+		Assert.Equal(4, ch.bag.Single(i => i != null && i.t == 8).qty);
+	}
 }
