@@ -1,0 +1,140 @@
+extern alias server;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>Battle jobs J18–J24, each run from the program's start against the server stand-in.</summary>
+public class BattleJobTests
+{
+	// A new guest and character, into town; the captain ("Đại úy", the third target of the right soft key) and
+	// the "Chiến đấu" row of his menu.
+	static string Town(string name)
+	{
+		return "wait 6\ntap 432 300\nwait 4\ntap 344 144\ntype " + name + "\ntap 438 504\nwait 6\n";
+	}
+
+	const string Captain = "key F2\nwait 0.5\nkey F2\nwait 0.5\nkey F2\nwait 0.5\nkey Return\nwait 2\nkey Return\nwait 1\n";
+
+	static readonly string Fight = Town("linh09") + Captain;
+
+	// "1 VS 1" quick play: a new room with the computer player, this player its owner.
+	static readonly string Room = Fight + "key DownArrow\nwait 0.3\nkey Return\nwait 5\n";
+
+	// The owner starts; the battle opens on his turn, the computer player to his right.
+	static readonly string Battle = Room + "key Return\nwait 6\n";
+
+	[Fact]
+	public void J18_FindRoom()
+	{
+		using Jobs j = new Jobs();
+		lock (j.sv.lk)
+		{
+			j.sv.rooms.Find(r => r.area == 0 && r.board == 1).pass = "abc";
+		}
+
+		// "Chọn khu vực": the room list; a room with a password refuses a wrong one; another room is joined.
+		string o = j.Play(Fight + "key Return\nwait 3\nscreen\ntap 150 322\nwait 2\ntype xyz\nkey Return\nwait 2\nscreen\nkey Return\nwait 1\ntap 150 274\nwait 4\nscreen\n")[0];
+		string[] s = o.Split("screen: ");
+		Assert.Contains("P0-1 (Rừng xanh)", s[1]);
+		Assert.Contains("Mật khẩu phòng không đúng.", s[2]);
+		Assert.StartsWith("PrepareScr", s[3]);
+		Assert.Contains("PHÒNG 0-0  Giao lưu", s[3]);
+		Assert.DoesNotContain("Danh sách phòng", s[3]);
+		Assert.Contains("IN  -28 len=6", j.Log);
+	}
+
+	[Fact]
+	public void J19_WaitingRoom()
+	{
+		using Jobs j = new Jobs();
+		// The owner invites the player in town (Menu, "Mời chơi"); he accepts (left soft key) and gets ready;
+		// the owner sets a bet of 100 (Menu, "Đặt cược").
+		string[] o = j.Play(Room + "key F1\nwait 0.5\nkey DownArrow\nkey DownArrow\nkey Return\nwait 2\nscreen\nkey Return\nwait 12\nscreen\n"
+			+ "key F1\nwait 0.5\nkey DownArrow\nkey DownArrow\nkey DownArrow\nkey DownArrow\nkey Return\nwait 1\ntype 100\nkey Return\nwait 5\n",
+			Town("linh10") + "wait 16\nkey F1\nwait 5\nkey Return\nwait 10\nscreen\n");
+		string[] a = o[0].Split("screen: ");
+		Assert.Contains("linh10", a[1]);
+		Assert.Contains("text 210,162: linh10", a[2]);
+		Assert.Contains("text 210,210: Sẵn sàng", a[2]);
+		Assert.Contains("screen: PrepareScr", o[1]);
+		Assert.Contains("Ko s.sàng", o[1]);
+		Assert.Contains("Số tiền: 100 vàng", o[1]);
+		Assert.Contains("IN  78", j.Log);
+		Assert.Contains("IN  16", j.Log);
+		Assert.Contains("IN  19", j.Log);
+	}
+
+	[Fact]
+	public void J20_StartBattle()
+	{
+		using Jobs j = new Jobs();
+		string o = j.Play(Room + "key Return\nwait 6\nscreen\n")[0];
+		Assert.Contains("screen: GameScr\n", o);
+		Assert.Contains("Lính máy", o);
+		foreach (string m in new[] { "IN  20 ", "OUT 20 ", "IN  -40", "OUT -67", "OUT 25", "OUT 24" })
+		{
+			Assert.Contains(m, j.Log);
+		}
+	}
+
+	[Fact]
+	public void J21_PlayTurn()
+	{
+		using Jobs j = new Jobs();
+		// Walk right, fire level with half force (falls short), then aim up and fire harder (hits the computer
+		// player); then "Bỏ lượt" from the pause menu.
+		string o = j.Play(Battle + "key RightArrow 0.5\nwait 1\nkey Return 1\nwait 7\nscreen\nkey UpArrow 0.6\nwait 0.5\nkey Return 1.45\nwait 7\nscreen\n"
+			+ "key F2\nwait 1\nkey DownArrow\nwait 0.3\nkey Return\nwait 2\n")[0];
+		string[] s = o.Split("screen: ");
+		Assert.Equal(2, Regex.Matches(s[1], ": 1000\n").Count);
+		Assert.Single(Regex.Matches(s[2], ": 1000\n"));
+		MatchCollection shots = Regex.Matches(j.Log, "SHOT seat 0 from \\d+,\\d+ angle (\\d+)");
+		Assert.Equal(2, shots.Count);
+		Assert.NotEqual(shots[0].Groups[1].Value, shots[1].Groups[1].Value);
+		Assert.DoesNotContain("OUT 51", j.Log.Substring(0, shots[1].Index));
+		Assert.Contains("OUT 51", j.Log.Substring(shots[1].Index));
+		Assert.Contains("IN  21", j.Log);
+		Assert.Contains("IN  49", j.Log);
+	}
+
+	[Fact]
+	public void J22_BattleChat()
+	{
+		using Jobs j = new Jobs();
+		string o = j.Play(Battle + "key Asterisk\nwait 1\ntype xin chao\nkey Return\nwait 2\nscreen\n")[0];
+		Assert.Contains("linh09: xin chao", o);
+		Assert.Contains("IN  9 ", j.Log);
+	}
+
+	[Fact]
+	public void J23_Result()
+	{
+		using Jobs j = new Jobs();
+		j.sv.data.hp = 100;
+		// One hit ends it: the result (exp +30 for a win) and "OK" back to the room.
+		string o = j.Play(Battle + "key UpArrow 0.6\nwait 0.5\nkey Return 1.45\nwait 8\nscreen\ntap 470 505\nwait 3\nscreen\n")[0];
+		string[] s = o.Split("screen: ");
+		Assert.Contains(": +30\n", s[1]);
+		Assert.Contains(": OK\n", s[1]);
+		Assert.StartsWith("PrepareScr", s[2]);
+		Assert.Contains("OUT 50", j.Log);
+	}
+
+	[Fact]
+	public void J24_Training()
+	{
+		using Jobs j = new Jobs();
+		j.sv.data.hp = 100;
+		// "Đội trưởng" (second target), "Luyện tập"; one hit wins; "OK" leaves (15) and the server's 83 is town.
+		string o = j.Play(Town("linh09") + "key F2\nwait 0.5\nkey F2\nwait 0.5\nkey Return\nwait 2\nkey DownArrow\nwait 0.3\nkey Return\nwait 8\nscreen\n"
+			+ "key UpArrow 0.6\nwait 0.5\nkey Return 1.45\nwait 8\ntap 470 505\nwait 5\nscreen\n")[0];
+		string[] s = o.Split("screen: ");
+		Assert.StartsWith("GameScr\n", s[1]);
+		Assert.StartsWith("GameScrRPG", s[2]);
+		foreach (string m in new[] { "IN  83", "OUT -6", "OUT 50", "IN  15" })
+		{
+			Assert.Contains(m, j.Log);
+		}
+
+		Assert.Contains("OUT 83", j.Log.Substring(j.Log.IndexOf("IN  15")));
+	}
+}
