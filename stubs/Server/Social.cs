@@ -24,7 +24,7 @@ public class Clan
 
 	public Dictionary<int, int> joined = new Dictionary<int, int>();
 
-	// The last chat lines, each {id, player, time} with its text.
+	// The last chat lines, each {id, player, time} with its text (null: a request to join, type 2).
 	public List<int[]> msgs = new List<int[]>();
 
 	public List<string> texts = new List<string>();
@@ -108,7 +108,8 @@ public static partial class Handler
 	{
 		int[] v = cl.msgs[k];
 		Character ch = charOf(sv, v[1]);
-		return m.b(0).i(v[0]).i(v[1]).utf(ch == null ? "?" : ch.name).b(cl.roles.ContainsKey(v[1]) ? cl.roles[v[1]] : 2).i(v[2]).utf(cl.texts[k]).b(0);
+		m.b(cl.texts[k] == null ? 2 : 0).i(v[0]).i(v[1]).utf(ch == null ? "?" : ch.name).b(cl.roles.ContainsKey(v[1]) ? cl.roles[v[1]] : 2).i(v[2]);
+		return cl.texts[k] == null ? m : m.utf(cl.texts[k]).b(0);
 	}
 
 	/// <summary>
@@ -441,21 +442,34 @@ public static partial class Handler
 				break;
 			case -106:
 				{
+					// 0: a chat line; 2 + clan id: a request to join that clan, shown to its members (the leader answers, -104).
 					int type = m.rb();
-					if (type != 0 || my == null)
+					Clan cl = type == 2 ? sv.clans.Find(x => x.id == m.ri()) : my;
+					if (type == 2 && (my != null || cl == null))
+					{
+						c.send(new Msg(45).utf(my != null ? "Bạn đã ở trong một biệt đội." : "Không tìm thấy biệt đội."));
+						break;
+					}
+
+					if ((type != 0 && type != 2) || cl == null)
 					{
 						break;
 					}
 
-					my.msgs.Add(new int[] { clanMsgIds++, ch.id, now() });
-					my.texts.Add(m.rutf());
-					if (my.msgs.Count > 20)
+					cl.msgs.Add(new int[] { clanMsgIds++, ch.id, now() });
+					cl.texts.Add(type == 0 ? m.rutf() : null);
+					if (cl.msgs.Count > 20)
 					{
-						my.msgs.RemoveAt(0);
-						my.texts.RemoveAt(0);
+						cl.msgs.RemoveAt(0);
+						cl.texts.RemoveAt(0);
 					}
 
-					toClan(sv, my, clanMsg(new Msg(-106), sv, my, my.msgs.Count - 1), null);
+					toClan(sv, cl, clanMsg(new Msg(-106), sv, cl, cl.msgs.Count - 1), null);
+					if (type == 2)
+					{
+						c.send(new Msg(45).utf("Đã gửi yêu cầu gia nhập " + cl.name + "."));
+					}
+
 					break;
 				}
 			case -103:
@@ -502,16 +516,29 @@ public static partial class Handler
 				}
 			case -104:
 				{
-					Clan cl = sv.clans.Find(x => x.id == m.ri());
-					if (cl == null)
+					// The leader answers a request to join (the message's id): 1 takes the player in, 0 refuses.
+					int id = m.ri(), a = m.rb();
+					int k = my == null ? -1 : my.msgs.FindIndex(v => v[0] == id);
+					if (k < 0 || my.texts[k] != null || my.roles[ch.id] != 0)
 					{
-						c.send(new Msg(45).utf("Không tìm thấy biệt đội."));
-					}
-					else
-					{
-						joinClan(sv, c, cl);
+						c.send(new Msg(45).utf("Chỉ đội trưởng mới nhận được thành viên."));
+						break;
 					}
 
+					// The request becomes a line under its own id: the clients replace it in place.
+					Conn o = connOf(sv, my.msgs[k][1]);
+					bool join = a == 1 && o != null && o.ch.clanId == -1;
+					my.texts[k] = join ? "Đã vào đội." : "Không được nhận vào đội.";
+					if (join)
+					{
+						joinClan(sv, o, my);
+					}
+					else if (a == 1)
+					{
+						c.send(new Msg(45).utf(o == null ? "Người chơi không trực tuyến." : "Người chơi đã ở trong một biệt đội."));
+					}
+
+					toClan(sv, my, clanMsg(new Msg(-106), sv, my, k), null);
 					break;
 				}
 			case -109:
