@@ -139,4 +139,21 @@ public class ItemJobTests
 		Assert.Contains(ch.bag[0].opts, p => p[0] == 16 && p[1] == 8);
 		Assert.Equal(4, ch.bag.Single(i => i != null && i.t == 8).qty);
 	}
+
+	[Fact]
+	public void J16_ZoneAndMapFilter()
+	{
+		using Jobs j = new Jobs();
+		// RPG panel, "Chức Năng": "Chọn khu vực" lists five zones, zone 2 is picked; "Chọn chiến trường" turns Rừng xanh
+		// on, and asking again lists it (two soft-key presses close the row, then the panel).
+		string o = j.Play(NewChar("khu01") + "key F1\nwait 2\ntap 282 20\nwait 1\ntap 104 274\nwait 2\nscreen\ntap 34 228\nwait 2\nkey F1\nwait 2\nscreen\n"
+			+ "tap 74 322\nwait 2\ntap 44 178\nwait 1\nkey F2\nwait 0.5\nkey F2\nwait 1\nkey F1\nwait 1\ntap 74 322\nwait 2\nscreen\n")[0];
+		string[] s = o.Split("screen: ");
+		Assert.Contains("0/20", s[1]);
+		Assert.Contains("Khu vực 2", s[2]);
+		Assert.Contains("Rừng xanh", s[3]);
+		Assert.Contains("IN  -98/8 len=2", j.Log);
+		Assert.Contains("OUT -98/14 len=3", j.Log);
+		Assert.Contains("OUT -98/14 len=4", j.Log);
+	}
 }
