@@ -145,4 +145,22 @@ public class SocialJobTests
 			Assert.Equal(0, Ch(j, "doiA").xu);
 		}
 	}
+
+	[Fact]
+	public void J32_Mail()
+	{
+		using Jobs j = new Jobs();
+		// A makes B a friend, and from the friend list ("Chat") writes to B; B reads it in the mail panel (left soft
+		// key, "Chức Năng", "Tin nhắn") and leaves; A's second message finds B offline.
+		string chat = "tap 86 222\nwait 1\ntype X\nwait 0.5\ntap 384 588\n";
+		string a = Town("thuA", 5) + Keys("F2", 7) + Menu(3) + "key Return\nwait 0.5\nkey DownArrow\nwait 0.3\nkey Return\nwait 1\n"
+			+ chat.Replace("X", "Xin chao") + "wait 25\n" + chat.Replace("X", "Con do khong") + "wait 2\nscreen\n";
+		string b = Town("thuB", 18) + "key F1\nwait 1.5\n" + Keys("RightArrow", 3) + "key DownArrow\nwait 0.3\nkey Return\nwait 1.5\nscreen\n";
+		string[] o = j.Play(a, b);
+		Assert.Contains("Tin nhắn", o[1]);
+		Assert.Contains("Xin chao", o[1]);
+		Assert.Contains(": thuA", o[1]);
+		Assert.Contains("Người chơi không trực tuyến.", o[0]);
+		Assert.Equal(2, j.Log.Split('\n').Count(l => l.StartsWith("IN  5 ")));
+	}
 }
