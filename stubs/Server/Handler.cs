@@ -570,10 +570,16 @@ public static partial class Handler
 						opt = m.rb();
 					}
 
-					// Đại úy's "Nhiệm vụ hôm nay" lists the missions (J37).
+					// Đại úy's "Nhiệm vụ hôm nay" lists the missions (J37), "Biệt đội" opens the team shop (J28).
 					if (npc == 3 && opt == 0)
 					{
 						missions(sv, c);
+						break;
+					}
+
+					if (npc == 3 && opt == 2)
+					{
+						teamShop(sv, c);
 						break;
 					}
 

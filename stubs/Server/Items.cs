@@ -469,6 +469,21 @@ public static partial class Handler
 	}
 
 	/// <summary>
+	/// -12: b n, each {b id, utf name, i xu, i luong, b days, b level required}; the client opens it as the team shop.
+	/// </summary>
+	private static void teamShop(GameServer sv, Conn c)
+	{
+		Msg r = new Msg(-12).b(sv.data.teamShop.Count);
+		for (int k = 0; k < sv.data.teamShop.Count; k++)
+		{
+			int[] s = sv.data.teamShop[k];
+			r.b(s[0]).utf(sv.data.teamShopNames[k]).i(s[1]).i(s[2]).b(s[3]).b(s[4]);
+		}
+
+		c.send(r);
+	}
+
+	/// <summary>
 	/// -46 [0]: b 0, s points, 6 x b ratio, 6 x s ability, 6 x s ability %.
 	/// </summary>
 	private static void stats(Conn c)
@@ -577,14 +592,7 @@ public static partial class Handler
 						break;
 					}
 
-					Msg r = new Msg(-12).b(sv.data.teamShop.Count);
-					for (int k = 0; k < sv.data.teamShop.Count; k++)
-					{
-						int[] s = sv.data.teamShop[k];
-						r.b(s[0]).utf(sv.data.teamShopNames[k]).i(s[1]).i(s[2]).b(s[3]).b(s[4]);
-					}
-
-					c.send(r);
+					teamShop(sv, c);
 					break;
 				}
 			case -48:

@@ -156,4 +156,19 @@ public class ItemJobTests
 		Assert.Contains("OUT -98/14 len=3", j.Log);
 		Assert.Contains("OUT -98/14 len=4", j.Log);
 	}
+
+	[Fact]
+	public void J28_TeamShop()
+	{
+		using Jobs j = new Jobs();
+		// Đại úy's server menu "Biệt đội" (fourth row) opens the team shop: the 1000 xu team is bought, the 5000 xu one refused.
+		string o = j.Play(NewChar("doi01") + Npc(3) + "wait 1\nkey DownArrow\nkey DownArrow\nkey DownArrow\nkey Return\nwait 2\nscreen\n"
+			+ "tap 100 130\nwait 1\ntap 166 294\nwait 2\nscreen\ntap 468 554\nwait 1\ntap 100 178\nwait 1\ntap 166 342\nwait 2\nscreen\n")[0];
+		string[] s = o.Split("screen: ");
+		Assert.Contains("Biệt đội tinh nhuệ", s[1]);
+		Assert.Contains("Đã mua Biệt đội tân binh.", s[2]);
+		Assert.Contains("Không đủ xu để mua.", s[3]);
+		Assert.Equal(0, Char(j, "doi01").xu);
+		Assert.Equal(2, j.Log.Split('\n').Count(l => l.StartsWith("IN  -12 len=3")));
+	}
 }
