@@ -3137,7 +3137,7 @@ public class GameScr : CScreen, IActionListener
 		Assets.src.player.ClanObject clanObject = new Assets.src.player.ClanObject();
 		clanObject.code = code;
 		clanObject.clanID = clanID;
-		CCanvas.startYesNoDlg(strInvite, new Command(L.yes(), 12002, clanObject), new Command(L.no(), 12003, clanObject));
+		CCanvas.startYesNoDlg(strInvite, new Command(L.yes(), this, 12002, clanObject), new Command(L.no(), this, 12003, clanObject));
 	}
 
 	/// <summary>

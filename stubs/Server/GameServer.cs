@@ -218,10 +218,25 @@ public class GameServer
 			case "info":
 				m = new Msg(5).i(-1).utf("Hệ thống").utf(arg);
 				break;
+			case "claninvite":
+				{
+					// FROM TO: the player named FROM invites the one named TO into FROM's clan (-111).
+					string[] n = arg.Split(' ');
+					lock (lk)
+					{
+						Conn from = conns.Find(c => c.ch != null && c.ch.name == n[0]);
+						if (from != null && n.Length > 1)
+						{
+							Handler.invite(this, from, conns.Find(c => c.ch != null && c.ch.name == n[1]));
+						}
+					}
+
+					return;
+				}
 			default:
 				if (line.Length > 0)
 				{
-					Console.WriteLine("commands: notice TEXT | alert TEXT | big TEXT | link NAME URL | hours 0|1 | chest | form TYPE | payment | info TEXT");
+					Console.WriteLine("commands: notice TEXT | alert TEXT | big TEXT | link NAME URL | hours 0|1 | chest | form TYPE | payment | info TEXT | claninvite FROM TO");
 				}
 
 				return;

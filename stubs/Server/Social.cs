@@ -570,17 +570,7 @@ public static partial class Handler
 					int a = m.rb();
 					if (a == 0)
 					{
-						Conn o = connOf(sv, m.ri());
-						if (my == null || o == null)
-						{
-							c.send(new Msg(45).utf(my == null ? "Bạn chưa có biệt đội." : "Người chơi không trực tuyến."));
-						}
-						else
-						{
-							o.clanInvite = my.id;
-							o.send(new Msg(-111).utf(ch.name).i(my.id).i(2));
-						}
-
+						invite(sv, c, connOf(sv, m.ri()));
 						break;
 					}
 
@@ -596,6 +586,23 @@ public static partial class Handler
 					break;
 				}
 		}
+	}
+
+	/// <summary>
+	/// c invites o into its clan (-111 0 id; the client has no caller, the stdin command claninvite FROM TO does it):
+	/// o gets the invitation as a yes/no text.
+	/// </summary>
+	public static void invite(GameServer sv, Conn c, Conn o)
+	{
+		Clan my = sv.clans.Find(x => x.id == c.ch.clanId);
+		if (my == null || o == null)
+		{
+			c.send(new Msg(45).utf(my == null ? "Bạn chưa có biệt đội." : "Người chơi không trực tuyến."));
+			return;
+		}
+
+		o.clanInvite = my.id;
+		o.send(new Msg(-111).utf(c.ch.name + " mời bạn vào biệt đội " + my.name + ".").i(my.id).i(2));
 	}
 
 	/// <summary>

@@ -163,4 +163,26 @@ public class SocialJobTests
 		Assert.Contains("Người chơi không trực tuyến.", o[0]);
 		Assert.Equal(2, j.Log.Split('\n').Count(l => l.StartsWith("IN  5 ")));
 	}
+
+	[Fact]
+	public void J34_ClanInvitation()
+	{
+		using Jobs j = new Jobs();
+		// A makes a clan; A invites B (the stand-in's claninvite: no client sends -111 0); B says yes and finds the
+		// clan in the clan panel.
+		string a = Town("moiA") + Keys("F2", 1) + Menu(0) + "tap 204 130\nwait 1\ntype DoiM\nwait 0.5\ntap 384 588\nwait 2\nkey DownArrow\nwait 0.3\nkey Return\nwait 20\n";
+		string b = Town("moiB", 30) + "screen\ntap 382 554\nwait 2\n" + Keys("F2", 1) + Menu(0) + "screen\n";
+		Task<string[]> t = Task.Run(() => j.Play(a, b));
+		Ch(j, "moiB");
+		Assert.True(SpinWait.SpinUntil(() => { lock (j.sv.lk) return j.sv.clans.Count == 1; }, 60000));
+		j.sv.command("claninvite moiA moiB");
+		string[] s = t.Result[1].Split("screen: ");
+		Assert.Contains("moiA mời bạn vào biệt đội DoiM.", s[1]);
+		Assert.Contains("Thành", s[2]);
+		lock (j.sv.lk)
+		{
+			Assert.Equal(2, j.sv.clans.Single().members.Count);
+		}
+		Assert.Contains("IN  -111", j.Log);
+	}
 }
