@@ -1,5 +1,7 @@
 extern alias server;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 /// <summary>Item jobs J15–J17 and J25–J30, each run from the program's start against the server stand-in.</summary>
@@ -170,5 +172,24 @@ public class ItemJobTests
 		Assert.Contains("Không đủ xu để mua.", s[3]);
 		Assert.Equal(0, Char(j, "doi01").xu);
 		Assert.Equal(2, j.Log.Split('\n').Count(l => l.StartsWith("IN  -12 len=3")));
+	}
+
+	[Fact]
+	public void J17_RewardChest()
+	{
+		using Jobs j = new Jobs();
+		// Once in town the server offers the chest (119 [0]); the middle box is tapped; one item lands in the bag.
+		Task<string[]> t = Task.Run(() => j.Play(NewChar("ruong01") + "wait 6\ntap 480 320\nwait 4\nscreen\n"));
+		for (int k = 0; k < 300 && !j.Log.Contains("IN  -98/2"); k++)
+		{
+			Thread.Sleep(100);
+		}
+
+		j.sv.command("chest");
+		string o = t.Result[0];
+		Assert.Contains("screen: GameScrRPG", o);
+		Assert.Contains("IN  119", j.Log);
+		Assert.Equal(2, j.Log.Split('\n').Count(l => l.StartsWith("OUT 119 ")));
+		Assert.Equal(9, Char(j, "ruong01").bag.Sum(i => i == null ? 0 : i.qty));
 	}
 }
