@@ -48,9 +48,9 @@ public class BattleJobTests
 		using Jobs j = new Jobs();
 		// The owner invites the player in town (Menu, "Mời chơi"); he accepts (left soft key) and gets ready;
 		// the owner sets a bet of 100 (Menu, "Đặt cược").
-		string[] o = j.Play(Room + "key F1\nwait 0.5\nkey DownArrow\nkey DownArrow\nkey Return\nwait 2\nscreen\nkey Return\nwait 12\nscreen\n"
-			+ "key F1\nwait 0.5\nkey DownArrow\nkey DownArrow\nkey DownArrow\nkey DownArrow\nkey Return\nwait 1\ntype 100\nkey Return\nwait 5\n",
-			Town("linh10") + "wait 16\nkey F1\nwait 5\nkey Return\nwait 10\nscreen\n");
+		string[] o = j.Play(Room + "key F1\nwait 0.5\nkey DownArrow\nkey DownArrow\nkey Return\nwait 2\nscreen\nkey Return\nwait 14\nscreen\n"
+			+ "key F1\nwait 0.5\nkey DownArrow\nkey DownArrow\nkey DownArrow\nkey DownArrow\nkey Return\nwait 1\ntype 100\nkey Return\nwait 10\n",
+			Town("linh10") + "wait 17\nkey F1\nwait 5\nkey Return\nwait 12\nscreen\n");
 		string[] a = o[0].Split("screen: ");
 		Assert.Contains("linh10", a[1]);
 		Assert.Contains("text 210,162: linh10", a[2]);
