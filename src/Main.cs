@@ -46,10 +46,6 @@ public class Main : MonoBehaviour
 		MessageHandler.gI().setGameLogicHandler(GameLogicHandler.gI());
 		MyMidlet.instance = new MyMidlet();
 		MotherCanvas.instance = new MotherCanvas();
-		// The screens made during the splash read the own player (InfoPopup's airplane hangs at its
-		// x), so the player table and the own player exist before the first screen.
-		PM.p = new CPlayer[PM.MAX_PLAYER];
-		PM.p[(int)GameScr.myIndex] = new CPlayer();
 		new CCanvas();
 	}
 

@@ -19,6 +19,16 @@ public class FeatureJobTests
 		return "wait 6\ntap 432 300\nwait 4\ntap 344 150\ntype tester\ntap 438 504\nwait 5\n";
 	}
 
+	/// <summary>Sends a server stdin command once a player is in town.</summary>
+	private static void InTown(Jobs j, string command)
+	{
+		for (int i = 0; i < 600 && !j.sv.all().Exists(c => c.townIndex >= 0); i++)
+		{
+			Thread.Sleep(100);
+		}
+		j.sv.command(command);
+	}
+
 	// The town panel's function tab (left soft key, then the tab).
 	private const string Functions = "key F1\nwait 1\ntap 290 20\nwait 1\n";
 
@@ -27,11 +37,7 @@ public class FeatureJobTests
 	{
 		using Jobs j = new Jobs();
 		// The billing offer (-62) comes once the player is in town.
-		Task push = Task.Run(() =>
-		{
-			SpinWait.SpinUntil(() => j.Log.Contains("OUT -98/10"), 60000);
-			j.sv.command("payment");
-		});
+		Task push = Task.Run(() => InTown(j, "payment"));
 		// NPC "Đội trưởng" (two targets on from the nearest), "Nạp vàng", "Nạp thẻ", serial, card code.
 		string o = j.Play(Town() + "key F2\nwait 0.5\nkey F2\nwait 0.5\nkey Return\nwait 1\nscreen\n"
 			+ "key DownArrow\nkey DownArrow\nkey Return\nwait 1\nkey DownArrow\nkey Return\nwait 1\nscreen\n"
@@ -108,11 +114,7 @@ public class FeatureJobTests
 	public void J44_DialogsPopupsAndTips()
 	{
 		using Jobs j = new Jobs();
-		Task push = Task.Run(() =>
-		{
-			SpinWait.SpinUntil(() => j.Log.Contains("OUT -98/10"), 60000);
-			j.sv.command("info Bảo trì lúc 22h");
-		});
+		Task push = Task.Run(() => InTown(j, "info Bảo trì lúc 22h"));
 		// The chat box (top right) takes the text and the server's echo shows over the player for 3 s; then training
 		// at NPC "Đội trưởng" waits on the tips screen.
 		string[] s = j.Play(Town() + "tap 950 10\nwait 1\nscreen\ntype xin chao\nkey Return\nwait 1\nscreen\nwait 4\nscreen\n"
