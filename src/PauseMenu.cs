@@ -96,6 +96,8 @@ public class PauseMenu
                 {
                     ((Command)this.menuItems.elementAt(this.menuSelectedItem)).performAction();
                 }
+                // The tap is used up: its release must not also press what lies under the closed menu.
+                CCanvas.clearAllPointerEvent();
             }
         }
         // Clears keys so the same press is not handled again on the next frame.

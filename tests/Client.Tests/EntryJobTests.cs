@@ -48,11 +48,12 @@ public class EntryJobTests
 		try
 		{
 			using Jobs j = new Jobs();
-			// The menu row is tapped left of the buttons under it.
-			string o = Jobs.Player("A:127.0.0.1:" + j.port + ":0,B:127.0.0.1:" + bp + ":0", "wait 6\ntap 450 428\nwait 1\nscreen\ntap 100 316\nwait 4\nscreen\n");
+			// The menu row lies over the "Chơi mới" button: the tap picks the server only.
+			string o = Jobs.Player("A:127.0.0.1:" + j.port + ":0,B:127.0.0.1:" + bp + ":0", "wait 6\ntap 450 428\nwait 1\nscreen\ntap 472 316\nwait 4\nscreen\n");
 			string[] s = o.Split("screen: ");
 			Assert.Contains("Máy chủ: A", s[1]);
 			Assert.Contains(": B", s[1]);
+			Assert.StartsWith("ServerListScreen", s[2]);
 			Assert.Contains("Máy chủ: B", s[2]);
 			Assert.Contains("IN  114", bl.ToString());
 			Assert.Contains("OUT -60/0", bl.ToString());
