@@ -186,3 +186,62 @@ public class SocialJobTests
 		Assert.Contains("IN  -111", j.Log);
 	}
 }
+
+/// <summary>
+/// Rules the social jobs rest on: a clan line replaces the one with its id (the stand-in answers a request to
+/// join that way), only a leader gets a request's answers; the mail list keeps "Chat thế giới" first, the
+/// newest next, at most 20 rows.
+/// </summary>
+[Collection("game")]
+public class SocialRuleTests
+{
+	static void clanLine(int type, int id, string text)
+	{
+		Message m = new Message(-106);
+		myWriter w = m.writer();
+		w.writeByte(type);
+		w.writeInt(id);
+		w.writeInt(7);
+		w.writeUTF("banB");
+		w.writeByte(2);
+		w.writeInt(0);
+		if (type == 0)
+		{
+			w.writeUTF(text);
+			w.writeByte(0);
+		}
+		MessageHandler.gI().onMessage(new Message(-106, m.getData()));
+	}
+
+	[Fact]
+	public void ClanRequestAnsweredByLeaderIsReplacedUnderItsId()
+	{
+		CCanvas.panel = new Panel();
+		CPlayer.myPlayer = new CPlayer { role = 0 };
+		Assets.src.player.ClanMessage.vMessage.removeAllElements();
+		clanLine(2, 5, null);
+		Assert.Equal(2, ((Assets.src.player.ClanMessage)Assets.src.player.ClanMessage.vMessage.elementAt(0)).option.Length);
+		clanLine(0, 5, "Đã vào đội.");
+		Assets.src.player.ClanMessage line = (Assets.src.player.ClanMessage)Assets.src.player.ClanMessage.vMessage.elementAt(0);
+		Assert.Equal(1, Assets.src.player.ClanMessage.vMessage.size());
+		Assert.Equal("Đã vào đội.", line.chat[0]);
+		Assert.Null(line.option);
+		CPlayer.myPlayer.role = 2;
+		clanLine(2, 6, null);
+		Assert.Null(((Assets.src.player.ClanMessage)Assets.src.player.ClanMessage.vMessage.elementAt(0)).option);
+	}
+
+	[Fact]
+	public void MailKeepsWorldChatFirstNewestNextAtMostTwenty()
+	{
+		CCanvas.panel = new Panel();
+		for (int i = 1; i <= 25; i++)
+		{
+			GameLogicHandler.gI().onChatFrom(new MsgInfo { fromID = i, fromName = "P" + i, message = "m" });
+		}
+		Assert.Equal(20, CCanvas.panel.listMail.size());
+		Assert.Equal("Chat thế giới", ((MsgInfo)CCanvas.panel.listMail.elementAt(0)).fromName);
+		Assert.Equal("P25", ((MsgInfo)CCanvas.panel.listMail.elementAt(1)).fromName);
+		Assert.Equal(25, CCanvas.panel.nMail);
+	}
+}
