@@ -76,20 +76,6 @@ public class ItemJobTests
 	}
 
 	[Fact]
-	public void J17_GiftCode()
-	{
-		using Jobs j = new Jobs();
-		// Thủ quỹ: a wrong code is refused, TANTHU gives 500 xu, 10 ngọc and a Hộp máu once (fire talks to him again).
-		string code = "key Return\nwait 1\ntype {0}\nkey Return\nwait 2\nscreen\ntap 468 554\nwait 1\n";
-		string o = j.Play(NewChar("qua01") + Npc(5) + string.Format(code, "SAIMA") + "key Return\nwait 1\n" + string.Format(code, "tanthu"))[0];
-		string[] s = o.Split("screen: ");
-		Assert.Contains("Mã quà tặng không đúng.", s[1]);
-		Assert.Contains("Nhận quà thành công", s[2]);
-		Assert.Equal(1500, Char(j, "qua01").xu);
-		Assert.Equal(2, j.Log.Split('\n').Count(l => l.StartsWith("IN  -98/14")));
-	}
-
-	[Fact]
 	public void J15_TradeBetweenTwoPlayers()
 	{
 		using Jobs j = new Jobs();
@@ -175,21 +161,34 @@ public class ItemJobTests
 	}
 
 	[Fact]
-	public void J17_RewardChest()
+	public void J17_ChestRepairGiftCode()
 	{
 		using Jobs j = new Jobs();
-		// Once in town the server offers the chest (119 [0]); the middle box is tapped; one item lands in the bag.
-		Task<string[]> t = Task.Run(() => j.Play(NewChar("ruong01") + "wait 6\ntap 480 320\nwait 4\nscreen\n"));
+		// A worn helmet at 50%. In town the server offers the chest (119 [0]): the middle box is opened and closed.
+		// Đội trưởng's "Sửa tất cả 1 ngọc" (after "Luyện tập") mends it for 1 ngọc. At Thủ quỹ a wrong code is refused
+		// and TANTHU gives 500 xu, 10 ngọc and a Hộp máu (fire talks to him again).
+		server::Character ch = new server::Character { id = 701, name = "Sửa", xu = 1000, luong = 10 };
+		ch.body[0] = new server::Item { t = 0, hp = 50 };
+		j.sv.accounts.Add(new server::Account { user = "sua01", pass = "mk", ch = ch });
+		string code = "key Return\nwait 1\ntype {0}\nkey Return\nwait 2\nscreen\ntap 468 554\nwait 1\n";
+		Task<string[]> t = Task.Run(() => j.Play("wait 6\ntap 396 360\nwait 1\ntype sua01\nkey DownArrow\ntype mk\ntap 380 494\nwait 1\ntap 432 300\nwait 6\n"
+			+ "tap 480 320\nwait 4\ntap 480 450\nwait 1\n" + Npc(2) + "screen\nkey DownArrow\nkey Return\nwait 2\nscreen\ntap 468 554\nwait 1\n"
+			+ Npc(5) + string.Format(code, "SAIMA") + "key Return\nwait 1\n" + string.Format(code, "tanthu")));
 		for (int k = 0; k < 300 && !j.Log.Contains("IN  -98/2"); k++)
 		{
 			Thread.Sleep(100);
 		}
 
 		j.sv.command("chest");
-		string o = t.Result[0];
-		Assert.Contains("screen: GameScrRPG", o);
-		Assert.Contains("IN  119", j.Log);
+		string[] s = t.Result[0].Split("screen: ");
 		Assert.Equal(2, j.Log.Split('\n').Count(l => l.StartsWith("OUT 119 ")));
-		Assert.Equal(9, Char(j, "ruong01").bag.Sum(i => i == null ? 0 : i.qty));
+		Assert.Equal(2, ch.bag.Sum(i => i == null ? 0 : i.qty));
+		Assert.Contains("Sửa tất cả 1 ngọc", s[1]);
+		Assert.Contains("Đã sửa tất cả trang bị.", s[2]);
+		Assert.Equal(100, ch.body[0].hp);
+		Assert.Contains("Mã quà tặng không đúng.", s[3]);
+		Assert.Contains("Nhận quà thành công", s[4]);
+		Assert.Equal(1500, ch.xu);
+		Assert.Equal(19, ch.luong);
 	}
 }
