@@ -178,6 +178,8 @@ public class FeatureUnitTests
 		Assert.True(CRes.isLand(m.getPixel(0, 0)));
 		Assert.Equal(land, big[0]);
 		Assert.Equal(land, big[big.Length - 1]);
+		mGraphics.zoomLevel = 1;
+		MM.maps = new MyVector();
 	}
 
 	private class Done : IActionListener
