@@ -156,7 +156,9 @@ public class FeatureUnitTests
 	public void J42_MapZoomedAndRebuiltAfterCrater(int zoom)
 	{
 		mGraphics.zoomLevel = zoom;
+		// Hole masks at this zoom (the game reads each once).
 		CMap.getHole();
+		CMap.holeAMask = new int[10][];
 		MM.loadImage();
 		int land = unchecked((int)0xFF8B5A2B);
 		int[] px = new int[200 * 100];
