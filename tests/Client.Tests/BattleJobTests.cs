@@ -106,17 +106,21 @@ public class BattleJobTests
 	}
 
 	[Fact]
-	public void J23_Result()
+	public void J23_ResultAndLeave()
 	{
 		using Jobs j = new Jobs();
 		j.sv.data.hp = 100;
-		// One hit ends it: the result (exp +30 for a win) and "OK" back to the room.
-		string o = j.Play(Battle + "key UpArrow 0.6\nwait 0.5\nkey Return 1.45\nwait 8\nscreen\ntap 470 505\nwait 3\nscreen\n")[0];
+		// One hit ends it: the result (exp +30 for a win) and "OK" back to the room. A second battle is left
+		// halfway (bag, "Chức Năng", "Thoát", yes): to town.
+		string o = j.Play(Battle + "key UpArrow 0.6\nwait 0.5\nkey Return 1.45\nwait 8\nscreen\ntap 470 505\nwait 3\nscreen\n"
+			+ "key Return\nwait 6\ntap 20 20\nwait 1\ntap 226 20\nwait 1\ntap 146 274\nwait 1\nkey F1\nwait 5\nscreen\n")[0];
 		string[] s = o.Split("screen: ");
 		Assert.Contains(": +30\n", s[1]);
 		Assert.Contains(": OK\n", s[1]);
 		Assert.StartsWith("PrepareScr", s[2]);
+		Assert.StartsWith("GameScrRPG", s[3]);
 		Assert.Contains("OUT 50", j.Log);
+		Assert.Contains("IN  15", j.Log);
 	}
 
 	[Fact]
