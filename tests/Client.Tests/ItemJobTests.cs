@@ -76,7 +76,7 @@ public class ItemJobTests
 	}
 
 	[Fact]
-	public void J15_TradeBetweenTwoPlayers()
+	public void J15_TradeInfoDuel()
 	{
 		using Jobs j = new Jobs();
 		// A asks B to trade (the player after the last NPC), offers Mũ tân binh and locks; B accepts the invite, offers
@@ -92,6 +92,16 @@ public class ItemJobTests
 		Assert.Equal(1100, Char(j, "ban01").xu);
 		Assert.Equal(900, Char(j, "ban02").xu);
 		Assert.Contains(Char(j, "ban02").bag, i => i != null && i.t == 0);
+		// Then C looks at D's information and challenges D, who accepts: both go into the battle.
+		a = NewChar("ban03") + "wait 2\n" + Npc(7) + "key DownArrow\nkey DownArrow\nkey Return\nwait 2\nscreen\nkey F2\nwait 1\nkey Return\nwait 1\nkey DownArrow\nkey Return\nwait 8\nscreen\n";
+		b = NewChar("ban04") + "wait 14\nscreen\ntap 382 554\nwait 6\nscreen\n";
+		o = j.Play(a, b);
+		Assert.Contains("Thông tin cá nhân", o[0]);
+		Assert.Contains("ban03 muốn thách đấu với bạn", o[1]);
+		Assert.EndsWith("screen: GameScr", o[0].Split("\ndialog:")[^2]);
+		Assert.EndsWith("screen: GameScr", o[1].Split("\ndialog:")[^2]);
+		Assert.Contains("IN  -126", j.Log);
+		Assert.Contains("IN  -98/5", j.Log);
 	}
 
 	[Fact]
