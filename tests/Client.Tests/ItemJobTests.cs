@@ -28,16 +28,21 @@ public class ItemJobTests
 	public void J27_ShopBuyAndSell()
 	{
 		using Jobs j = new Jobs();
-		// Quân trang: Mũ sắt (800 xu) is bought, Nón lính (300 xu) is refused with 200 left; Mũ sắt is sold back.
+		// Quân trang: Mũ sắt (800 xu) is bought, Nón lính (300 xu) is refused with 200 left; Mũ sắt is sold back (right
+		// panel, "Bán").
 		string o = j.Play(NewChar("mua01") + Npc(0) + "key DownArrow\nkey Return\nwait 3\ntap 70 130\nwait 1\ntap 166 294\nwait 2\nscreen\ntap 468 554\nwait 1\n"
-			+ "tap 70 226\nwait 1\ntap 166 390\nwait 2\nscreen\ntap 468 554\nwait 1\ntap 694 550\nwait 1\ntap 888 590\nwait 2\nscreen\n")[0];
+			+ "tap 70 226\nwait 1\ntap 166 390\nwait 2\nscreen\ntap 468 554\nwait 1\ntap 694 550\nwait 1\ntap 888 590\nwait 2\nscreen\n"
+			+ "tap 468 554\nwait 1\nkey F2\nwait 1\nkey Return\nwait 1\nkey Return\nwait 3\ntap 70 130\nwait 1\ntap 46 294\nwait 2\nscreen\n")[0];
 		string[] s = o.Split("screen: ");
 		Assert.Contains("Đã mua Mũ sắt.", s[1]);
 		Assert.Contains("Không đủ xu để mua.", s[2]);
 		Assert.Contains("Đã bán được 400 xu.", s[3]);
 		Assert.Contains("text 424,8: 600", s[3]);
+		// Quân dụng (-33): one Hộp máu for 100 xu, bought by count (72).
+		Assert.Contains("Đã mua Hộp máu.", s[4]);
 		Assert.Contains("IN  103", j.Log);
-		Assert.Equal(600, Char(j, "mua01").xu);
+		Assert.Contains("IN  72 len=4", j.Log);
+		Assert.Equal(500, Char(j, "mua01").xu);
 		Assert.DoesNotContain(Char(j, "mua01").bag, i => i != null && i.t == 10);
 	}
 
