@@ -126,21 +126,24 @@ public class ItemJobTests
 	}
 
 	[Fact]
-	public void J29_DrillAndInsertGem()
+	public void J29_DrillCombineInsertGem()
 	{
 		using Jobs j = new Jobs();
-		// Tiến sĩ: "Đục lỗ" puts Mũ tân binh in the drill slot and drills it (500 xu); "Đính ngọc" puts it and a Ngọc đỏ
-		// in the two slots, then the item's slot inserts the gem.
+		// Tiến sĩ: "Đục lỗ" puts Mũ tân binh in the drill slot and drills it (500 xu); "Nhập ngọc" (its tab) combines the
+		// five Ngọc đỏ cấp 1 into a cấp 2; "Đính ngọc" (its tab) puts the helmet and the gem in the two slots, then the
+		// helmet's slot inserts the gem.
 		string o = j.Play(NewChar("ngoc01") + Npc(4) + "key DownArrow\nkey Return\nwait 2\ntap 694 406\nwait 1\ntap 766 570\nwait 1\ntap 74 130\nwait 1\ntap 76 294\nwait 2\nscreen\n"
-			+ "tap 468 554\nwait 1\nkey F2\nwait 1\nkey Return\nwait 1\nkey DownArrow\nkey DownArrow\nkey Return\nwait 2\ntap 694 406\nwait 1\ntap 882 588\nwait 1\n"
-			+ "tap 694 502\nwait 1\ntap 846 588\nwait 1\ntap 78 130\nwait 1\ntap 86 312\nwait 2\nscreen\n")[0];
+			+ "tap 468 554\nwait 1\nkey F2\nwait 1\nkey Return\nwait 1\nkey DownArrow\nkey DownArrow\nkey DownArrow\nkey Return\nwait 2\ntap 226 20\nwait 1\ntap 694 502\nwait 1\n"
+			+ "tap 702 588\nwait 1\ntap 60 130\nwait 1\ntap 86 292\nwait 2\nscreen\ntap 468 554\nwait 1\nkey F2\nwait 1\nkey Return\nwait 1\nkey DownArrow\nkey DownArrow\nkey Return\nwait 2\n"
+			+ "tap 82 20\nwait 1\ntap 694 406\nwait 1\ntap 882 588\nwait 1\ntap 694 502\nwait 1\ntap 846 588\nwait 1\ntap 78 130\nwait 1\ntap 86 312\nwait 2\nscreen\n")[0];
 		string[] s = o.Split("screen: ");
 		Assert.Contains("Đục lỗ thành công.", s[1]);
-		Assert.Contains("Đã khảm 1 viên ngọc.", s[2]);
+		Assert.Contains("Ghép ngọc thành công.", s[2]);
+		Assert.Contains("Đã khảm 1 viên ngọc.", s[3]);
 		server::Character ch = Char(j, "ngoc01");
 		Assert.Equal(500, ch.xu);
-		Assert.Contains(ch.bag[0].opts, p => p[0] == 16 && p[1] == 8);
-		Assert.Equal(4, ch.bag.Single(i => i != null && i.t == 8).qty);
+		Assert.Contains(ch.bag[0].opts, p => p[0] == 16 && p[1] == 9);
+		Assert.DoesNotContain(ch.bag, i => i != null && (i.t == 8 || i.t == 9));
 	}
 
 	[Fact]
