@@ -31,8 +31,17 @@ public class Jobs : IDisposable
 		sv.Stop();
 	}
 
-	/// <summary>What the server printed so far, one line per message in and out.</summary>
-	public string Log => log.ToString();
+	/// <summary>What the server printed so far, one line per message in and out (read under the writer's lock).</summary>
+	public string Log
+	{
+		get
+		{
+			lock (sv.log)
+			{
+				return log.ToString();
+			}
+		}
+	}
 
 	/// <summary>Runs one Player per script at once against this server; returns what each printed.</summary>
 	public string[] Play(params string[] scripts)
