@@ -5,16 +5,11 @@ using Xunit;
 /// <summary>Battle jobs J18–J24, each run from the program's start against the server stand-in.</summary>
 public class BattleJobTests
 {
-	// A new guest and character, into town; the captain ("Đại úy", the third target of the right soft key) and
+	// The captain ("Đại úy", the third target of the right soft key) and
 	// the "Chiến đấu" row of his menu.
-	static string Town(string name)
-	{
-		return "wait 6\ntap 432 300\nwait 4\ntap 344 144\ntype " + name + "\ntap 438 504\nwait 6\n";
-	}
-
 	const string Captain = "key F2\nwait 0.5\nkey F2\nwait 0.5\nkey F2\nwait 0.5\nkey Return\nwait 2\nkey Return\nwait 1\n";
 
-	static readonly string Fight = Town("linh09") + Captain;
+	static readonly string Fight = Jobs.Town("linh09") + Captain;
 
 	// "1 VS 1" quick play: a new room with the computer player, this player its owner.
 	static readonly string Room = Fight + "key DownArrow\nwait 0.3\nkey Return\nwait 5\n";
@@ -50,7 +45,7 @@ public class BattleJobTests
 		// the owner sets a bet of 100 (Menu, "Đặt cược").
 		string[] o = j.Play(Room + "key F1\nwait 0.5\nkey DownArrow\nkey DownArrow\nkey Return\nwait 2\nscreen\nkey Return\nwait 14\nscreen\n"
 			+ "key F1\nwait 0.5\nkey DownArrow\nkey DownArrow\nkey DownArrow\nkey DownArrow\nkey Return\nwait 1\ntype 100\nkey Return\nwait 10\n",
-			Town("linh10") + "wait 17\nkey F1\nwait 5\nkey Return\nwait 12\nscreen\n");
+			Jobs.Town("linh10") + "wait 17\nkey F1\nwait 5\nkey Return\nwait 12\nscreen\n");
 		string[] a = o[0].Split("screen: ");
 		Assert.Contains("linh10", a[1]);
 		Assert.Contains("text 210,162: linh10", a[2]);
@@ -129,7 +124,7 @@ public class BattleJobTests
 		using Jobs j = new Jobs();
 		j.sv.data.hp = 100;
 		// "Đội trưởng" (second target), "Luyện tập"; one hit wins; "OK" leaves (15) and the server's 83 is town.
-		string o = j.Play(Town("linh09") + "key F2\nwait 0.5\nkey F2\nwait 0.5\nkey Return\nwait 2\nkey DownArrow\nwait 0.3\nkey Return\nwait 8\nscreen\n"
+		string o = j.Play(Jobs.Town("linh09") + "key F2\nwait 0.5\nkey F2\nwait 0.5\nkey Return\nwait 2\nkey DownArrow\nwait 0.3\nkey Return\nwait 8\nscreen\n"
 			+ "key UpArrow 0.6\nwait 0.5\nkey Return 1.45\nwait 8\ntap 470 505\nwait 5\nscreen\n")[0];
 		string[] s = o.Split("screen: ");
 		Assert.StartsWith("GameScr\n", s[1]);

@@ -11,7 +11,7 @@ using Xunit;
 public class EntryJobTests
 {
 	// From the server screen: "Chơi mới" (a new guest), then a named character, into town.
-	const string NewChar = "wait 6\ntap 432 300\nwait 4\ntap 344 144\ntype linh01\ntap 438 504\nwait 6\n";
+	static readonly string NewChar = Jobs.Town("linh01");
 
 	// Server stand-in commands (standard input lines), given `ms` after the log holds `count` lines with `seen`.
 	static void After(Jobs j, string seen, int count, int ms, params string[] cmds)

@@ -13,12 +13,6 @@ using Xunit;
 /// </summary>
 public class FeatureJobTests
 {
-	/// <summary>Server screen, "Chơi mới", a new character, the town.</summary>
-	private static string Town()
-	{
-		return "wait 6\ntap 432 300\nwait 4\ntap 344 150\ntype tester\ntap 438 504\nwait 5\n";
-	}
-
 	/// <summary>Sends a server stdin command once a player is in town.</summary>
 	private static void InTown(Jobs j, string command)
 	{
@@ -39,7 +33,7 @@ public class FeatureJobTests
 		// The billing offer (-62) comes once the player is in town.
 		Task push = Task.Run(() => InTown(j, "payment"));
 		// NPC "Đội trưởng" (two targets on from the nearest), "Nạp vàng", "Nạp thẻ", serial, card code.
-		string o = j.Play(Town() + "key F2\nwait 0.5\nkey F2\nwait 0.5\nkey Return\nwait 1\nscreen\n"
+		string o = j.Play(Jobs.Town("tester") + "key F2\nwait 0.5\nkey F2\nwait 0.5\nkey Return\nwait 1\nscreen\n"
 			+ "key DownArrow\nkey DownArrow\nkey Return\nwait 1\nkey DownArrow\nkey Return\nwait 1\nscreen\n"
 			+ "type AB123\nkey Return\ntype 98765\nkey Return\nwait 2\nscreen\nkey Return\nwait 0.5\nscreen\n")[0];
 		push.Wait();
@@ -61,7 +55,7 @@ public class FeatureJobTests
 		string dir = Jobs.DataDir();
 		string list = "Local:127.0.0.1:" + j.port + ":0";
 		// "Cài đặt", "Đồ họa thấp", OK to the restart notice ends the program.
-		string first = Jobs.Player(list, Town() + Functions + "tap 134 418\nwait 1\nscreen\ntap 392 256\nwait 1\nscreen\nkey Return\nwait 2\nscreen\n", dir);
+		string first = Jobs.Player(list, Jobs.Town("tester") + Functions + "tap 134 418\nwait 1\nscreen\ntap 392 256\nwait 1\nscreen\nkey Return\nwait 2\nscreen\n", dir);
 		string second = Jobs.Player(list, "wait 6\ntap 426 270\nwait 5\n" + Functions + "tap 134 418\nwait 1\nscreen\n", dir);
 		string[] s = first.Split("screen: ");
 		Assert.Equal(3, s.Length);
@@ -75,7 +69,7 @@ public class FeatureJobTests
 	public void J41_ForumLink()
 	{
 		using Jobs j = new Jobs();
-		string o = j.Play(Town() + Functions + "tap 134 418\nwait 1\ntap 416 316\nwait 1\nscreen\n")[0];
+		string o = j.Play(Jobs.Town("tester") + Functions + "tap 134 418\nwait 1\ntap 416 316\nwait 1\nscreen\n")[0];
 		Assert.Contains("OPEN URL http://forum.example/", o);
 		Assert.Contains("screen: GameScrRPG", o);
 	}
@@ -92,7 +86,7 @@ public class FeatureJobTests
 			File.WriteAllBytes(Path.Combine(dir, name), new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v });
 		}
 		// Training at NPC "Đội trưởng"; fire held 1 s, then 3 s on the next turn.
-		string script = Town() + "key F2\nwait 0.5\nkey F2\nwait 0.5\nkey Return\nwait 1\nkey DownArrow\nkey Return\nwait 6\nscreen\nkey Return 1\nwait 8\nkey Return 3\nwait 3\n";
+		string script = Jobs.Town("tester") + "key F2\nwait 0.5\nkey F2\nwait 0.5\nkey Return\nwait 1\nkey DownArrow\nkey Return\nwait 6\nscreen\nkey Return 1\nwait 8\nkey Return 3\nwait 3\n";
 		Task<string> mod = Task.Run(() => Jobs.Player("Local:127.0.0.1:" + a.port + ":0", script, dir));
 		string plain = Jobs.Player("Local:127.0.0.1:" + b.port + ":0", script);
 		Assert.InRange(Spread(mod.Result) * 10, Spread(plain) * 6 - 20, Spread(plain) * 6 + 20);
@@ -117,7 +111,7 @@ public class FeatureJobTests
 		Task push = Task.Run(() => InTown(j, "info Bảo trì lúc 22h"));
 		// The chat box (top right) takes the text and the server's echo shows over the player for 3 s; then training
 		// at NPC "Đội trưởng" waits on the tips screen.
-		string[] s = j.Play(Town() + "tap 950 10\nwait 1\nscreen\ntype xin chao\nkey Return\nwait 1\nscreen\nwait 4\nscreen\n"
+		string[] s = j.Play(Jobs.Town("tester") + "tap 950 10\nwait 1\nscreen\ntype xin chao\nkey Return\nwait 1\nscreen\nwait 4\nscreen\n"
 			+ "key F2\nwait 0.5\nkey F2\nwait 0.5\nkey Return\nwait 1\nkey DownArrow\nkey Return\nscreen\n")[0].Split("screen: ");
 		push.Wait();
 		Assert.Contains("dialog: InputDlg", s[1]);
@@ -136,7 +130,7 @@ public class FeatureJobTests
 	{
 		using Jobs j = new Jobs();
 		// The back button asks first ("Có" is the left soft key); the panel's "Thoát" ends at once.
-		string[] o = j.Play("wait 6\nkey Escape\nwait 0.5\nscreen\nkey F1\nwait 1\nscreen\n", Town() + Functions + "tap 146 562\nwait 1\nscreen\n");
+		string[] o = j.Play("wait 6\nkey Escape\nwait 0.5\nscreen\nkey F1\nwait 1\nscreen\n", Jobs.Town("tester") + Functions + "tap 146 562\nwait 1\nscreen\n");
 		string[] back = o[0].Split("screen: ");
 		Assert.Equal(2, back.Length);
 		Assert.Contains("Bạn có muốn thoát ra không ?", back[1]);

@@ -7,12 +7,6 @@ using Xunit;
 /// <summary>Item jobs J15–J17 and J25–J30, each run from the program's start against the server stand-in.</summary>
 public class ItemJobTests
 {
-	// "Chơi mới" (a new guest), a named character, into town.
-	static string NewChar(string name)
-	{
-		return "wait 6\ntap 432 300\nwait 4\ntap 344 144\ntype " + name + "\ntap 438 504\nwait 6\n";
-	}
-
 	// Walks to the town's left end (Quân nhu is the nearest), the right soft key moves the focus n NPCs on, fire talks.
 	static string Npc(int n)
 	{
@@ -30,7 +24,7 @@ public class ItemJobTests
 		using Jobs j = new Jobs();
 		// Quân trang: Mũ sắt (800 xu) is bought, Nón lính (300 xu) is refused with 200 left; Mũ sắt is sold back (right
 		// panel, "Bán").
-		string o = j.Play(NewChar("mua01") + Npc(0) + "key DownArrow\nkey Return\nwait 3\ntap 70 130\nwait 1\ntap 166 294\nwait 2\nscreen\ntap 468 554\nwait 1\n"
+		string o = j.Play(Jobs.Town("mua01") + Npc(0) + "key DownArrow\nkey Return\nwait 3\ntap 70 130\nwait 1\ntap 166 294\nwait 2\nscreen\ntap 468 554\nwait 1\n"
 			+ "tap 70 226\nwait 1\ntap 166 390\nwait 2\nscreen\ntap 468 554\nwait 1\ntap 694 550\nwait 1\ntap 888 590\nwait 2\nscreen\n"
 			+ "tap 468 554\nwait 1\nkey F2\nwait 1\nkey Return\nwait 1\nkey Return\nwait 3\ntap 70 130\nwait 1\ntap 46 294\nwait 2\nscreen\n")[0];
 		string[] s = o.Split("screen: ");
@@ -51,7 +45,7 @@ public class ItemJobTests
 	{
 		using Jobs j = new Jobs();
 		// Trang bị tab: Mũ tân binh (bag row 7) is worn, then taken off (body row 0), then put in the box.
-		string o = j.Play(NewChar("mac01") + "key F1\nwait 2\ntap 78 466\nwait 1\ntap 46 540\nwait 2\nkey F2\nwait 1\nkey F1\nwait 1\nscreen\n"
+		string o = j.Play(Jobs.Town("mac01") + "key F1\nwait 2\ntap 78 466\nwait 1\ntap 46 540\nwait 2\nkey F2\nwait 1\nkey F1\nwait 1\nscreen\n"
 			+ "tap 78 130\nwait 1\ntap 72 270\nwait 2\nscreen\ntap 78 466\nwait 1\ntap 144 540\nwait 2\ntap 192 20\nwait 1\nscreen\n")[0];
 		string[] s = o.Split("screen: ");
 		Assert.Contains("text 78,130: Mũ tân binh", s[1]);
@@ -68,7 +62,7 @@ public class ItemJobTests
 	{
 		using Jobs j = new Jobs();
 		// Nâng cấp: three points (Sinh lực twice, Phòng thủ once); a fourth "Tăng" sends nothing.
-		string o = j.Play(NewChar("diem01") + Npc(0) + "key DownArrow\nkey DownArrow\nkey Return\nwait 3\nscreen\n"
+		string o = j.Play(Jobs.Town("diem01") + Npc(0) + "key DownArrow\nkey DownArrow\nkey Return\nwait 3\nscreen\n"
 			+ "tap 78 130\nwait 1\ntap 160 198\nwait 1\ntap 78 130\nwait 1\ntap 160 198\nwait 1\ntap 78 178\nwait 1\ntap 160 246\nwait 1\ntap 78 178\nwait 1\ntap 160 246\nwait 1\nscreen\n")[0];
 		string[] s = o.Split("screen: ");
 		Assert.Contains("Tiềm năng: 3 điểm", s[1]);
@@ -86,9 +80,9 @@ public class ItemJobTests
 		using Jobs j = new Jobs();
 		// A asks B to trade (the player after the last NPC), offers Mũ tân binh and locks; B accepts the invite, offers
 		// 100 xu and locks; both press "Xong" (the first tap on a row after a row's action closes its detail).
-		string a = NewChar("ban01") + "wait 2\n" + Npc(7) + "key Return\nwait 6\ntap 78 466\nwait 1\ntap 146 550\nwait 1\ntap 154 20\nwait 4\n"
+		string a = Jobs.Town("ban01") + "wait 2\n" + Npc(7) + "key Return\nwait 6\ntap 78 466\nwait 1\ntap 146 550\nwait 1\ntap 154 20\nwait 4\n"
 			+ "tap 78 226\nwait 5\ntap 78 274\nwait 0.5\ntap 78 274\nwait 1\ntap 382 554\nwait 3\nscreen\n";
-		string b = NewChar("ban02") + "wait 10\nscreen\ntap 382 554\nwait 4\ntap 154 20\nwait 1\ntap 78 130\nwait 1\ntype 100\ntap 384 588\nwait 1\n"
+		string b = Jobs.Town("ban02") + "wait 10\nscreen\ntap 382 554\nwait 4\ntap 154 20\nwait 1\ntap 78 130\nwait 1\ntype 100\ntap 384 588\nwait 1\n"
 			+ "tap 78 178\nwait 0.5\ntap 78 178\nwait 3\ntap 78 226\nwait 0.5\ntap 78 226\nwait 1\ntap 382 554\nwait 6\nscreen\n";
 		string[] o = j.Play(a, b);
 		Assert.Contains("ban01 muốn giao dịch với bạn", o[1]);
@@ -98,8 +92,8 @@ public class ItemJobTests
 		Assert.Equal(900, Char(j, "ban02").xu);
 		Assert.Contains(Char(j, "ban02").bag, i => i != null && i.t == 0);
 		// Then C looks at D's information and challenges D, who accepts: both go into the battle.
-		a = NewChar("ban03") + "wait 2\n" + Npc(7) + "key DownArrow\nkey DownArrow\nkey Return\nwait 2\nscreen\nkey F2\nwait 1\nkey Return\nwait 1\nkey DownArrow\nkey Return\nwait 8\nscreen\n";
-		b = NewChar("ban04") + "wait 14\nscreen\ntap 382 554\nwait 6\nscreen\n";
+		a = Jobs.Town("ban03") + "wait 2\n" + Npc(7) + "key DownArrow\nkey DownArrow\nkey Return\nwait 2\nscreen\nkey F2\nwait 1\nkey Return\nwait 1\nkey DownArrow\nkey Return\nwait 8\nscreen\n";
+		b = Jobs.Town("ban04") + "wait 14\nscreen\ntap 382 554\nwait 6\nscreen\n";
 		o = j.Play(a, b);
 		Assert.Contains("Thông tin cá nhân", o[0]);
 		Assert.Contains("ban03 muốn thách đấu với bạn", o[1]);
@@ -132,7 +126,7 @@ public class ItemJobTests
 		// Tiến sĩ: "Đục lỗ" puts Mũ tân binh in the drill slot and drills it (500 xu); "Nhập ngọc" (its tab) combines the
 		// five Ngọc đỏ cấp 1 into a cấp 2; "Đính ngọc" (its tab) puts the helmet and the gem in the two slots, then the
 		// helmet's slot inserts the gem.
-		string o = j.Play(NewChar("ngoc01") + Npc(4) + "key DownArrow\nkey Return\nwait 2\ntap 694 406\nwait 1\ntap 766 570\nwait 1\ntap 74 130\nwait 1\ntap 76 294\nwait 2\nscreen\n"
+		string o = j.Play(Jobs.Town("ngoc01") + Npc(4) + "key DownArrow\nkey Return\nwait 2\ntap 694 406\nwait 1\ntap 766 570\nwait 1\ntap 74 130\nwait 1\ntap 76 294\nwait 2\nscreen\n"
 			+ "tap 468 554\nwait 1\nkey F2\nwait 1\nkey Return\nwait 1\nkey DownArrow\nkey DownArrow\nkey DownArrow\nkey Return\nwait 2\ntap 226 20\nwait 1\ntap 694 502\nwait 1\n"
 			+ "tap 702 588\nwait 1\ntap 60 130\nwait 1\ntap 86 292\nwait 2\nscreen\ntap 468 554\nwait 1\nkey F2\nwait 1\nkey Return\nwait 1\nkey DownArrow\nkey DownArrow\nkey Return\nwait 2\n"
 			+ "tap 82 20\nwait 1\ntap 694 406\nwait 1\ntap 882 588\nwait 1\ntap 694 502\nwait 1\ntap 846 588\nwait 1\ntap 78 130\nwait 1\ntap 86 312\nwait 2\nscreen\n")[0];
@@ -152,7 +146,7 @@ public class ItemJobTests
 		using Jobs j = new Jobs();
 		// RPG panel, "Chức Năng": "Chọn khu vực" lists five zones, zone 2 is picked; "Chọn chiến trường" turns Rừng xanh
 		// on, and asking again lists it (two soft-key presses close the row, then the panel).
-		string o = j.Play(NewChar("khu01") + "key F1\nwait 2\ntap 282 20\nwait 1\ntap 104 274\nwait 2\nscreen\ntap 34 228\nwait 2\nkey F1\nwait 2\nscreen\n"
+		string o = j.Play(Jobs.Town("khu01") + "key F1\nwait 2\ntap 282 20\nwait 1\ntap 104 274\nwait 2\nscreen\ntap 34 228\nwait 2\nkey F1\nwait 2\nscreen\n"
 			+ "tap 74 322\nwait 2\ntap 44 178\nwait 1\nkey F2\nwait 0.5\nkey F2\nwait 1\nkey F1\nwait 1\ntap 74 322\nwait 2\nscreen\n")[0];
 		string[] s = o.Split("screen: ");
 		Assert.Contains("0/20", s[1]);
@@ -168,7 +162,7 @@ public class ItemJobTests
 	{
 		using Jobs j = new Jobs();
 		// Đại úy's server menu "Biệt đội" (fourth row) opens the team shop: the 1000 xu team is bought, the 5000 xu one refused.
-		string o = j.Play(NewChar("doi01") + Npc(3) + "wait 1\nkey DownArrow\nkey DownArrow\nkey DownArrow\nkey Return\nwait 2\nscreen\n"
+		string o = j.Play(Jobs.Town("doi01") + Npc(3) + "wait 1\nkey DownArrow\nkey DownArrow\nkey DownArrow\nkey Return\nwait 2\nscreen\n"
 			+ "tap 100 130\nwait 1\ntap 166 294\nwait 2\nscreen\ntap 468 554\nwait 1\ntap 100 178\nwait 1\ntap 166 342\nwait 2\nscreen\n")[0];
 		string[] s = o.Split("screen: ");
 		Assert.Contains("Biệt đội tinh nhuệ", s[1]);

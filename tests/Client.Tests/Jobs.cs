@@ -49,6 +49,12 @@ public class Jobs : IDisposable
 		return scripts.Select(s => Task.Run(() => Player("Local:127.0.0.1:" + port + ":0", s))).ToArray().Select(t => t.Result).ToArray();
 	}
 
+	/// <summary>A script: a new guest ("Chơi mới" on the server screen) makes a character of that name and enters the town.</summary>
+	public static string Town(string name)
+	{
+		return "wait 6\ntap 432 300\nwait 4\ntap 344 144\ntype " + name + "\ntap 438 504\nwait 6\n";
+	}
+
 	/// <summary>A new directory for a Player's stored records (give the same one to see them kept).</summary>
 	public static string DataDir()
 	{

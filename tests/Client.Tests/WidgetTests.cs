@@ -137,6 +137,22 @@ public class WidgetTests
 	}
 
 	[Fact]
+	public void J10_ChangePasswordStepsSendOldAndNew()
+	{
+		// J10 has no path from the start (MenuScr's account menu is never shown): its three prompts are run here.
+		new MenuScr().doChangePass();
+		type("cu1");
+		press(-5);
+		type("moi2");
+		press(-5);
+		type("moi2");
+		press(-5);
+		myReader r = lastSent(81);
+		Assert.Equal("cu1", r.readUTF());
+		Assert.Equal("moi2", r.readUTF());
+	}
+
+	[Fact]
 	public void NpcMenuRunsTheChosenEntry()
 	{
 		// S→C -47: an NPC's words and three answers; the second is chosen with down and fire.
