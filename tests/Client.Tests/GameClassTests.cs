@@ -9,20 +9,6 @@ using Xunit;
 [Collection("game")]
 public class GameClassTests
 {
-	private class RecordingSession : ISession
-	{
-		public List<Message> sent = new List<Message>();
-
-		public void sendMessage(Message message)
-		{
-			sent.Add(new Message(message.command, message.getData()));
-		}
-
-		public void setHandler(IMessageHandler messageHandler)
-		{
-		}
-	}
-
 	public GameClassTests()
 	{
 		GameService.gI().setSession(new RecordingSession());

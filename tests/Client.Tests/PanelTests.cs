@@ -11,20 +11,6 @@ using Xunit;
 [Collection("game")]
 public class PanelTests
 {
-	private class RecordingSession : ISession
-	{
-		public List<Message> sent = new List<Message>();
-
-		public void sendMessage(Message message)
-		{
-			sent.Add(new Message(message.command, message.getData()));
-		}
-
-		public void setHandler(IMessageHandler messageHandler)
-		{
-		}
-	}
-
 	private class BlankScr : CScreen
 	{
 	}

@@ -9,21 +9,6 @@ using Xunit;
 [Collection("game")]
 public class ScreenTests
 {
-	private class RecordingSession : ISession
-	{
-		public List<Message> sent = new List<Message>();
-
-		public void sendMessage(Message message)
-		{
-			// GameService cleans the message up after sending, so keep a copy of its body.
-			sent.Add(new Message(message.command, message.getData()));
-		}
-
-		public void setHandler(IMessageHandler messageHandler)
-		{
-		}
-	}
-
 	private const int ME = 1001;
 
 	private const int OTHER = 2002;
