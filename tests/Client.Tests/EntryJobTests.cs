@@ -236,8 +236,10 @@ public class EntryJobTests
 	public void J14_TownChat()
 	{
 		using Jobs j = new Jobs();
-		string o = j.Play(NewChar + "tap 940 20\nwait 1\ntype xin chao\ntap 390 594\nwait 1\nscreen\n")[0];
-		// The server's echo (-98/3) puts the line in a bubble over the player's name.
+		// A letter typed in town opens the chat box with it; the server's echo (-98/3) puts the line in a bubble over
+		// the player's name.
+		string o = j.Play(NewChar + "type x\nwait 1\nscreen\ntype in chao\ntap 390 594\nwait 1\nscreen\n")[0];
+		Assert.Matches("dialog: InputDlg\n(.*\n)*text \\d+,\\d+: x\n", o.Split("screen: ")[1]);
 		Match bubble = Regex.Match(o, @"text \d+,(\d+): xin chao"), name = Regex.Match(o, @"text \d+,(\d+): linh01");
 		Assert.True(bubble.Success && name.Success, o);
 		Assert.True(int.Parse(bubble.Groups[1].Value) < int.Parse(name.Groups[1].Value));

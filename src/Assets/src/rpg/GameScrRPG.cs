@@ -927,7 +927,7 @@ namespace Assets.src.rpg
 		/// Any key that is not a play key opens the chat box and passes itself on as the first
 		/// typed character. This does not happen while a menu, panel or dialog is open.
 		/// </summary>
-		public void keyPressed(int keyCode)
+		public override void keyPressed(int keyCode)
 		{
 			if (!CCanvas.menu.showMenu && !CCanvas.panel.isShow && keyCode != 10 && CCanvas.currentDialog == null && Camera.mode != 0 && Camera.mode != 0 && CCanvas.currentDialog == null && !PrepareScr.keyForPlay(keyCode))
 			{
