@@ -306,7 +306,7 @@ public class GameLogicHandler: IActionListener, IGameLogicHandler
 
 	public void onVersion(string info, string url)
 	{
-		CCanvas.msgdlg.setInfo(info, new Command("Download", this, 1002, info), new Command(string.Empty, this, 1002, info), new Command(L.close(), this, 1003, null));
+		CCanvas.msgdlg.setInfo(info, new Command("Download", this, 1002, url), new Command(string.Empty, this, 1002, url), new Command(L.close(), this, 1003, null));
 		CCanvas.msgdlg.show();
 	}
 
@@ -314,7 +314,7 @@ public class GameLogicHandler: IActionListener, IGameLogicHandler
 	{
 		if (MyMidlet.myInfo != null && MyMidlet.myInfo.name != null)
 		{
-			NinjaUtil.replace(url, "@username", MyMidlet.myInfo.name);
+			url = NinjaUtil.replace(url, "@username", MyMidlet.myInfo.name);
 		}
 		if (Auto == 0)
 		{

@@ -177,7 +177,7 @@ public class GameServer
 	/// A line typed on standard input: a server notice to every connected client (J39).
 	/// notice TEXT (45), alert TEXT (10), big TEXT (-70), link NAME URL (86; the url is the last word), hours 0|1
 	/// (-89); chest offers the reward chest (119 [0]); form TYPE asks for the personal information form (43); payment offers the card top-up (-62);
-	/// info TEXT is a system message (5 from id -1), shown as the banner.
+	/// info TEXT is a system message (5 from id -1), shown as the banner; version TEXT URL offers a new version (48; the url is the last word).
 	/// </summary>
 	public void command(string line)
 	{
@@ -218,6 +218,12 @@ public class GameServer
 			case "info":
 				m = new Msg(5).i(-1).utf("Hệ thống").utf(arg);
 				break;
+			case "version":
+				{
+					int k = arg.LastIndexOf(' ');
+					m = new Msg(48).utf(k < 0 ? arg : arg.Substring(0, k)).utf(k < 0 ? arg : arg.Substring(k + 1));
+					break;
+				}
 			case "claninvite":
 				{
 					// FROM TO: the player named FROM invites the one named TO into FROM's clan (-111).
@@ -236,7 +242,7 @@ public class GameServer
 			default:
 				if (line.Length > 0)
 				{
-					Console.WriteLine("commands: notice TEXT | alert TEXT | big TEXT | link NAME URL | hours 0|1 | chest | form TYPE | payment | info TEXT | claninvite FROM TO");
+					Console.WriteLine("commands: notice TEXT | alert TEXT | big TEXT | link NAME URL | hours 0|1 | chest | form TYPE | payment | info TEXT | version TEXT URL | claninvite FROM TO");
 				}
 
 				return;

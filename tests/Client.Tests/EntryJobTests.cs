@@ -250,14 +250,19 @@ public class EntryJobTests
 	public void J39_ServerNotices()
 	{
 		using Jobs j = new Jobs();
-		After(j, "OUT -98/0", 1, 1000, "link Diễn đàn http://forum.example");
-		// The second round once the player has walked (its second move report).
-		After(j, "IN  -98/2", 2, 1000, "notice Bảo trì lúc 22h", "hours 1");
-		string o = j.Play(NewChar + "wait 1\nscreen\ntap 536 554\nkey RightArrow 0.3\nwait 3\nscreen\n")[0];
+		After(j, "OUT -98/0", 1, 1000, "notice Bảo trì lúc 22h", "hours 1");
+		// A link once the player has closed the notice and walked (its second move report); "Thoát" opens it.
+		After(j, "IN  -98/2", 2, 1000, "link Diễn đàn http://forum.example/u/@username");
+		string o = j.Play(NewChar + "wait 1\nscreen\nkey Return\nkey RightArrow 0.3\nwait 3\nscreen\ntap 364 554\nwait 1\n")[0];
 		string[] s = o.Split("screen: ");
-		Assert.Contains("Diễn đàn", s[1]);
-		Assert.Contains("Thoát", s[1]);
-		Assert.Contains("Bảo trì lúc 22h", s[2]);
-		Assert.Contains("Chơi quá 180 phút", s[2]);
+		Assert.Contains("Bảo trì lúc 22h", s[1]);
+		Assert.Contains("Chơi quá 180 phút", s[1]);
+		Assert.Contains("Diễn đàn", s[2]);
+		Assert.Contains("OPEN URL http://forum.example/u/linh01\n", o);
+		// A new version offered on the server screen of the next start: "Download" opens its url.
+		After(j, "OUT -32", 2, 1000, "version Đã có bản 2.0 http://dl.example/new.apk");
+		o = j.Play("wait 8\nscreen\ntap 364 554\nwait 1\n")[0];
+		Assert.Contains("Đã có bản 2.0", o);
+		Assert.Contains("OPEN URL http://dl.example/new.apk\n", o);
 	}
 }
