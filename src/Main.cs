@@ -30,6 +30,7 @@ public class Main : MonoBehaviour
 	public void Start()
 	{
 		Main.main = this;
+		Main.isPC = !Application.isMobilePlatform;
 		Thread.CurrentThread.Name = Main.mainThreadName;
 		Application.targetFrameRate = Main.FPS;
 		// Game pixels are screen pixels divided by the zoom level: the short side keeps about 320.

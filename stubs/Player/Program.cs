@@ -7,7 +7,7 @@
 //   wait SECONDS run frames for that long
 //   screen       print the current screen's class, the open dialog and each text drawn in the last frame
 //   quit         end (so does the end of standard input)
-// Arguments: --size WIDTHxHEIGHT (default 960x640).
+// Arguments: --size WIDTHxHEIGHT (default 960x640); --phone runs as a phone (Application.isMobilePlatform).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -32,6 +32,7 @@ public static class Program
 		{
 			Environment.SetEnvironmentVariable("SERVER_LIST", "Local:127.0.0.1:19150:0");
 		}
+		Application.isMobilePlatform = Array.IndexOf(args, "--phone") >= 0;
 		for (int i = 0; i + 1 < args.Length; i++)
 		{
 			if (args[i] == "--size")

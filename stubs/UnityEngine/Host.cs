@@ -10,6 +10,7 @@ namespace UnityEngine
 		public static int targetFrameRate = -1;
 		public static bool runInBackground;
 		public static bool isQuitting;
+		public static bool isMobilePlatform;
 
 		/// <summary>Environment variable PERSISTENT_DATA_PATH, else ./data; the folder is created.</summary>
 		public static string persistentDataPath

@@ -1,6 +1,5 @@
 extern alias server;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
@@ -109,20 +108,23 @@ public class FeatureJobTests
 	{
 		using Jobs j = new Jobs();
 		Task push = Task.Run(() => InTown(j, "info Bảo trì lúc 22h"));
-		// The chat box (top right) takes the text and the server's echo shows over the player for 3 s; then training
-		// at NPC "Đội trưởng" waits on the tips screen.
-		string[] s = j.Play(Jobs.Town("tester") + "tap 950 10\nwait 1\nscreen\ntype xin chao\nkey Return\nwait 1\nscreen\nwait 4\nscreen\n"
-			+ "key F2\nwait 0.5\nkey F2\nwait 0.5\nkey Return\nwait 1\nkey DownArrow\nkey Return\nscreen\n")[0].Split("screen: ");
+		// On a phone the chat box (top right) opens the game's keyboard: "h", "i", its OK closes it; the server's echo
+		// shows over the player for 3 s; then training at NPC "Đội trưởng" waits on the tips screen.
+		string[] s = Jobs.Player("Local:127.0.0.1:" + j.port + ":0", Jobs.Town("tester") + "tap 950 10\nwait 1\nscreen\ntap 575 457\ntap 718 386\ntap 860 597\nwait 0.5\nscreen\n"
+			+ "key Return\nwait 1\nscreen\nwait 4\nscreen\nkey F2\nwait 0.5\nkey F2\nwait 0.5\nkey Return\nwait 1\nkey DownArrow\nkey Return\nscreen\n", null, "--phone").Split("screen: ");
 		push.Wait();
 		Assert.Contains("dialog: InputDlg", s[1]);
 		Assert.Contains(": Chat\n", s[1]);
 		Assert.Contains(": Hệ thống: Bảo trì lúc 22h\n", s[1]);
-		Assert.Contains("dialog: none", s[2]);
-		Assert.Contains(": xin chao\n", s[2]);
-		Assert.DoesNotContain("xin chao", s[3]);
-		Assert.StartsWith("WaitingScr", s[4]);
-		Assert.Matches("\ntext [0-9]+,[0-9]+: [^\n]{20,}\n", s[4]);
-		Assert.Contains("IN  -98/3 len=11", j.Log);
+		Assert.Contains(": Xoa\n", s[1]);
+		Assert.Contains(": hi\n", s[2]);
+		Assert.DoesNotContain(": Xoa\n", s[2]);
+		Assert.Contains("dialog: none", s[3]);
+		Assert.Contains(": hi\n", s[3]);
+		Assert.DoesNotContain(": hi\n", s[4]);
+		Assert.StartsWith("WaitingScr", s[5]);
+		Assert.Matches("\ntext [0-9]+,[0-9]+: [^\n]{20,}\n", s[5]);
+		Assert.Contains("IN  -98/3 len=5", j.Log);
 	}
 
 	[Fact]
@@ -139,7 +141,7 @@ public class FeatureJobTests
 	}
 }
 
-/// <summary>The battle map's scaling and the game's own keyboard, in-process (the Player runs at one size, on a PC).</summary>
+/// <summary>The battle map's scaling, in-process (the Player runs at one size).</summary>
 [Collection("game")]
 public class FeatureUnitTests
 {
@@ -176,51 +178,5 @@ public class FeatureUnitTests
 		Assert.Equal(land, big[big.Length - 1]);
 		mGraphics.zoomLevel = 1;
 		MM.maps = new MyVector();
-	}
-
-	private class Done : IActionListener
-	{
-		public int action;
-
-		public void perform(int idAction, object p)
-		{
-			action = idAction;
-		}
-	}
-
-	[Fact]
-	public void VKeyboardTypesAndClosesOnATouchPhone()
-	{
-		mGraphics.zoomLevel = 1;
-		CCanvas.w = 240;
-		CCanvas.h = 320;
-		MotherCanvas.instance = new MotherCanvas { tCanvas = (CCanvas)RuntimeHelpers.GetUninitializedObject(typeof(CCanvas)) };
-		Main main = new Main();
-		Done done = new Done();
-		TField tf = new TField { x = 20, y = 100, width = 200, cmdDoneAction = new Command("OK", done, 7, null) };
-		Main.isPC = false;
-		try
-		{
-			// No system keyboard here: the field opens the game's own, whose keys sit in the lowest 148 pixels.
-			tf.doChangeToTextBox(false);
-			Assert.True(VKeyboard.isTarget(tf));
-			foreach ((int x, int y) in new[] { (10, 190), (30, 190), (220, 300) })
-			{
-				Time.frameCount += 2;
-				foreach (EventType t in new[] { EventType.MouseDown, EventType.MouseUp })
-				{
-					Event.current = new Event { type = t, mousePosition = new Vector2(x, y) };
-					main.OnGUI();
-				}
-			}
-		}
-		finally
-		{
-			Main.isPC = true;
-		}
-		Assert.Equal("qw", tf.getText());
-		Assert.False(VKeyboard.show);
-		Assert.False(tf.isFocus);
-		Assert.Equal(7, done.action);
 	}
 }

@@ -61,10 +61,10 @@ public class Jobs : IDisposable
 		return Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 	}
 
-	/// <summary>Runs stubs/Player with a script; returns what its `screen` commands printed.</summary>
-	public static string Player(string serverList, string script, string dataDir = null)
+	/// <summary>Runs stubs/Player with a script (and Player arguments, e.g. --phone); returns what its `screen` commands printed.</summary>
+	public static string Player(string serverList, string script, string dataDir = null, string args = "")
 	{
-		ProcessStartInfo si = new ProcessStartInfo("dotnet", "Player.dll")
+		ProcessStartInfo si = new ProcessStartInfo("dotnet", "Player.dll " + args)
 		{
 			WorkingDirectory = AppContext.BaseDirectory,
 			RedirectStandardInput = true,
