@@ -35,11 +35,6 @@ public class Command
 		this.p = p;
 	}
 
-	public Command(string caption, int action, object p)
-		: this(caption, null, action, p)
-	{
-	}
-
 	public Command(string caption, int action)
 		: this(caption, null, action, null)
 	{

@@ -13,10 +13,6 @@ public class ItemOption
 
 	public bool isCompareOption;
 
-	public ItemOption()
-	{
-	}
-
 	public ItemOption(int optionTemplateId, int param)
 	{
 		this.param = param;

@@ -4,8 +4,6 @@
 /// </summary>
 public class Menu : PauseMenu
 {
-	public int pos;
-
 	/// <summary>
 	/// Nothing of its own to load: the menu draws in the shared popup frame and fonts.
 	/// </summary>
@@ -15,7 +13,6 @@ public class Menu : PauseMenu
 
 	public void startAt(MyVector menuItems, int pos)
 	{
-		this.pos = pos;
 		base.startAt(menuItems);
 	}
 }

@@ -315,7 +315,7 @@ public partial class Panel : IActionListener
 					// The sound toggle is left out on the JAVA client.
 					if (mSystem.clientType != mSystem.JAVA)
 					{
-						myVector.addElement(new Command((!mSystem.disableSound) ? "Tắt âm thanh" : "Bật âm thanh", CCanvas.gameScrRPG, TYPE_MONEY_FILTER, null)); // 27
+						myVector.addElement(new Command((!mSystem.disableSound) ? "Bật âm thanh" : "Tắt âm thanh", CCanvas.gameScrRPG, TYPE_MONEY_FILTER, null)); // 27
 					}
 					myVector.addElement(new Command("Diễn đàn", CCanvas.gameScrRPG, TYPE_MAP_FILTER, null)); // 26
 					CCanvas.menu.startAt(myVector, 0);

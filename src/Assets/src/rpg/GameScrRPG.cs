@@ -559,7 +559,7 @@ namespace Assets.src.rpg
 
 		public void paintInfo(mGraphics g)
 		{
-			mFont mFont = global::mFont.tahoma_7_yellow;
+			mFont mFont = mFont.tahoma_7_yellow;
 			mFont mFont2 = mFont.tahoma_7_grey;
 			int num = CCanvas.hw;
 			int num2 = 2;
