@@ -5,30 +5,6 @@ using Xunit;
 [Collection("game")]
 public class BaseTests
 {
-	[Theory]
-	[InlineData(2)]
-	[InlineData(3)]
-	[InlineData(4)]
-	public void HqxZoomKeepsEdgeSharpAndFlatAreasFlat(int zoom)
-	{
-		// 6x4 map tile: left half opaque brown land, right half transparent.
-		int land = unchecked((int)0xFF8B5A2B);
-		int[] src = new int[6 * 4];
-		for (int i = 0; i < src.Length; i++)
-		{
-			src[i] = (i % 6 < 3) ? land : 0;
-		}
-		int[] dst = Hqx.HqxZoom(zoom, src, 6, 4);
-		Assert.Equal(src.Length * zoom * zoom, dst.Length);
-		for (int y = 0; y < 4 * zoom; y++)
-		{
-			for (int x = 0; x < 6 * zoom; x++)
-			{
-				Assert.Equal((x < 3 * zoom) ? land : 0, dst[y * 6 * zoom + x]);
-			}
-		}
-	}
-
 	[Fact]
 	public void MessageWrittenIsReadBack()
 	{

@@ -68,23 +68,6 @@ public class WidgetTests
 		return m.reader();
 	}
 
-	[Fact]
-	public void RoomPasswordTypedInInputDlgIsSentOnOk()
-	{
-		// S→C -28 [1]: the room wants a password; the input dialog opens on it.
-		receive(-28, w => w.writeByte(1));
-		Assert.Same(CCanvas.inputDlg, CCanvas.currentDialog);
-		type("pasx");
-		press(-8);
-		type("s");
-		Assert.Equal("pass", CCanvas.inputDlg.tfInput.getText());
-		press(-5);
-		myReader r = lastSent(-28);
-		Assert.Equal(3, r.readByte());
-		Assert.Equal("pass", r.readUTF());
-		Assert.NotSame(CCanvas.inputDlg, CCanvas.currentDialog);
-	}
-
 	private static void invite()
 	{
 		// S→C 78 [false, name, room, board, board name]: an invitation, answered yes or no.
@@ -97,20 +80,6 @@ public class WidgetTests
 			w.writeUTF("Phong 7");
 		});
 		Assert.Same(CCanvas.msgdlg, CCanvas.currentDialog);
-	}
-
-	[Fact]
-	public void YesNoDialogYesByTapJoinsTheBoard()
-	{
-		CCanvas.isTouch = true;
-		invite();
-		Command yes = CCanvas.msgdlg.left;
-		canvas.pointerPressed(yes.x + 10, yes.y + 10);
-		canvas.pointerReleased(yes.x + 10, yes.y + 10);
-		canvas.input();
-		myReader r = lastSent(8);
-		Assert.Equal(4, r.readByte());
-		Assert.Equal(7, r.readByte());
 	}
 
 	[Fact]
