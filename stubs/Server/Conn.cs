@@ -127,7 +127,7 @@ public class Msg
 	/// </summary>
 	public string name(byte[] body)
 	{
-		if ((cmd == -98 || cmd == -60) && body.Length > 0)
+		if ((cmd == -98 || cmd == -60 || cmd == -127) && body.Length > 0)
 		{
 			return cmd + "/" + (sbyte)body[0];
 		}
@@ -155,6 +155,14 @@ public class Conn
 	private object wlock = new object();
 
 	public bool closed;
+
+	// The session id handed out with the key (or the one resumed, -127), and the messages (not -27, -127, -102)
+	// received from and sent to the client in it, counted as Session_ME counts them.
+	public string sid;
+
+	public int nIn;
+
+	public int nOut;
 
 	// The client's state on the server side: account, data loaded, place in town.
 	public Account acc;
@@ -263,11 +271,17 @@ public class Conn
 				m.b(j == 0 ? k[0] : k[j] ^ k[j - 1]);
 			}
 
-			m.utf("sv" + id + "-" + Environment.TickCount);
+			sid = "sv" + id + "-" + Environment.TickCount;
+			m.utf(sid);
 			send(m);
 			lock (wlock)
 			{
 				key = k;
+			}
+
+			lock (sv.lk)
+			{
+				sv.sessions[sid] = this;
 			}
 
 			while (!closed)
@@ -281,6 +295,11 @@ public class Conn
 				}
 
 				Msg msg = new Msg(c, body);
+				if (!special(c))
+				{
+					nIn++;
+				}
+
 				sv.log.WriteLine("IN  " + msg.name(body) + " len=" + len + " #" + id);
 				lock (sv.lk)
 				{
@@ -340,6 +359,10 @@ public class Conn
 			try
 			{
 				ns.Write(o.GetBuffer(), 0, (int)o.Length);
+				if (!special(m.cmd))
+				{
+					nOut++;
+				}
 			}
 			catch (Exception)
 			{
@@ -348,6 +371,14 @@ public class Conn
 		}
 
 		sv.log.WriteLine("OUT " + m.name(body) + " len=" + body.Length + " #" + id);
+	}
+
+	/// <summary>
+	/// The key request, the session sync and the ping: left out of the session's counts, as Session_ME.isSpecialMess.
+	/// </summary>
+	public static bool special(int cmd)
+	{
+		return cmd == -27 || cmd == -127 || cmd == -102;
 	}
 
 	private byte x1(byte v)

@@ -79,6 +79,9 @@ public class GameServer
 
 	public List<Conn> conns = new List<Conn>();
 
+	// Each session id handed out, with the connection that holds it now (a resume, -127, moves it).
+	public Dictionary<string, Conn> sessions = new Dictionary<string, Conn>();
+
 	public List<Account> accounts = new List<Account>();
 
 	public List<Room> rooms = new List<Room>();

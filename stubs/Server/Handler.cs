@@ -101,7 +101,8 @@ public static partial class Handler
 				break;
 			case -71:
 				{
-					string user = m.rutf().Trim().ToLower(), pass = m.rutf(), userAo = m.rutf();
+					// The password is kept as LoginScr.doLogin sends it (lower case, trimmed), not as typed.
+					string user = m.rutf().Trim().ToLower(), pass = m.rutf().ToLower().Trim(), userAo = m.rutf();
 					if (user.Length == 0 || pass.Length == 0)
 					{
 						c.send(new Msg(-71).bo(false).utf("Tên tài khoản và mật khẩu không được để trống."));
@@ -135,7 +136,7 @@ public static partial class Handler
 				}
 			case 81:
 				{
-					string old = m.rutf(), pass = m.rutf();
+					string old = m.rutf().ToLower().Trim(), pass = m.rutf().ToLower().Trim();
 					if (c.acc == null || c.acc.guest)
 					{
 						c.send(new Msg(45).utf("Hãy đăng ký tài khoản trước."));
@@ -212,12 +213,47 @@ public static partial class Handler
 
 				break;
 			case -127:
-				c.send(new Msg(-127).b(0));
+				resume(sv, c, m);
 				break;
 			default:
 				other(sv, c, m);
 				break;
 		}
+	}
+
+	/// <summary>
+	/// The session sync (Session_ME.sendSessionID). 0 asks to resume a session by its id: one the stand-in handed
+	/// out moves to this connection with its account, and 1 answers with the counts of messages received from and
+	/// sent to the client in it (the client sends again what was not received); an unknown id is answered 0. 2
+	/// ends the sync, and both sides count from 0 again.
+	/// </summary>
+	private static void resume(GameServer sv, Conn c, Msg m)
+	{
+		if (m.rb() == 2)
+		{
+			c.nIn = c.nOut = 0;
+			c.send(new Msg(-127).b(2));
+			return;
+		}
+
+		Conn o;
+		string sid = m.rutf();
+		if (!sv.sessions.TryGetValue(sid, out o) || o == c)
+		{
+			c.send(new Msg(-127).b(0));
+			return;
+		}
+
+		o.close();
+		sv.sessions.Remove(c.sid);
+		sv.sessions[sid] = c;
+		c.sid = sid;
+		c.acc = o.acc;
+		c.dataOk = o.dataOk;
+		c.sent83 = o.sent83;
+		c.nIn += o.nIn;
+		c.nOut += o.nOut;
+		c.send(new Msg(-127).b(1).i(c.nIn).i(c.nOut));
 	}
 
 	public static Account find(GameServer sv, string user)

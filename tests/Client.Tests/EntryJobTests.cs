@@ -164,8 +164,9 @@ public class EntryJobTests
 	public void J06_Register()
 	{
 		using Jobs j = new Jobs();
-		// Đội trưởng (double tap), "Đăng ký", name and password, "Đăng ký", "Đồng ý".
-		string o = j.Play(NewChar + "tap 852 294\ntap 852 294\nwait 1\nkey Return\nwait 2\ntype linh01\nkey DownArrow\ntype matkhau\ntap 360 494\nwait 1\nscreen\ntap 380 560\nwait 5\nscreen\n")[0];
+		// Đội trưởng (double tap), "Đăng ký" (the session closes; the client resumes it 5-10 s later), name and a
+		// password with a capital, "Đăng ký", "Đồng ý"; then the client logs in with the password in lower case.
+		string o = j.Play(NewChar + "tap 852 294\ntap 852 294\nwait 1\nkey Return\nwait 10\ntype linh01\nkey DownArrow\ntype Matkhau\ntap 360 494\nwait 1\nscreen\ntap 380 560\nwait 5\nscreen\n")[0];
 		string[] s = o.Split("screen: ");
 		Assert.Contains("Tên tài khoản: linh01", s[1]);
 		Assert.StartsWith("GameScrRPG", s[2]);
@@ -173,6 +174,7 @@ public class EntryJobTests
 		Assert.Equal("linh01", a.user);
 		Assert.False(a.guest);
 		Assert.Equal("linh01", a.ch.name);
+		Assert.Contains("OUT -127/1", j.Log);
 	}
 
 	[Fact]
