@@ -207,6 +207,34 @@ public static partial class Handler
 		c.send(m);
 	}
 
+	/// <summary>
+	/// The room names (-19) for the list roomList sends, in its order. MessageHandler writes each name at row
+	/// id + b + 1 of that list (row 0 "Tìm khu vực", then each area's title and "Tạo khu vực" rows and its rooms):
+	/// b is the room's place in its area (1 for the first), id the row of the area's title.
+	/// </summary>
+	private static void roomNames(GameServer sv, Conn c)
+	{
+		Msg e = new Msg(-19);
+		int row = 0, n = 0;
+		foreach (KeyValuePair<int, string> a in sv.data.areas)
+		{
+			int k = 0;
+			row += a.Value == "~" ? 0 : 2;
+			foreach (Room r in sv.rooms)
+			{
+				if (r.area == a.Key && !r.training)
+				{
+					row++;
+					k++;
+					n++;
+					e.b(row - k - 1).utf(r.name).b(k);
+				}
+			}
+		}
+
+		c.send(new Msg(-19).b(n).raw(e.data()));
+	}
+
 	private static Room newRoom(GameServer sv, int area, bool training)
 	{
 		Room r = new Room { area = area, map = training ? sv.data.trainingMap : sv.data.maps[0].id, max = training ? 2 : 4, training = training, made = true };
@@ -431,6 +459,9 @@ public static partial class Handler
 
 		switch (m.cmd)
 		{
+			case -19:
+				roomNames(sv, c);
+				break;
 			case -28:
 				{
 					int a = m.rb();
