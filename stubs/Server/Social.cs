@@ -17,11 +17,15 @@ public class Clan
 
 	public int level = 1;
 
+	// When it was made, in seconds since 1970.
+	public int date;
+
 	// Member ids in joining order, and their roles: 0 leader, 1 deputy, 2 member.
 	public List<int> members = new List<int>();
 
 	public Dictionary<int, int> roles = new Dictionary<int, int>();
 
+	// When each member joined, in seconds since 1970.
 	public Dictionary<int, int> joined = new Dictionary<int, int>();
 
 	// The last chat lines, each {id, player, time} with its text (null: a request to join, type 2).
@@ -36,9 +40,20 @@ public static partial class Handler
 
 	private static int clanMsgIds = 1;
 
+	/// <summary>
+	/// Seconds since 1970, as NinjaUtil.getDate reads a clan's date and a member's joining time.
+	/// </summary>
+	private static int seconds()
+	{
+		return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+	}
+
+	/// <summary>
+	/// A clan chat line's time: seconds since 1970 less 1,000,000,000 (readClanMsg adds it back).
+	/// </summary>
 	private static int now()
 	{
-		return (int)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 1000000000);
+		return seconds() - 1000000000;
 	}
 
 	private static Character charOf(GameServer sv, int id)
@@ -167,7 +182,7 @@ public static partial class Handler
 
 		cl.members.Add(c.ch.id);
 		cl.roles[c.ch.id] = cl.members.Count == 1 ? 0 : 2;
-		cl.joined[c.ch.id] = now();
+		cl.joined[c.ch.id] = seconds();
 		c.ch.clanId = cl.id;
 		myClan(sv, c);
 		toClan(sv, cl, member(new Msg(-107).b(0), sv, cl, c.ch.id), c);
@@ -409,11 +424,11 @@ public static partial class Handler
 						Clan cl = l[j];
 						if (m.cmd == -113)
 						{
-							r.i(cl.id).utf(cl.name).utf(cl.slogan).s(cl.img).utf(power(sv, cl).ToString()).utf(leaderName(sv, cl)).b(cl.members.Count).b(cl.max).i(now());
+							r.i(cl.id).utf(cl.name).utf(cl.slogan).s(cl.img).utf(power(sv, cl).ToString()).utf(leaderName(sv, cl)).b(cl.members.Count).b(cl.max).i(cl.date);
 						}
 						else
 						{
-							r.i(j + 1).i(cl.id).utf(cl.name).utf(cl.slogan).s(cl.img).b(cl.members.Count).b(cl.max).utf(power(sv, cl).ToString()).i(now()).utf(leaderName(sv, cl)).b(cl.level).b(0);
+							r.i(j + 1).i(cl.id).utf(cl.name).utf(cl.slogan).s(cl.img).b(cl.members.Count).b(cl.max).utf(power(sv, cl).ToString()).i(cl.date).utf(leaderName(sv, cl)).b(cl.level).b(0);
 						}
 					}
 
@@ -499,7 +514,7 @@ public static partial class Handler
 						}
 						else if (pay(c, icon[1], icon[2], icon[1] > 0 ? 0 : 1))
 						{
-							Clan cl = new Clan { id = clanIds++, name = text, img = img };
+							Clan cl = new Clan { id = clanIds++, name = text, img = img, date = seconds() };
 							sv.clans.Add(cl);
 							joinClan(sv, c, cl);
 							money(c);

@@ -129,16 +129,17 @@ public class SocialJobTests
 	{
 		using Jobs j = new Jobs();
 		// Tình báo, "Biệt đội" (row 0). A: "Tạo đội", a name, the first icon (1000 xu); later takes B's request in
-		// ("Nhận") and writes a clan chat line ("Tin nhắn"). B: "Tìm đội", the clan found, "Xin vào đội".
+		// ("Nhận") and writes a clan chat line ("Tin nhắn"). B: "Tìm đội", the clan found (made today), "Xin vào đội".
 		string a = Town("doiA") + Keys("F2", 1) + Menu(0) + "tap 204 130\nwait 1\ntype DoiA\nwait 0.5\ntap 384 588\nwait 2\n"
 			+ "key DownArrow\nwait 0.3\nkey Return\nwait 20\ntap 284 228\nwait 2\ntap 36 130\nwait 1\ntype Chao doi\nwait 0.5\ntap 384 588\nwait 3\nscreen\n";
 		string b = "wait 12\n" + Town("doiB") + Keys("F2", 1) + Menu(0) + "tap 120 130\nwait 1\ntype Doi\nwait 0.5\ntap 384 588\nwait 2\n"
-			+ "tap 150 220\nwait 1\ntap 80 436\nwait 2\nkey Return\nwait 18\nscreen\n";
+			+ "tap 150 220\nwait 1\nscreen\ntap 80 436\nwait 2\nkey Return\nwait 18\nscreen\n";
 		string[] o = j.Play(a, b);
 		Assert.Contains("Đã vào đội.", o[0]);
 		Assert.Contains("Chao doi", o[0]);
 		Assert.Contains("Chao doi", o[1]);
 		Assert.Contains("Trạng", o[1]);
+		Assert.Contains(NinjaUtil.getDate((int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds()), o[1]);
 		lock (j.sv.lk)
 		{
 			Assert.Equal(2, j.sv.clans.Single().members.Count);
