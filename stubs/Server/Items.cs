@@ -308,7 +308,8 @@ public static partial class Handler
 	}
 
 	/// <summary>
-	/// -44: BOX_BAG 0, BAG_BOX 1, BOX_BODY 2, BODY_BOX 3, BAG_BODY 4, BODY_BAG 5, BAG_BALO 6, DELETE 7.
+	/// -44: BOX_BAG 0, BAG_BOX 1, BOX_BODY 2, BODY_BOX 3, BAG_BODY 4, BODY_BAG 5, BAG_BALO 6, DELETE 7 (the balo
+	/// tab's "Xóa", with the place in the balo: the item leaves the balo and stays in the bag).
 	/// </summary>
 	private static void move(GameServer sv, Conn c, int type, int j)
 	{
@@ -342,10 +343,17 @@ public static partial class Handler
 				}
 
 				break;
+			case 7:
+				if (j < 0 || j >= ch.balo.Count)
+				{
+					return;
+				}
+
+				ch.balo.RemoveAt(j);
+				break;
 			case 1:
 			case 4:
 			case 6:
-			case 7:
 				if (j < 0 || j >= ch.bag.Length || ch.bag[j] == null)
 				{
 					return;
@@ -370,7 +378,7 @@ public static partial class Handler
 						return;
 					}
 				}
-				else if (type == 6)
+				else
 				{
 					if (ch.balo.Contains(j))
 					{
@@ -385,10 +393,6 @@ public static partial class Handler
 						c.send(new Msg(45).utf("Chỉ đồ dùng trong trận mới cất vào balô."));
 						return;
 					}
-				}
-				else
-				{
-					ch.bag[j] = null;
 				}
 
 				break;

@@ -44,17 +44,23 @@ public class ItemJobTests
 	public void J25_EquipUnequipAndBox()
 	{
 		using Jobs j = new Jobs();
-		// Trang bị tab: Mũ tân binh (bag row 7) is worn, then taken off (body row 0), then put in the box.
+		// Trang bị tab: Mũ tân binh (bag row 7) is worn, then taken off (body row 0), then put in the box. Hộp máu goes
+		// into the balo ("Cất vào balô") and, from the Ba lô tab, out of it again ("Xóa").
 		string o = j.Play(Jobs.Town("mac01") + "key F1\nwait 2\ntap 78 466\nwait 1\ntap 46 540\nwait 2\nkey F2\nwait 1\nkey F1\nwait 1\nscreen\n"
-			+ "tap 78 130\nwait 1\ntap 72 270\nwait 2\nscreen\ntap 78 466\nwait 1\ntap 144 540\nwait 2\ntap 192 20\nwait 1\nscreen\n")[0];
+			+ "tap 78 130\nwait 1\ntap 72 270\nwait 2\nscreen\ntap 78 466\nwait 1\ntap 144 540\nwait 2\ntap 192 20\nwait 1\nscreen\n"
+			+ "tap 20 20\nwait 1\ntap 78 436\nwait 1\ntap 46 540\nwait 2\ntap 106 20\nwait 1\ntap 78 130\nwait 1\nscreen\ntap 166 294\nwait 2\nscreen\n")[0];
 		string[] s = o.Split("screen: ");
 		Assert.Contains("text 78,130: Mũ tân binh", s[1]);
 		Assert.Contains("text 78,466: Mũ tân binh", s[2]);
 		Assert.Contains("text 78,130: Mũ tân binh", s[3]);
-		Assert.Equal(3, j.Log.Split('\n').Count(l => l.StartsWith("IN  -44 ")));
+		Assert.Contains("text 78,130: Hộp máu", s[4]);
+		Assert.DoesNotContain("Hộp máu", s[5]);
+		Assert.Equal(5, j.Log.Split('\n').Count(l => l.StartsWith("IN  -44 ")));
 		server::Character ch = Char(j, "mac01");
 		Assert.Null(ch.body[0]);
 		Assert.Equal(0, ch.box.Single().t);
+		Assert.Empty(ch.balo);
+		Assert.Equal(2, ch.bag.Single(i => i != null && i.t == 6).qty);
 	}
 
 	[Fact]
