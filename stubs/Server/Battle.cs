@@ -26,6 +26,11 @@ public class Seat
 	public bool started;
 
 	public bool askedGuns;
+
+	// Rage 0..100 (113); at 100 the special (26 [100]) makes the next shot critical.
+	public int angry;
+
+	public bool special;
 }
 
 public class Room
@@ -120,6 +125,15 @@ public static partial class Handler
 
 	// The bullet type of the time bomb (109).
 	private const int TIME_BOMB = 19;
+
+	// The bullet the teleport (UseItem's item 1) makes the next shot: it carries the shooter where it lands.
+	private const int TELEPORT = 5;
+
+	// Rage gained for each hundredth of the full HP a player loses (full once he lost a seventh of it).
+	private const int RAGE = 7;
+
+	// Durability a battle takes from each item worn in it.
+	private const int WEAR = 5;
 
 	private static int botIds = 1;
 
@@ -768,7 +782,7 @@ public static partial class Handler
 			case 26:
 				if (me != null && r.playing && r.turn == c.seat)
 				{
-					toRoom(r, new Msg(26).b(c.seat).b(m.rb()).s(0));
+					use(sv, c, r, m.rb());
 				}
 
 				break;
@@ -848,6 +862,8 @@ public static partial class Handler
 			s.alive = true;
 			s.started = s.c == null;
 			s.askedGuns = false;
+			s.angry = 0;
+			s.special = false;
 			m.s(s.x).s(s.y).s(dt.hp);
 			if (r.level == 5)
 			{
@@ -973,7 +989,8 @@ public static partial class Handler
 	/// <summary>
 	/// FIRE: b bullet, s x, s y, s angle, b force, [b force2 for 17/19], b shots. The path starts at the gun
 	/// and runs step by step under gravity and the wind until it meets the ground or a player, or leaves the
-	/// map; S→C 22 carries it (absolute points), then 51 for each player near the impact, 97 exp and 52 xu.
+	/// map; S→C 22 carries it (absolute points), then 51 and 113 (rage) for each player near the impact, 97 exp
+	/// and 52 xu. The teleport's bullet moves the shooter to where it lands and hurts no one.
 	/// </summary>
 	private static void fire(GameServer sv, Room r, int seat, Msg m)
 	{
@@ -990,7 +1007,9 @@ public static partial class Handler
 		me.x = x0;
 		me.y = y0;
 		List<int[]> pts = path(sv, r, md, seat, x0, y0 - 20, angle, force);
-		Msg o = new Msg(m.cmd).b(1).b(0).b(seat).b(bt).s(x0).s(y0).s(angle);
+		bool special = me.special;
+		me.special = false;
+		Msg o = new Msg(m.cmd).b(1).b(special ? 1 : 0).b(seat).b(bt).s(x0).s(y0).s(angle);
 		if (bt == 17 || bt == 19)
 		{
 			o.b(force2);
@@ -1022,6 +1041,21 @@ public static partial class Handler
 		bool inside = hit[0] >= 0 && hit[0] < md.width && hit[1] < md.height;
 		sv.log.WriteLine("SHOT seat " + seat + " from " + x0 + "," + y0 + " angle " + angle + " force " + force + ": " + pts.Count + " points to " + hit[0] + "," + hit[1]);
 		r.shooter = seat;
+		if (special)
+		{
+			me.angry = 0;
+			toRoom(r, new Msg(113).b(seat).b(0));
+		}
+
+		if (bt == TELEPORT && inside)
+		{
+			me.x = hit[0];
+			me.y = hit[1];
+			int st1 = r.step;
+			later(sv, pts.Count * 50 + 3000, () => afterShot(sv, r, st1));
+			return;
+		}
+
 		if (bt == TIME_BOMB && inside)
 		{
 			// The time bomb lies where it fell (109 [0]) and goes off after two turns.
@@ -1033,7 +1067,7 @@ public static partial class Handler
 			return;
 		}
 
-		blast(sv, r, seat, hit[0], hit[1], inside, shots);
+		blast(sv, r, seat, hit[0], hit[1], inside, special ? 2 * shots : shots);
 		int st = r.step;
 		later(sv, pts.Count * 50 + 3000, () => afterShot(sv, r, st));
 	}
@@ -1071,6 +1105,7 @@ public static partial class Handler
 			}
 
 			toRoom(r, new Msg(51).b(i).s(s.hp).b(s.hp * 25 / dt.hp).b(s.alive ? 0 : 2));
+			rage(sv, r, i, dmg);
 		}
 
 		if (dealt > 0 && me != null && me.c != null)
@@ -1084,6 +1119,64 @@ public static partial class Handler
 			me.ch.xu += xu;
 			toRoom(r, new Msg(52).i(me.ch.id).i(xu).i(me.ch.xu));
 		}
+	}
+
+	/// <summary>
+	/// Raises a player's rage with the damage he took, and sends it when it changed (113 [b seat, b rage]).
+	/// </summary>
+	private static void rage(GameServer sv, Room r, int i, int dmg)
+	{
+		Seat s = r.seats[i];
+		int a = Math.Min(100, s.angry + dmg * RAGE * 100 / sv.data.hp);
+		if (a != s.angry)
+		{
+			s.angry = a;
+			toRoom(r, new Msg(113).b(i).b(a));
+		}
+	}
+
+	/// <summary>
+	/// C→S 26 in battle: a place in the balo, or 100 the special once the rage is full; answered with 26 [b seat,
+	/// b item, s icon] as UseItem reads it, the item being its template's part (0 the health box, which gives
+	/// back 30% of the full HP with 51; 1 the teleport, whose shot then comes as bullet 5). A balo item is used
+	/// up one at a time; the special makes the next shot critical with double damage.
+	/// </summary>
+	private static void use(GameServer sv, Conn c, Room r, int k)
+	{
+		Seat me = r.seats[c.seat];
+		Character ch = c.ch;
+		if (k == 100)
+		{
+			if (me.angry >= 100)
+			{
+				me.special = true;
+				toRoom(r, new Msg(26).b(c.seat).b(100).s(0));
+			}
+
+			return;
+		}
+
+		ch.balo.RemoveAll(j => ch.bag[j] == null);
+		if (k < 0 || k >= ch.balo.Count)
+		{
+			return;
+		}
+
+		Item it = ch.bag[ch.balo[k]];
+		int[] t = sv.data.items[it.t];
+		toRoom(r, new Msg(26).b(c.seat).b(t[5]).s(t[4]));
+		if (t[5] == 0)
+		{
+			me.hp = Math.Min(sv.data.hp, me.hp + sv.data.hp * 3 / 10);
+			toRoom(r, new Msg(51).b(c.seat).s(me.hp).b(me.hp * 25 / sv.data.hp).b(0));
+		}
+
+		if (--it.qty <= 0)
+		{
+			ch.bag[ch.balo[k]] = null;
+		}
+
+		sendItems(c);
 	}
 
 	/// <summary>
@@ -1152,6 +1245,7 @@ public static partial class Handler
 					t.hp = Math.Max(0, t.hp - DAMAGE / 2);
 					t.alive = t.hp > 0;
 					toRoom(r, new Msg(51).b(index).s(t.hp).b(t.hp * 25 / sv.data.hp).b(t.alive ? 0 : 2));
+					rage(sv, r, index, DAMAGE / 2);
 				}
 
 				if (action != 1)
@@ -1185,7 +1279,8 @@ public static partial class Handler
 	}
 
 	/// <summary>
-	/// When one side has no one standing: STOP_GAME (50) to each player with his result, exp and xu, then 105.
+	/// When one side has no one standing: STOP_GAME (50) to each player with his result, exp and xu, then 105;
+	/// the battle wears what each player wore in it, and his items go out again (the body with its durability).
 	/// </summary>
 	private static bool checkEnd(GameServer sv, Room r)
 	{
@@ -1221,8 +1316,17 @@ public static partial class Handler
 			s.ch.xu += xu;
 			s.ch.cup += res == 1 ? 1 : 0;
 			s.ready = false;
+			foreach (Item it in s.ch.body)
+			{
+				if (it != null)
+				{
+					it.hp = Math.Max(0, it.hp - WEAR);
+				}
+			}
+
 			s.c.send(new Msg(50).b(res).i(exp).i(xu).s(0).b(0));
 			money(s.c);
+			sendItems(s.c);
 		}
 
 		return true;

@@ -12,10 +12,14 @@ public class BattleJobTests
 	static readonly string Fight = Jobs.Town("linh09") + Captain;
 
 	// "1 VS 1" quick play: a new room with the computer player, this player its owner.
-	static readonly string Room = Fight + "key DownArrow\nwait 0.3\nkey Return\nwait 5\n";
+	const string Quick = "key DownArrow\nwait 0.3\nkey Return\nwait 5\n";
+
+	static readonly string Room = Fight + Quick;
 
 	// The owner starts; the battle opens on his turn, the computer player to his right.
-	static readonly string Battle = Room + "key Return\nwait 6\n";
+	const string Start = "key Return\nwait 6\n";
+
+	static readonly string Battle = Room + Start;
 
 	[Fact]
 	public void J18_FindRoom()
@@ -75,20 +79,30 @@ public class BattleJobTests
 	public void J21_PlayTurn()
 	{
 		using Jobs j = new Jobs();
-		// Walk right, fire level with half force (falls short), then aim up and fire harder (hits the computer
-		// player); then "Bỏ lượt" from the pause menu.
-		string o = j.Play(Battle + "key RightArrow 0.5\nwait 1\nkey Return 1\nwait 7\nscreen\nkey UpArrow 0.6\nwait 0.5\nkey Return 1.45\nwait 7\nscreen\n"
-			+ "key F2\nwait 1\nkey DownArrow\nwait 0.3\nkey Return\nwait 2\n")[0];
+		// Hộp máu (bag row 8) is put in the balo in town. Walk right, fire level with half force (falls short), then aim
+		// up and fire harder (hits the computer player); then "Bỏ lượt" from the pause menu. A shot at his own feet
+		// fills his rage: the pause menu offers the special, which is fired; then Hộp máu is used from the battle's
+		// Ba lô.
+		string balo = "key F1\nwait 2\ntap 78 514\nwait 1\ntap 46 540\nwait 2\nkey F2\nwait 1\n";
+		string o = j.Play(Jobs.Town("linh09") + balo + Captain + Quick + Start + "key RightArrow 0.5\nwait 1\nkey Return 1\nwait 7\nscreen\nkey UpArrow 0.6\nwait 0.5\nkey Return 1.45\nwait 7\nscreen\n"
+			+ "key F2\nwait 1\nkey DownArrow\nwait 0.3\nkey Return\nwait 5\nkey DownArrow 3\nwait 0.5\nkey Return 0.3\nwait 10\nkey F2\nwait 1\nscreen\n"
+			+ "key DownArrow\nkey Return\nwait 1\nkey UpArrow 1.7\nwait 0.5\nkey Return 1\nwait 10\ntap 20 20\nwait 1\nscreen\ntap 78 130\nwait 1\ntap 146 294\nwait 3\nscreen\n")[0];
 		string[] s = o.Split("screen: ");
 		Assert.Equal(2, Regex.Matches(s[1], ": 1000\n").Count);
 		Assert.Single(Regex.Matches(s[2], ": 1000\n"));
-		MatchCollection shots = Regex.Matches(j.Log, "SHOT seat 0 from \\d+,\\d+ angle (\\d+)");
-		Assert.Equal(2, shots.Count);
+		MatchCollection shots = Regex.Matches(j.Log, "SHOT seat 0 from \\d+,\\d+ angle (-?\\d+)");
+		Assert.Equal(4, shots.Count);
 		Assert.NotEqual(shots[0].Groups[1].Value, shots[1].Groups[1].Value);
 		Assert.DoesNotContain("OUT 51", j.Log.Substring(0, shots[1].Index));
 		Assert.Contains("OUT 51", j.Log.Substring(shots[1].Index));
 		Assert.Contains("IN  21", j.Log);
 		Assert.Contains("IN  49", j.Log);
+		Assert.Contains("Kĩ năng đặc biệt", s[3]);
+		Assert.Contains("text 78,130: Hộp máu", s[4]);
+		int hp = int.Parse(Regex.Match(s[4], "text \\d+,318: (\\d+)").Groups[1].Value);
+		Assert.Equal(System.Math.Min(1000, hp + 300) + "", Regex.Match(s[5], "text \\d+,318: (\\d+)").Groups[1].Value);
+		Assert.Equal(2, Regex.Matches(j.Log, "IN  26 len=1 #1\nOUT 26 len=4").Count);
+		Assert.Matches("SHOT seat 0 [^\n]*\nOUT 113", j.Log.Substring(j.Log.IndexOf("IN  26")));
 	}
 
 	[Fact]

@@ -182,15 +182,19 @@ public class ItemJobTests
 	public void J17_ChestRepairGiftCode()
 	{
 		using Jobs j = new Jobs();
-		// A worn helmet at 50%. In town the server offers the chest (119 [0]): the middle box is opened and closed.
-		// Đội trưởng's "Sửa tất cả 1 ngọc" (after "Luyện tập") mends it for 1 ngọc. At Thủ quỹ a wrong code is refused
-		// and TANTHU gives 500 xu, 10 ngọc and a Hộp máu (fire talks to him again).
+		// A worn helmet at 92% and a gun. In town the server offers the chest (119 [0]): the middle box is opened and
+		// closed. A battle ("Luyện tập" at Đội trưởng; one hit wins, 100 xu) wears the helmet below 90%: his "Sửa tất cả
+		// 1 ngọc" mends it for 1 ngọc. At Thủ quỹ a wrong code is refused and TANTHU gives 500 xu, 10 ngọc and a Hộp máu
+		// (fire talks to him again).
 		server::Character ch = new server::Character { id = 701, name = "Sửa", xu = 1000, luong = 10 };
-		ch.body[0] = new server::Item { t = 0, hp = 50 };
+		ch.body[0] = new server::Item { t = 0, hp = 92 };
+		ch.body[5] = new server::Item { t = 5 };
+		j.sv.data.hp = 100;
 		j.sv.accounts.Add(new server::Account { user = "sua01", pass = "mk", ch = ch });
 		string code = "key Return\nwait 1\ntype {0}\nkey Return\nwait 2\nscreen\ntap 468 554\nwait 1\n";
 		Task<string[]> t = Task.Run(() => j.Play("wait 6\ntap 396 360\nwait 1\ntype sua01\nkey DownArrow\ntype mk\ntap 380 494\nwait 1\ntap 432 300\nwait 6\n"
-			+ "tap 480 320\nwait 4\ntap 480 450\nwait 1\n" + Npc(2) + "screen\nkey DownArrow\nkey Return\nwait 2\nscreen\ntap 468 554\nwait 1\n"
+			+ "tap 480 320\nwait 4\ntap 480 450\nwait 1\n" + Npc(2) + "key Return\nwait 8\nkey UpArrow 0.6\nwait 0.5\nkey Return 1.45\nwait 8\n"
+			+ "tap 470 505\nwait 5\n" + Npc(2) + "screen\nkey DownArrow\nkey Return\nwait 2\nscreen\ntap 468 554\nwait 1\n"
 			+ Npc(5) + string.Format(code, "SAIMA") + "key Return\nwait 1\n" + string.Format(code, "tanthu")));
 		for (int k = 0; k < 300 && !j.Log.Contains("IN  -98/2"); k++)
 		{
@@ -206,7 +210,7 @@ public class ItemJobTests
 		Assert.Equal(100, ch.body[0].hp);
 		Assert.Contains("Mã quà tặng không đúng.", s[3]);
 		Assert.Contains("Nhận quà thành công", s[4]);
-		Assert.Equal(1500, ch.xu);
+		Assert.Equal(1600, ch.xu);
 		Assert.Equal(19, ch.luong);
 	}
 }
