@@ -5,7 +5,9 @@
 //   type TEXT    one character event per character
 //   tap X Y      pointer down, then up on the next frame, at X,Y (screen pixels, y down)
 //   wait SECONDS run frames for that long
-//   screen       print the current screen's class, the open dialog and each text drawn in the last frame
+//   screen       print the current screen's class, the open dialog, each text drawn in the last frame, then each
+//                texture: "image X,Y WxH TWxTH #N" (screen box, texture size, texture number) or, for a tinted
+//                1x1 texture, "fill X,Y WxH #RRGGBB"
 //   quit         end (so does the end of standard input)
 // Arguments: --size WIDTHxHEIGHT (default 960x640).
 using System;
@@ -153,6 +155,7 @@ public static class Program
 			Run(main.OnGUI);
 		}
 		GUI.drawnTexts.Clear();
+		GUI.drawnImages.Clear();
 		Event.current = new Event { type = EventType.Repaint };
 		Run(main.OnGUI);
 	}
@@ -166,8 +169,20 @@ public static class Program
 		{
 			sb.Append("text ").Append((int)t.x).Append(',').Append((int)t.y).Append(": ").Append(t.text).Append('\n');
 		}
+		foreach ((Rect screen, Texture image, Rect texCoords, Color color, Matrix4x4 matrix) d in GUI.drawnImages)
+		{
+			Color32 c = d.color;
+			bool fill = d.image.width == 1 && d.image.height == 1;
+			sb.Append(fill ? "fill " : "image ").Append(Round(d.screen.x)).Append(',').Append(Round(d.screen.y)).Append(' ').Append(Round(d.screen.width)).Append('x').Append(Round(d.screen.height));
+			sb.Append(fill ? string.Format(" #{0:X2}{1:X2}{2:X2}", c.r, c.g, c.b) : " " + d.image.width + "x" + d.image.height + " #" + d.image.GetInstanceID()).Append('\n');
+		}
 		sb.Append("end");
 		Console.WriteLine(sb.ToString());
+	}
+
+	private static int Round(float f)
+	{
+		return (int)System.Math.Round(f);
 	}
 
 	private static string Name(object o)

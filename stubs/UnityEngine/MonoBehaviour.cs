@@ -3,7 +3,17 @@ namespace UnityEngine
 {
 	public class Object
 	{
+		private static int count;
+
+		private readonly int id = System.Threading.Interlocked.Increment(ref count);
+
 		public string name;
+
+		/// <summary>The object's number, in the order objects were made.</summary>
+		public int GetInstanceID()
+		{
+			return id;
+		}
 
 		public static void Destroy(Object obj)
 		{

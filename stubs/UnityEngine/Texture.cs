@@ -37,6 +37,9 @@ namespace UnityEngine
 	{
 		private Color32[] pixels;
 
+		/// <summary>One white pixel.</summary>
+		public static Texture2D whiteTexture { get; } = new Texture2D(1, 1) { pixels = new Color32[] { new Color32(255, 255, 255, 255) } };
+
 		public Texture2D(int width, int height)
 		{
 			Resize(width, height);
