@@ -1241,6 +1241,7 @@ public class GameScr : CScreen, IActionListener
 		GameScr.updateChat();
 		GameScr.cam.update();
 		GameScr.bm.update();
+		GameScr.mm.update();
 		mSystem.createMap();
 		if (!this.isSplash)
 		{
