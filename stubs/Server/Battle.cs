@@ -857,7 +857,18 @@ public static partial class Handler
 			m.s(100);
 		}
 
-		m.b(md.bg).b(1).s(0);
+		// The guns in play (each seat's weapon part): the client asks each one's bullet image (-40).
+		List<short> guns = new List<short>();
+		foreach (Seat s in r.seats)
+		{
+			if (s != null && !guns.Contains(s.ch.parts[5]))
+			{
+				guns.Add(s.ch.parts[5]);
+			}
+		}
+
+		m.b(md.bg).b(guns.Count);
+		guns.ForEach(g => m.s(g));
 		toRoom(r, m);
 		int st = r.step;
 		later(sv, 1200, () =>
