@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 [Collection("game")]
@@ -71,5 +72,69 @@ public class BaseTests
 		Rms.delRMS();
 		Assert.Equal(-1, Rms.loadRMSInt("svselect"));
 		Assert.Null(Rms.loadRMSString("userAo"));
+	}
+	/// <summary>What mGraphics handed GUI for one draw at this zoom: the screen box, the part of the texture, the tint
+	/// and the matrix.</summary>
+	private static (Rect screen, Texture image, Rect texCoords, UnityEngine.Color color, Matrix4x4 matrix) Drawn(int zoom, Action<mGraphics> draw)
+	{
+		mGraphics.zoomLevel = zoom;
+		GUI.drawnImages.Clear();
+		draw(new mGraphics());
+		mGraphics.zoomLevel = 1;
+		Assert.Single(GUI.drawnImages);
+		return GUI.drawnImages[0];
+	}
+
+	[Fact]
+	public void DrawAddsTranslationThenAnchorThenZoom()
+	{
+		// An image of 8x6 real pixels is 4x3 game pixels; centred on x and standing on y at (20, 30) + (10, 5).
+		Image img = Image.createImage(8, 6);
+		var d = Drawn(2, g =>
+		{
+			g.translate(10, 5);
+			g.drawImage(img, 20, 30, mGraphics.HCENTER | mGraphics.BOTTOM);
+		});
+		Assert.Equal(new Rect(56, 64, 8, 6), d.screen);
+		Assert.Equal(new Rect(0, 0, 1, 1), d.texCoords);
+	}
+
+	[Fact]
+	public void MirroredRegionTurnsAboutItsCentre()
+	{
+		// Rows 1..2 of 4 are the texture's upper half but one (rows are kept bottom-up); mirror flips x about x = 3.
+		var d = Drawn(1, g => g.drawRegion(Image.createImage(10, 4), 2, 1, 6, 2, 2, 0, 0, 0));
+		Assert.Equal(new Rect(0, 0, 6, 2), d.screen);
+		Assert.Equal(new Rect(0.2f, 0.25f, 0.6f, 0.5f), d.texCoords);
+		Assert.Equal((-1f, 6f, 1f), (d.matrix[0, 0], d.matrix[0, 3], d.matrix[1, 1]));
+		Assert.Equal(1f, GUI.matrix[0, 0]);
+	}
+
+	[Fact]
+	public void ClipCutsRectangleAndTexture()
+	{
+		// The clip ends at x = 5: of the image at x = 2, 3 of its 10 columns are left, in the screen and in the texture.
+		var d = Drawn(1, g =>
+		{
+			g.setClip(0, 0, 5, 100);
+			g.drawImage(Image.createImage(10, 4), 2, 0, 0, true);
+		});
+		Assert.Equal(new Rect(2, 0, 3, 4), d.screen);
+		Assert.Equal(new Rect(0, 0, 0.3f, 1), d.texCoords);
+	}
+
+	[Fact]
+	public void FillIsTheWhitePixelTintedByColourAndAlpha()
+	{
+		var d = Drawn(2, g =>
+		{
+			g.setColor(0x336699);
+			g.setAlpha(500);
+			g.fillRect(1, 2, 3, 4);
+		});
+		Assert.Same(Texture2D.whiteTexture, d.image);
+		Assert.Equal(new Rect(2, 4, 6, 8), d.screen);
+		Assert.Equal(new UnityEngine.Color(0x33 / 255f, 0x66 / 255f, 0x99 / 255f, 0.5f), d.color);
+		Assert.Equal(UnityEngine.Color.white, GUI.color);
 	}
 }

@@ -15,7 +15,7 @@ public class BattleJobTests
 	static readonly string Room = Fight + "key DownArrow\nwait 0.3\nkey Return\nwait 5\n";
 
 	// The owner starts; the battle opens on his turn, the computer player to his right.
-	static readonly string Battle = Room + "key Return\nwait 6\n";
+	internal static readonly string Battle = Room + "key Return\nwait 6\n";
 
 	[Fact]
 	public void J18_FindRoom()

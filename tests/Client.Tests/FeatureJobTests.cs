@@ -8,8 +8,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Top-up, settings, links, dialogs and exit (J38, J40, J41, J44, J45) run from the program's start: guest login,
-/// a new character, the town.
+/// Top-up, settings, links, the battle map, dialogs and exit (J38, J40–J45) run from the program's start: guest
+/// login, a new character, the town.
 /// </summary>
 public class FeatureJobTests
 {
@@ -104,6 +104,26 @@ public class FeatureJobTests
 		return System.Math.Abs(int.Parse(m[1].Groups[1].Value) - int.Parse(m[0].Groups[1].Value));
 	}
 
+	[Theory]
+	[InlineData(2)]
+	[InlineData(3)]
+	public void J42_MapZoomedAndRebuiltAfterCrater(int zoom)
+	{
+		using Jobs j = new Jobs();
+		// The screen at this zoom (the game keeps 480x320 pixels, so the taps scale); a shot level with half force
+		// falls into the ground of the map's middle tile (300x40 game pixels, drawn 1:1 from its zoomed image).
+		string script = Regex.Replace(BattleJobTests.Battle, "tap ([0-9]+) ([0-9]+)", m => "tap " + int.Parse(m.Groups[1].Value) * zoom / 2 + " " + int.Parse(m.Groups[2].Value) * zoom / 2);
+		string[] s = Jobs.Player("Local:127.0.0.1:" + j.port + ":0", script + "screen\nkey RightArrow 0.5\nwait 1\nkey Return 1\nwait 7\nscreen\n", null, "--size " + 480 * zoom + "x" + 320 * zoom).Split("screen: ");
+		string tile = "image (-?[0-9]+),-?[0-9]+ " + 300 * zoom + "x" + 40 * zoom + " " + 300 * zoom + "x" + 40 * zoom + " #([0-9]+)\n";
+		MatchCollection a = Regex.Matches(s[1], tile), b = Regex.Matches(s[2], tile);
+		Assert.Equal(3, a.Count);
+		Assert.Equal(3, b.Count);
+		// The cratered tile is a new image in the same place (the view moved by the same as its neighbours).
+		Assert.Equal((a[0].Groups[2].Value, a[2].Groups[2].Value), (b[0].Groups[2].Value, b[2].Groups[2].Value));
+		Assert.NotEqual(a[1].Groups[2].Value, b[1].Groups[2].Value);
+		Assert.Equal(int.Parse(a[1].Groups[1].Value) - int.Parse(a[0].Groups[1].Value), int.Parse(b[1].Groups[1].Value) - int.Parse(b[0].Groups[1].Value));
+	}
+
 	[Fact]
 	public void J44_DialogsPopupsAndTips()
 	{
@@ -139,45 +159,10 @@ public class FeatureJobTests
 	}
 }
 
-/// <summary>The battle map's scaling and the game's own keyboard, in-process (the Player runs at one size, on a PC).</summary>
+/// <summary>The game's own keyboard, in-process (the Player runs on a PC).</summary>
 [Collection("game")]
 public class FeatureUnitTests
 {
-	[Theory]
-	[InlineData(2)]
-	[InlineData(3)]
-	[InlineData(4)]
-	public void J42_MapZoomedAndRebuiltAfterCrater(int zoom)
-	{
-		mGraphics.zoomLevel = zoom;
-		// Hole masks at this zoom (the game reads each once).
-		CMap.getHole();
-		CMap.holeAMask = new int[10][];
-		MM.loadImage();
-		int land = unchecked((int)0xFF8B5A2B);
-		int[] px = new int[200 * 100];
-		System.Array.Fill(px, land);
-		CMap m = new CMap(1, 100, 50, Image.createRGBImage(px, 200, 100, true), true);
-		MM.maps = new MyVector();
-		MM.maps.addElement(m);
-		PM.p = new CPlayer[PM.MAX_PLAYER];
-		System.Func<Image> drawn = () => (Image)typeof(CMap).GetField("map", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(m);
-		Assert.Equal(200 * zoom, drawn().getRealImageWidth());
-		// A blast at the map's middle (bullet 2) cuts the land there; the zoomed image is built again.
-		new MM().makeHole(200, 100, 2);
-		Assert.True(m.changed);
-		new MM().update();
-		int[] big = new int[200 * zoom * 100 * zoom];
-		drawn().getRGB(ref big, 0, 200 * zoom, 0, 0, 200 * zoom, 100 * zoom);
-		Assert.False(CRes.isLand(m.getPixel(100, 50)));
-		Assert.False(CRes.isLand(big[50 * zoom * 200 * zoom + 100 * zoom]));
-		Assert.True(CRes.isLand(m.getPixel(0, 0)));
-		Assert.Equal(land, big[0]);
-		Assert.Equal(land, big[big.Length - 1]);
-		mGraphics.zoomLevel = 1;
-		MM.maps = new MyVector();
-	}
-
 	private class Done : IActionListener
 	{
 		public int action;

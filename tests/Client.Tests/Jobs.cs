@@ -61,10 +61,11 @@ public class Jobs : IDisposable
 		return Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 	}
 
-	/// <summary>Runs stubs/Player with a script; returns what its `screen` commands printed.</summary>
-	public static string Player(string serverList, string script, string dataDir = null)
+	/// <summary>Runs stubs/Player (with its arguments, e.g. "--size 1440x960") with a script; returns what its `screen`
+	/// commands printed.</summary>
+	public static string Player(string serverList, string script, string dataDir = null, string args = "")
 	{
-		ProcessStartInfo si = new ProcessStartInfo("dotnet", "Player.dll")
+		ProcessStartInfo si = new ProcessStartInfo("dotnet", "Player.dll " + args)
 		{
 			WorkingDirectory = AppContext.BaseDirectory,
 			RedirectStandardInput = true,
