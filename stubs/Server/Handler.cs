@@ -81,6 +81,8 @@ public static partial class Handler
 					// The client needs a weapon worn at all times: the gun whose part was chosen, else the first gun.
 					int gun = dt.items.FindIndex(v => v[0] == 5 && v[5] == wp);
 					ch.body[5] = new Item { t = gun >= 0 ? gun : Math.Max(0, dt.items.FindIndex(v => v[0] == 5)) };
+					// Shown (and shot in battle) is the worn gun's part, as Items.bodyChanged keeps it.
+					ch.parts[5] = (short)dt.items[ch.body[5].t][5];
 					foreach (int[] g in dt.newItems)
 					{
 						give(sv, ch, g[0], g[1]);
