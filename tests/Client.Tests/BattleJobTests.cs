@@ -65,6 +65,11 @@ public class BattleJobTests
 		string o = j.Play(Room + "key Return\nwait 6\nscreen\n")[0];
 		Assert.Contains("screen: GameScr\n", o);
 		Assert.Contains("Lính máy", o);
+		// Each player's sprite (the server's small images, 16x16 at zoom 2) stands under his HP label.
+		foreach (Match hp in Regex.Matches(o, "text ([0-9]+),[0-9]+: 1000\n"))
+		{
+			Assert.Contains(Regex.Matches(o, "image ([0-9]+),[0-9]+ 16x16 16x16 "), m => System.Math.Abs(int.Parse(m.Groups[1].Value) - int.Parse(hp.Groups[1].Value)) < 30);
+		}
 		foreach (string m in new[] { "IN  20 ", "OUT 20 ", "IN  -40", "OUT -67", "OUT 25", "OUT 24" })
 		{
 			Assert.Contains(m, j.Log);
@@ -76,12 +81,15 @@ public class BattleJobTests
 	{
 		using Jobs j = new Jobs();
 		// Walk right, fire level with half force (falls short), then aim up and fire harder (hits the computer
-		// player); then "Bỏ lượt" from the pause menu.
-		string o = j.Play(Battle + "key RightArrow 0.5\nwait 1\nkey Return 1\nwait 7\nscreen\nkey UpArrow 0.6\nwait 0.5\nkey Return 1.45\nwait 7\nscreen\n"
+		// player, its bullet seen in flight); then "Bỏ lượt" from the pause menu.
+		string o = j.Play(Battle + "key RightArrow 0.5\nwait 1\nkey Return 1\nwait 7\nscreen\nkey UpArrow 0.6\nwait 0.5\nkey Return 1.45\nwait 0.3\nscreen\nwait 6.7\nscreen\n"
 			+ "key F2\nwait 1\nkey DownArrow\nwait 0.3\nkey Return\nwait 2\n")[0];
 		string[] s = o.Split("screen: ");
 		Assert.Equal(2, Regex.Matches(s[1], ": 1000\n").Count);
-		Assert.Single(Regex.Matches(s[2], ": 1000\n"));
+		// The bullet: the server's 8x8 image for the gun, drawn 1:1.
+		Assert.DoesNotContain(" 8x8 8x8 #", s[1]);
+		Assert.Contains(" 8x8 8x8 #", s[2]);
+		Assert.Single(Regex.Matches(s[3], ": 1000\n"));
 		MatchCollection shots = Regex.Matches(j.Log, "SHOT seat 0 from \\d+,\\d+ angle (\\d+)");
 		Assert.Equal(2, shots.Count);
 		Assert.NotEqual(shots[0].Groups[1].Value, shots[1].Groups[1].Value);

@@ -55,6 +55,7 @@ public class EntryJobTests
 			Assert.Contains(": B", s[1]);
 			Assert.StartsWith("ServerListScreen", s[2]);
 			Assert.Contains("Máy chủ: B", s[2]);
+			Assert.Matches("\nimage [0-9]+,[0-9]+ 32x32 32x32 #[0-9]+\n", s[2]);
 			Assert.Contains("IN  114", bl.ToString());
 			Assert.Contains("OUT -60/0", bl.ToString());
 		}
@@ -154,6 +155,10 @@ public class EntryJobTests
 		// Standing on the town ground before and after the walk (a fall leaves the name far lower).
 		Assert.Matches(@"text \d+,220: linh01", s[1]);
 		Assert.Matches(@"text \d+,220: linh01", s[2]);
+		// The sprites at the feet of the seven NPCs and the player: each one drawn elsewhere after the walk.
+		MatchCollection feet = Regex.Matches(s[1], @"\nimage -?\d+,254 16x16 16x16 #\d+\n");
+		Assert.Equal(8, feet.Count);
+		Assert.All(feet, m => Assert.DoesNotContain(m.Value, s[2]));
 		Assert.Contains("IN  -98/2", j.Log);
 		// Fire talks to the nearest NPC: Tình báo's own menu.
 		Assert.Contains("Đồng chí cần tìm thông tin gì?", s[3]);

@@ -60,6 +60,9 @@ public class FeatureJobTests
 		string[] s = first.Split("screen: ");
 		Assert.Equal(3, s.Length);
 		Assert.Contains("Đồ họa thấp", s[1]);
+		// The panel's frame and its tabs' images.
+		Assert.Contains("\nfill 0,0 352x640 #004072\n", s[1]);
+		Assert.Matches("\nimage 2,4 32x32 32x32 #[0-9]+\n", s[1]);
 		Assert.Contains("khởi động lại game", s[2]);
 		Assert.Contains("screen: GameScrRPG", second);
 		Assert.Contains("Đồ họa cao", second);
@@ -90,6 +93,10 @@ public class FeatureJobTests
 		Task<string> mod = Task.Run(() => Jobs.Player("Local:127.0.0.1:" + a.port + ":0", script, dir));
 		string plain = Jobs.Player("Local:127.0.0.1:" + b.port + ":0", script);
 		Assert.InRange(Spread(mod.Result) * 10, Spread(plain) * 6 - 20, Spread(plain) * 6 + 20);
+		// The map's tiles (300x40 game pixels) drawn at 0.6 of their size.
+		Assert.Contains(" 600x80 600x80 #", plain);
+		Assert.Contains(" 360x48 600x80 #", mod.Result);
+		Assert.DoesNotContain(" 600x80 600x80 #", mod.Result);
 		Assert.Matches("force [0-9]:", a.Log.Split("SHOT")[1]);
 		Assert.Contains("force 10:", a.Log.Split("SHOT")[2]);
 		Assert.Matches("force 1[4-6]:", b.Log.Split("SHOT")[1]);
