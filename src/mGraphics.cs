@@ -357,14 +357,7 @@ public class mGraphics
 			m[1, 3] = -m[1, 0] * cx - m[1, 1] * cy + si * (cx - px * z) + co * (cy - py * z) + py * z;
 			GUI.matrix = matrix * m;
 		}
-		if (tex == Texture2D.whiteTexture)
-		{
-			GUI.DrawTexture(pos, tex);
-		}
-		else
-		{
-			GUI.DrawTextureWithTexCoords(pos, tex, uv, true);
-		}
+		GUI.DrawTextureWithTexCoords(pos, tex, uv, true);
 		GUI.matrix = matrix;
 		GUI.color = prev;
 	}

@@ -39,7 +39,6 @@ namespace UnityEngine
 
 		public static void DrawTexture(Rect position, Texture image)
 		{
-			DrawTextureWithTexCoords(position, image, new Rect(0f, 0f, 1f, 1f), true);
 		}
 
 		/// <summary>Records the texture with the box its rectangle's corners take on the screen (moved by
