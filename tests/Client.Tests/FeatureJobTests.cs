@@ -7,8 +7,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Top-up, settings, links, dialogs and exit (J38, J40, J41, J44, J45) run from the program's start: guest login,
-/// a new character, the town.
+/// Top-up, settings, links, the battle map, dialogs and exit (J38, J40–J45) run from the program's start: guest
+/// login, a new character, the town.
 /// </summary>
 public class FeatureJobTests
 {
@@ -59,6 +59,9 @@ public class FeatureJobTests
 		string[] s = first.Split("screen: ");
 		Assert.Equal(3, s.Length);
 		Assert.Contains("Đồ họa thấp", s[1]);
+		// The panel's frame and its tabs' images.
+		Assert.Contains("\nfill 0,0 352x640 #004072\n", s[1]);
+		Assert.Matches("\nimage 2,4 32x32 32x32 #[0-9]+\n", s[1]);
 		Assert.Contains("khởi động lại game", s[2]);
 		Assert.Contains("screen: GameScrRPG", second);
 		Assert.Contains("Đồ họa cao", second);
@@ -89,6 +92,10 @@ public class FeatureJobTests
 		Task<string> mod = Task.Run(() => Jobs.Player("Local:127.0.0.1:" + a.port + ":0", script, dir));
 		string plain = Jobs.Player("Local:127.0.0.1:" + b.port + ":0", script);
 		Assert.InRange(Spread(mod.Result) * 10, Spread(plain) * 6 - 20, Spread(plain) * 6 + 20);
+		// The map's tiles (300x40 game pixels) drawn at 0.6 of their size.
+		Assert.Contains(" 600x80 600x80 #", plain);
+		Assert.Contains(" 360x48 600x80 #", mod.Result);
+		Assert.DoesNotContain(" 600x80 600x80 #", mod.Result);
 		Assert.Matches("force [0-9]:", a.Log.Split("SHOT")[1]);
 		Assert.Contains("force 10:", a.Log.Split("SHOT")[2]);
 		Assert.Matches("force 1[4-6]:", b.Log.Split("SHOT")[1]);
@@ -101,6 +108,26 @@ public class FeatureJobTests
 		MatchCollection m = Regex.Matches(o, "text (-?[0-9]+),-?[0-9]+: 1000\n");
 		Assert.Equal(2, m.Count);
 		return System.Math.Abs(int.Parse(m[1].Groups[1].Value) - int.Parse(m[0].Groups[1].Value));
+	}
+
+	[Theory]
+	[InlineData(2)]
+	[InlineData(3)]
+	public void J42_MapZoomedAndRebuiltAfterCrater(int zoom)
+	{
+		using Jobs j = new Jobs();
+		// The screen at this zoom (the game keeps 480x320 pixels, so the taps scale); a shot level with half force
+		// falls into the ground of the map's middle tile (300x40 game pixels, drawn 1:1 from its zoomed image).
+		string script = Regex.Replace(BattleJobTests.Battle, "tap ([0-9]+) ([0-9]+)", m => "tap " + int.Parse(m.Groups[1].Value) * zoom / 2 + " " + int.Parse(m.Groups[2].Value) * zoom / 2);
+		string[] s = Jobs.Player("Local:127.0.0.1:" + j.port + ":0", script + "screen\nkey RightArrow 0.5\nwait 1\nkey Return 1\nwait 7\nscreen\n", null, "--size " + 480 * zoom + "x" + 320 * zoom).Split("screen: ");
+		string tile = "image (-?[0-9]+),-?[0-9]+ " + 300 * zoom + "x" + 40 * zoom + " " + 300 * zoom + "x" + 40 * zoom + " #([0-9]+)\n";
+		MatchCollection a = Regex.Matches(s[1], tile), b = Regex.Matches(s[2], tile);
+		Assert.Equal(3, a.Count);
+		Assert.Equal(3, b.Count);
+		// The cratered tile is a new image in the same place (the view moved by the same as its neighbours).
+		Assert.Equal((a[0].Groups[2].Value, a[2].Groups[2].Value), (b[0].Groups[2].Value, b[2].Groups[2].Value));
+		Assert.NotEqual(a[1].Groups[2].Value, b[1].Groups[2].Value);
+		Assert.Equal(int.Parse(a[1].Groups[1].Value) - int.Parse(a[0].Groups[1].Value), int.Parse(b[1].Groups[1].Value) - int.Parse(b[0].Groups[1].Value));
 	}
 
 	[Fact]
@@ -138,45 +165,5 @@ public class FeatureJobTests
 		Assert.Contains("Bạn có muốn thoát ra không ?", back[1]);
 		Assert.DoesNotContain("screen: ", o[1]);
 		Assert.Contains("IN  -98/0", j.Log);
-	}
-}
-
-/// <summary>The battle map's scaling, in-process (the Player runs at one size).</summary>
-[Collection("game")]
-public class FeatureUnitTests
-{
-	[Theory]
-	[InlineData(2)]
-	[InlineData(3)]
-	[InlineData(4)]
-	public void J42_MapZoomedAndRebuiltAfterCrater(int zoom)
-	{
-		mGraphics.zoomLevel = zoom;
-		// Hole masks at this zoom (the game reads each once).
-		CMap.getHole();
-		CMap.holeAMask = new int[10][];
-		MM.loadImage();
-		int land = unchecked((int)0xFF8B5A2B);
-		int[] px = new int[200 * 100];
-		System.Array.Fill(px, land);
-		CMap m = new CMap(1, 100, 50, Image.createRGBImage(px, 200, 100, true), true);
-		MM.maps = new MyVector();
-		MM.maps.addElement(m);
-		PM.p = new CPlayer[PM.MAX_PLAYER];
-		System.Func<Image> drawn = () => (Image)typeof(CMap).GetField("map", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(m);
-		Assert.Equal(200 * zoom, drawn().getRealImageWidth());
-		// A blast at the map's middle (bullet 2) cuts the land there; the zoomed image is built again.
-		new MM().makeHole(200, 100, 2);
-		Assert.True(m.changed);
-		new MM().update();
-		int[] big = new int[200 * zoom * 100 * zoom];
-		drawn().getRGB(ref big, 0, 200 * zoom, 0, 0, 200 * zoom, 100 * zoom);
-		Assert.False(CRes.isLand(m.getPixel(100, 50)));
-		Assert.False(CRes.isLand(big[50 * zoom * 200 * zoom + 100 * zoom]));
-		Assert.True(CRes.isLand(m.getPixel(0, 0)));
-		Assert.Equal(land, big[0]);
-		Assert.Equal(land, big[big.Length - 1]);
-		mGraphics.zoomLevel = 1;
-		MM.maps = new MyVector();
 	}
 }

@@ -61,7 +61,8 @@ public class Jobs : IDisposable
 		return Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 	}
 
-	/// <summary>Runs stubs/Player with a script (and Player arguments, e.g. --phone); returns what its `screen` commands printed.</summary>
+	/// <summary>Runs stubs/Player (with its arguments, e.g. "--phone" or "--size 1440x960") with a script; returns what
+	/// its `screen` commands printed.</summary>
 	public static string Player(string serverList, string script, string dataDir = null, string args = "")
 	{
 		ProcessStartInfo si = new ProcessStartInfo("dotnet", "Player.dll " + args)
