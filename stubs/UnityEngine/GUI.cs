@@ -1,26 +1,14 @@
-// Stand-in for the Unity engine: immediate-mode drawing (GUI, GUIStyle, Graphics); nothing is rendered,
+// Stand-in for the Unity engine: immediate-mode drawing (GUI); nothing is rendered,
 // but each text and texture drawn in the current frame is remembered with its place (the host clears
 // GUI.drawnTexts and GUI.drawnImages each frame).
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class GUIStyleState
-	{
-		public Color textColor = Color.white;
-	}
-
-	public class GUIStyle
-	{
-		public int fontSize;
-		public GUIStyleState normal = new GUIStyleState();
-	}
-
 	public static class GUI
 	{
 		public static Color color = Color.white;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
-		public static int depth;
 		public static List<(float x, float y, string text)> drawnTexts = new List<(float x, float y, string text)>();
 		public static List<(Rect screen, Texture image, Rect texCoords, Color color, Matrix4x4 matrix)> drawnImages = new List<(Rect screen, Texture image, Rect texCoords, Color color, Matrix4x4 matrix)>();
 
@@ -30,15 +18,6 @@ namespace UnityEngine
 			float x = matrix[0, 0] * position.x + matrix[0, 1] * position.y + matrix[0, 3];
 			float y = matrix[1, 0] * position.x + matrix[1, 1] * position.y + matrix[1, 3];
 			drawnTexts.Add((x, y, text));
-		}
-
-		public static void Label(Rect position, string text, GUIStyle style)
-		{
-			Label(position, text);
-		}
-
-		public static void DrawTexture(Rect position, Texture image)
-		{
 		}
 
 		/// <summary>Records the texture with the box its rectangle's corners take on the screen (moved by
@@ -57,13 +36,6 @@ namespace UnityEngine
 				y1 = System.Math.Max(y1, y);
 			}
 			drawnImages.Add((new Rect(x0, y0, x1 - x0, y1 - y0), image, texCoords, color, matrix));
-		}
-	}
-
-	public static class Graphics
-	{
-		public static void DrawTexture(Rect screenRect, Texture texture)
-		{
 		}
 	}
 }

@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine: application, time, screen, log and input state; the host (stubs/Player) sets them.
+// Stand-in for the Unity engine: application, time, screen, log and input events; the host (stubs/Player) sets them.
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -8,8 +7,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int targetFrameRate = -1;
-		public static bool runInBackground;
-		public static bool isQuitting;
 		public static bool isMobilePlatform;
 
 		/// <summary>Environment variable PERSISTENT_DATA_PATH, else ./data; the folder is created.</summary>
@@ -23,15 +20,6 @@ namespace UnityEngine
 				return path;
 			}
 		}
-
-		public static void Quit()
-		{
-			isQuitting = true;
-		}
-
-		public static void OpenURL(string url)
-		{
-		}
 	}
 
 	public static class Time
@@ -43,8 +31,6 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 960, height = 640;
-		public static bool fullScreen;
-		public static float dpi = 160f;
 	}
 
 	public static class Debug
@@ -65,44 +51,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TouchPhase
-	{
-		Began,
-		Moved,
-		Stationary,
-		Ended,
-		Canceled
-	}
-
-	public struct Touch
-	{
-		public int fingerId;
-		public Vector2 position;
-		public TouchPhase phase;
-	}
-
-	/// <summary>Mouse position is in screen pixels with y up, as in Unity.</summary>
-	public static class Input
-	{
-		public static Vector3 mousePosition;
-		public static bool[] mouseButton = new bool[3], mouseButtonDown = new bool[3], mouseButtonUp = new bool[3];
-		public static List<Touch> touches = new List<Touch>();
-		public static HashSet<KeyCode> keys = new HashSet<KeyCode>();
-		public static bool multiTouchEnabled;
-
-		public static int touchCount { get { return touches.Count; } }
-
-		public static Touch GetTouch(int index) { return touches[index]; }
-
-		public static bool GetMouseButton(int button) { return mouseButton[button]; }
-
-		public static bool GetMouseButtonDown(int button) { return mouseButtonDown[button]; }
-
-		public static bool GetMouseButtonUp(int button) { return mouseButtonUp[button]; }
-
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-	}
-
 	public enum EventType
 	{
 		MouseDown = 0,
@@ -111,11 +59,7 @@ namespace UnityEngine
 		MouseDrag = 3,
 		KeyDown = 4,
 		KeyUp = 5,
-		ScrollWheel = 6,
-		Repaint = 7,
-		Layout = 8,
-		Ignore = 11,
-		Used = 12
+		Repaint = 7
 	}
 
 	/// <summary>The host sets Event.current before it calls OnGUI; mousePosition is in GUI pixels (y down).</summary>
@@ -127,17 +71,6 @@ namespace UnityEngine
 		public KeyCode keyCode;
 		public char character;
 		public Vector2 mousePosition;
-		public int button;
-		public bool shift, control, alt;
-
-		public bool isKey { get { return type == EventType.KeyDown || type == EventType.KeyUp; } }
-
-		public bool isMouse { get { return type == EventType.MouseDown || type == EventType.MouseUp || type == EventType.MouseMove || type == EventType.MouseDrag; } }
-
-		public void Use()
-		{
-			type = EventType.Used;
-		}
 	}
 
 	public enum KeyCode

@@ -7,20 +7,10 @@ namespace UnityEngine
 
 		private readonly int id = System.Threading.Interlocked.Increment(ref count);
 
-		public string name;
-
 		/// <summary>The object's number, in the order objects were made.</summary>
 		public int GetInstanceID()
 		{
 			return id;
-		}
-
-		public static void Destroy(Object obj)
-		{
-		}
-
-		public static void DontDestroyOnLoad(Object target)
-		{
 		}
 	}
 

@@ -68,29 +68,6 @@ namespace UnityEngine
 			Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length));
 		}
 
-		public Color[] GetPixels()
-		{
-			return Array.ConvertAll(pixels, (Color32 c) => (Color)c);
-		}
-
-		public void SetPixels(Color[] colors)
-		{
-			SetPixels32(Array.ConvertAll(colors, (Color c) => (Color32)c));
-		}
-
-		public Color GetPixel(int x, int y)
-		{
-			return pixels[Math.Clamp(y, 0, height - 1) * width + Math.Clamp(x, 0, width - 1)];
-		}
-
-		public void SetPixel(int x, int y, Color color)
-		{
-			if (x >= 0 && y >= 0 && x < width && y < height)
-			{
-				pixels[y * width + x] = color;
-			}
-		}
-
 		public void Apply()
 		{
 		}
@@ -176,11 +153,6 @@ namespace UnityEngine
 		public TextAsset(byte[] bytes)
 		{
 			this.bytes = bytes;
-		}
-
-		public TextAsset(string text)
-			: this(System.Text.Encoding.UTF8.GetBytes(text))
-		{
 		}
 
 		public string text

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the on-screen keyboard. There is none here (isSupported is false); an opened
-// keyboard is a plain object whose text, active and done the host or a test may set.
+// keyboard is a plain object whose text, active and status the host or a test may set.
 namespace UnityEngine
 {
 	public enum TouchScreenKeyboardType
@@ -31,12 +31,6 @@ namespace UnityEngine
 		public string text;
 		public bool active;
 		public Status status;
-
-		public bool done
-		{
-			get { return status == Status.Done; }
-			set { status = value ? Status.Done : Status.Visible; }
-		}
 
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert, string textPlaceholder)
 		{
