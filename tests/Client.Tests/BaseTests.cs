@@ -49,6 +49,7 @@ public class BaseTests
 		Assert.Equal(-1, Rms.loadRMSInt("svselect"));
 		Assert.Null(Rms.loadRMSString("userAo"));
 	}
+
 	/// <summary>What mGraphics handed GUI for one draw at this zoom: the screen box, the part of the texture, the tint
 	/// and the matrix.</summary>
 	private static (Rect screen, Texture image, Rect texCoords, UnityEngine.Color color, Matrix4x4 matrix) Drawn(int zoom, Action<mGraphics> draw)
