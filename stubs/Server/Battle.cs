@@ -1119,7 +1119,6 @@ public static partial class Handler
 	/// </summary>
 	private static void blast(GameServer sv, Room r, int seat, int x, int y, bool inside, int shots)
 	{
-		Data dt = sv.data;
 		Seat me = r.seats[seat];
 		int[] hit = { x, y };
 		int dealt = 0, xu = 0;
@@ -1146,7 +1145,7 @@ public static partial class Handler
 				xu += s.alive ? 0 : 100;
 			}
 
-			toRoom(r, new Msg(51).b(i).s(s.hp).b(s.hp * 25 / dt.hp).b(s.alive ? 0 : 2));
+			sendHp(sv, r, i);
 			rage(sv, r, i, dmg);
 		}
 
@@ -1161,6 +1160,15 @@ public static partial class Handler
 			me.ch.xu += xu;
 			toRoom(r, new Msg(52).i(me.ch.id).i(xu).i(me.ch.xu));
 		}
+	}
+
+	/// <summary>
+	/// A player's HP to the room: 51 [b seat, s hp, b hp in 25ths of the full, b 0 standing / 2 down].
+	/// </summary>
+	private static void sendHp(GameServer sv, Room r, int i)
+	{
+		Seat s = r.seats[i];
+		toRoom(r, new Msg(51).b(i).s(s.hp).b(s.hp * 25 / sv.data.hp).b(s.alive ? 0 : 2));
 	}
 
 	/// <summary>
@@ -1210,7 +1218,7 @@ public static partial class Handler
 		if (t[5] == 0)
 		{
 			me.hp = Math.Min(sv.data.hp, me.hp + sv.data.hp * 3 / 10);
-			toRoom(r, new Msg(51).b(c.seat).s(me.hp).b(me.hp * 25 / sv.data.hp).b(0));
+			sendHp(sv, r, c.seat);
 		}
 
 		if (--it.qty <= 0)
@@ -1286,7 +1294,7 @@ public static partial class Handler
 					toRoom(r, new Msg(-91).b(4).b(0).b(1).b(1).s(t.x).s(t.y));
 					t.hp = Math.Max(0, t.hp - DAMAGE / 2);
 					t.alive = t.hp > 0;
-					toRoom(r, new Msg(51).b(index).s(t.hp).b(t.hp * 25 / sv.data.hp).b(t.alive ? 0 : 2));
+					sendHp(sv, r, index);
 					rage(sv, r, index, DAMAGE / 2);
 				}
 

@@ -201,9 +201,12 @@ public class GameServer
 				m = new Msg(-70).utf(arg).b(0);
 				break;
 			case "link":
+			case "version":
 				{
+					// TEXT URL: the url is the last word.
 					int k = arg.LastIndexOf(' ');
-					m = new Msg(86).utf(k < 0 ? arg : arg.Substring(0, k)).utf(k < 0 ? arg : arg.Substring(k + 1)).b(0);
+					string text = k < 0 ? arg : arg.Substring(0, k), url = k < 0 ? arg : arg.Substring(k + 1);
+					m = cmd == "link" ? new Msg(86).utf(text).utf(url).b(0) : new Msg(48).utf(text).utf(url);
 					break;
 				}
 			case "hours":
@@ -221,12 +224,6 @@ public class GameServer
 			case "info":
 				m = new Msg(5).i(-1).utf("Hệ thống").utf(arg);
 				break;
-			case "version":
-				{
-					int k = arg.LastIndexOf(' ');
-					m = new Msg(48).utf(k < 0 ? arg : arg.Substring(0, k)).utf(k < 0 ? arg : arg.Substring(k + 1));
-					break;
-				}
 			case "claninvite":
 				{
 					// FROM TO: the player named FROM invites the one named TO into FROM's clan (-111).
