@@ -358,6 +358,7 @@ public class CCanvas:IActionListener
 		CCanvas.instance = this;
 		this.screenInit(true);
 		CScreen.cmdH = 26;
+		CScreen.ITEM_HEIGHT = 16;
 		CCanvas.menu = new Menu();
 		CCanvas.panel = new Panel();
 		CMap.getHole();

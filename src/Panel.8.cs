@@ -691,6 +691,7 @@ public partial class Panel : IActionListener
 		setType(0);
 		currentListLength = roomList.size();
 		setCmy();
+		GameService.gI().changeRoomName();
 	}
 
 	public void setTypeRPG()

@@ -618,8 +618,6 @@ public class PrepareScr : CScreen, IActionListener
 			{
 				GameService.gI().setBoardName(name);
 				Panel.boardName = name;
-				// Asks again for the room names, so the room list shows the new one.
-				GameService.gI().changeRoomName();
 				this.addInfo(L.setBoardNamefinish());
 			}
 			break;

@@ -184,7 +184,8 @@ public class TField : IActionListener
 
 	/// <summary>
 	/// Follows the system keyboard: its text is copied in each frame; Done returns to the field
-	/// (justReturnFromTextBox) and runs cmdDoneAction. On touch, a tap on the field opens a keyboard.
+	/// (justReturnFromTextBox) and runs cmdDoneAction. On touch, a tap on the field opens a keyboard,
+	/// also when the screen took the press to focus the field (CreateCharScr).
 	/// </summary>
 	public void update()
 	{
@@ -205,7 +206,7 @@ public class TField : IActionListener
 				this.editText = null;
 			}
 		}
-		if (CCanvas.isTouch && CCanvas.isPointerClick && CCanvas.isPointerJustRelease && CCanvas.isPointerHoldIn(this.x, this.y, this.width, this.height) && CCanvas.isPointerLast(this.x, this.y, this.width, this.height) && !VKeyboard.isTarget(this))
+		if (CCanvas.isTouch && (CCanvas.isPointerClick || this.isFocus) && CCanvas.isPointerJustRelease && CCanvas.isPointerHoldIn(this.x, this.y, this.width, this.height) && CCanvas.pxLast >= this.x && CCanvas.pxLast <= this.x + this.width && CCanvas.pyLast >= this.y && CCanvas.pyLast <= this.y + this.height && !VKeyboard.isTarget(this))
 		{
 			this.doChangeToTextBox(false);
 		}

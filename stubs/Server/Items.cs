@@ -310,6 +310,7 @@ public static partial class Handler
 	/// <summary>
 	/// -44: BOX_BAG 0, BAG_BOX 1, BOX_BODY 2, BODY_BOX 3, BAG_BODY 4, BODY_BAG 5, BAG_BALO 6, DELETE 7 (the balo
 	/// tab's "Xóa", with the place in the balo: the item leaves the balo and stays in the bag).
+	/// A refusal (45) is followed by the money and lists as well: only the lists close the client's wait box.
 	/// </summary>
 	private static void move(GameServer sv, Conn c, int type, int j)
 	{
@@ -331,7 +332,7 @@ public static partial class Handler
 					if (f < 0)
 					{
 						c.send(new Msg(45).utf("Hành trang đã đầy."));
-						return;
+						break;
 					}
 
 					ch.box.RemoveAt(j);
@@ -339,7 +340,7 @@ public static partial class Handler
 				}
 				else if (!equip(sv, c, it, () => ch.box.RemoveAt(j), o => ch.box.Add(o)))
 				{
-					return;
+					break;
 				}
 
 				break;
@@ -365,7 +366,7 @@ public static partial class Handler
 					if (ch.box.Count >= BOX)
 					{
 						c.send(new Msg(45).utf("Rương đồ đã đầy."));
-						return;
+						break;
 					}
 
 					ch.bag[j] = null;
@@ -375,7 +376,7 @@ public static partial class Handler
 				{
 					if (!equip(sv, c, it, () => ch.bag[j] = null, o => ch.bag[j] = o))
 					{
-						return;
+						break;
 					}
 				}
 				else
@@ -391,7 +392,7 @@ public static partial class Handler
 					else
 					{
 						c.send(new Msg(45).utf("Chỉ đồ dùng trong trận mới cất vào balô."));
-						return;
+						break;
 					}
 				}
 
@@ -406,7 +407,7 @@ public static partial class Handler
 				if (j == 5)
 				{
 					c.send(new Msg(45).utf("Không thể tháo súng, hãy trang bị súng khác."));
-					return;
+					break;
 				}
 
 				it = ch.body[j];
@@ -415,7 +416,7 @@ public static partial class Handler
 					if (ch.box.Count >= BOX)
 					{
 						c.send(new Msg(45).utf("Rương đồ đã đầy."));
-						return;
+						break;
 					}
 
 					ch.box.Add(it);
@@ -426,7 +427,7 @@ public static partial class Handler
 					if (f < 0)
 					{
 						c.send(new Msg(45).utf("Hành trang đã đầy."));
-						return;
+						break;
 					}
 
 					ch.bag[f] = it;

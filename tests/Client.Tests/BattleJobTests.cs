@@ -31,18 +31,18 @@ public class BattleJobTests
 		}
 
 		// "Chọn khu vực": the room list; a room with a password refuses a wrong one; another room is joined and
-		// renamed (Menu, "Đặt tên trận chiến"), and the client asks the list's names again (-19).
+		// renamed (Menu, "Đặt tên trận chiến"); the next player to open the list sees the new name (-19).
 		string o = j.Play(Fight + "key Return\nwait 3\nscreen\ntap 150 322\nwait 2\ntype xyz\nkey Return\nwait 2\nscreen\nkey Return\nwait 1\ntap 150 274\nwait 4\nscreen\n"
 			+ "key F1\nwait 0.5\nkey DownArrow\nkey DownArrow\nkey DownArrow\nkey DownArrow\nkey DownArrow\nkey DownArrow\nkey Return\nwait 1\ntype Vui\nkey Return\nwait 2\nscreen\n")[0];
 		string[] s = o.Split("screen: ");
-		Assert.Contains("P0-1 (Rừng xanh)", s[1]);
+		Assert.Contains("text 84,274: Giao lưu", s[1]);
 		Assert.Contains("Mật khẩu phòng không đúng.", s[2]);
 		Assert.StartsWith("PrepareScr", s[3]);
 		Assert.Contains("PHÒNG 0-0  Giao lưu", s[3]);
 		Assert.DoesNotContain("Danh sách phòng", s[3]);
 		Assert.Contains("IN  -28 len=6", j.Log);
 		Assert.Contains("PHÒNG 0-0  Vui", s[4]);
-		Assert.Matches("OUT -19 len=[1-9]", j.Log);
+		Assert.Contains("text 84,274: Vui", j.Play(Jobs.Town("linh11") + Captain + "key Return\nwait 3\nscreen\n")[0]);
 	}
 
 	[Fact]

@@ -202,7 +202,7 @@ public class EntryJobTests
 	{
 		using Jobs j = new Jobs();
 		j.sv.accounts.Add(Acc("hung01", "matkhau", "Hùng"));
-		string forgot = "wait 6\ntap 396 360\nwait 1\ntap 500 494\nwait 1\ntype {0}\ntap 390 594\nwait 2\nscreen\n";
+		string forgot = "wait 6\ntap 396 360\nwait 1\ntap 500 494\nwait 1\ntype {0}\ntap 390 568\nwait 2\nscreen\n";
 		string[] o = j.Play(string.Format(forgot, "hung01"), string.Format(forgot, "ai_do"));
 		Assert.Contains("Mật khẩu mới đã được gửi tới hung01.", o[0]);
 		Assert.Contains("Không tìm thấy tài khoản này.", o[1]);
@@ -243,10 +243,11 @@ public class EntryJobTests
 	public void J14_TownChat()
 	{
 		using Jobs j = new Jobs();
-		// A letter typed in town opens the chat box with it; the server's echo (-98/3) puts the line in a bubble over
-		// the player's name.
-		string o = j.Play(NewChar + "type x\nwait 1\nscreen\ntype in chao\ntap 390 594\nwait 1\nscreen\n")[0];
+		// A letter typed in town opens the chat box with it; erased, "Đóng" closes the box. The server's echo (-98/3)
+		// puts the line in a bubble over the player's name.
+		string o = j.Play(NewChar + "type x\nwait 1\nscreen\nkey Backspace\nwait 0.5\ntap 548 568\nwait 1\nscreen\ntype xin chao\ntap 390 568\nwait 1\nscreen\n")[0];
 		Assert.Matches("dialog: InputDlg\n(.*\n)*text \\d+,\\d+: x\n", o.Split("screen: ")[1]);
+		Assert.Contains("dialog: none", o.Split("screen: ")[2]);
 		Match bubble = Regex.Match(o, @"text \d+,(\d+): xin chao"), name = Regex.Match(o, @"text \d+,(\d+): linh01");
 		Assert.True(bubble.Success && name.Success, o);
 		Assert.True(int.Parse(bubble.Groups[1].Value) < int.Parse(name.Groups[1].Value));

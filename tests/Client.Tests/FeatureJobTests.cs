@@ -135,9 +135,11 @@ public class FeatureJobTests
 	{
 		using Jobs j = new Jobs();
 		Task push = Task.Run(() => InTown(j, "info Bảo trì lúc 22h"));
-		// On a phone the chat box (top right) opens the game's keyboard: "h", "i", its OK closes it; the server's echo
-		// shows over the player for 3 s; then training at NPC "Đội trưởng" waits on the tips screen.
-		string[] s = Jobs.Player("Local:127.0.0.1:" + j.port + ":0", Jobs.Town("tester") + "tap 950 10\nwait 1\nscreen\ntap 575 457\ntap 718 386\ntap 860 597\nwait 0.5\nscreen\n"
+		// On a phone a tap on the new character's name field opens the game's keyboard: "k", "i", "e", "u", OK. The chat
+		// box (top right) opens it too: "h", "i", its OK closes it; the server's echo shows over the player for 3 s;
+		// then training at NPC "Đội trưởng" waits on the tips screen.
+		string name = "wait 6\ntap 432 300\nwait 4\ntap 474 170\nwait 1\ntap 765 457\ntap 717 387\ntap 241 387\ntap 623 387\ntap 855 597\nwait 0.5\ntap 438 504\nwait 6\n";
+		string[] s = Jobs.Player("Local:127.0.0.1:" + j.port + ":0", name + "tap 950 10\nwait 1\nscreen\ntap 575 457\ntap 718 386\ntap 860 597\nwait 0.5\nscreen\n"
 			+ "key Return\nwait 1\nscreen\nwait 4\nscreen\nkey F2\nwait 0.5\nkey F2\nwait 0.5\nkey Return\nwait 1\nkey DownArrow\nkey Return\nscreen\n", null, "--phone").Split("screen: ");
 		push.Wait();
 		Assert.Contains("dialog: InputDlg", s[1]);
@@ -152,6 +154,7 @@ public class FeatureJobTests
 		Assert.StartsWith("WaitingScr", s[5]);
 		Assert.Matches("\ntext [0-9]+,[0-9]+: [^\n]{20,}\n", s[5]);
 		Assert.Contains("IN  -98/3 len=5", j.Log);
+		Assert.Contains(j.sv.accounts, a => a.ch?.name == "kieu");
 	}
 
 	[Fact]

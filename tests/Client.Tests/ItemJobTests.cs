@@ -44,18 +44,21 @@ public class ItemJobTests
 	public void J25_EquipUnequipAndBox()
 	{
 		using Jobs j = new Jobs();
-		// Trang bị tab: Mũ tân binh (bag row 7) is worn, then taken off (body row 0), then put in the box. Hộp máu goes
-		// into the balo ("Cất vào balô") and, from the Ba lô tab, out of it again ("Xóa").
-		string o = j.Play(Jobs.Town("mac01") + "key F1\nwait 2\ntap 78 466\nwait 1\ntap 46 540\nwait 2\nkey F2\nwait 1\nkey F1\nwait 1\nscreen\n"
+		// Trang bị tab: the only gun (body row 5) can't be taken off; the refusal closes the wait box. Mũ tân binh (bag
+		// row 7) is worn, then taken off (body row 0), then put in the box. Hộp máu goes into the balo ("Cất vào balô")
+		// and, from the Ba lô tab, out of it again ("Xóa").
+		string o = j.Play(Jobs.Town("mac01") + "key F1\nwait 2\ntap 78 370\nwait 1\ntap 72 510\nwait 2\nscreen\nkey Return\nwait 1\ntap 78 466\nwait 1\ntap 46 540\nwait 2\nkey F2\nwait 1\nkey F1\nwait 1\nscreen\n"
 			+ "tap 78 130\nwait 1\ntap 72 270\nwait 2\nscreen\ntap 78 466\nwait 1\ntap 144 540\nwait 2\ntap 192 20\nwait 1\nscreen\n"
 			+ "tap 20 20\nwait 1\ntap 78 436\nwait 1\ntap 46 540\nwait 2\ntap 106 20\nwait 1\ntap 78 130\nwait 1\nscreen\ntap 166 294\nwait 2\nscreen\n")[0];
 		string[] s = o.Split("screen: ");
-		Assert.Contains("text 78,130: Mũ tân binh", s[1]);
-		Assert.Contains("text 78,466: Mũ tân binh", s[2]);
-		Assert.Contains("text 78,130: Mũ tân binh", s[3]);
-		Assert.Contains("text 78,130: Hộp máu", s[4]);
-		Assert.DoesNotContain("Hộp máu", s[5]);
-		Assert.Equal(5, j.Log.Split('\n').Count(l => l.StartsWith("IN  -44 ")));
+		Assert.Contains("Không thể tháo súng", s[1]);
+		Assert.DoesNotContain("Xin chờ...", s[1]);
+		Assert.Contains("text 78,130: Mũ tân binh", s[2]);
+		Assert.Contains("text 78,466: Mũ tân binh", s[3]);
+		Assert.Contains("text 78,130: Mũ tân binh", s[4]);
+		Assert.Contains("text 78,130: Hộp máu", s[5]);
+		Assert.DoesNotContain("Hộp máu", s[6]);
+		Assert.Equal(6, j.Log.Split('\n').Count(l => l.StartsWith("IN  -44 ")));
 		server::Character ch = Char(j, "mac01");
 		Assert.Null(ch.body[0]);
 		Assert.Equal(0, ch.box.Single().t);
@@ -88,7 +91,7 @@ public class ItemJobTests
 		// 100 xu and locks; both press "Xong" (the first tap on a row after a row's action closes its detail).
 		string a = Jobs.Town("ban01") + "wait 2\n" + Npc(7) + "key Return\nwait 6\ntap 78 466\nwait 1\ntap 146 550\nwait 1\ntap 154 20\nwait 4\n"
 			+ "tap 78 226\nwait 5\ntap 78 274\nwait 0.5\ntap 78 274\nwait 1\ntap 382 554\nwait 3\nscreen\n";
-		string b = Jobs.Town("ban02") + "wait 10\nscreen\ntap 382 554\nwait 4\ntap 154 20\nwait 1\ntap 78 130\nwait 1\ntype 100\ntap 384 588\nwait 1\n"
+		string b = Jobs.Town("ban02") + "wait 10\nscreen\ntap 382 554\nwait 4\ntap 154 20\nwait 1\ntap 78 130\nwait 1\ntype 100\ntap 390 568\nwait 1\n"
 			+ "tap 78 178\nwait 0.5\ntap 78 178\nwait 3\ntap 78 226\nwait 0.5\ntap 78 226\nwait 1\ntap 382 554\nwait 6\nscreen\n";
 		string[] o = j.Play(a, b);
 		Assert.Contains("ban01 muốn giao dịch với bạn", o[1]);

@@ -52,7 +52,7 @@ public class Jobs : IDisposable
 	/// <summary>A script: a new guest ("Chơi mới" on the server screen) makes a character of that name and enters the town.</summary>
 	public static string Town(string name)
 	{
-		return "wait 6\ntap 432 300\nwait 4\ntap 344 144\ntype " + name + "\ntap 438 504\nwait 6\n";
+		return "wait 6\ntap 432 300\nwait 4\ntap 474 170\ntype " + name + "\ntap 438 504\nwait 6\n";
 	}
 
 	/// <summary>A new directory for a Player's stored records (give the same one to see them kept).</summary>

@@ -14,7 +14,7 @@ public class SocialJobTests
 	/// <summary>A guest makes a character and walks into town.</summary>
 	static string Town(string name, int wait = 3)
 	{
-		return "wait 6\ntap 432 300\nwait 4\ntap 344 144\ntype " + name + "\nkey Return\nwait 1\ntap 438 504\nwait 6\nwait " + wait + "\n";
+		return "wait 6\ntap 432 300\nwait 4\ntap 474 170\ntype " + name + "\nkey Return\nwait 1\ntap 438 504\nwait 6\nwait " + wait + "\n";
 	}
 
 	static string Keys(string key, int n)
@@ -130,9 +130,9 @@ public class SocialJobTests
 		using Jobs j = new Jobs();
 		// Tình báo, "Biệt đội" (row 0). A: "Tạo đội", a name, the first icon (1000 xu); later takes B's request in
 		// ("Nhận") and writes a clan chat line ("Tin nhắn"). B: "Tìm đội", the clan found (made today), "Xin vào đội".
-		string a = Town("doiA") + Keys("F2", 1) + Menu(0) + "tap 204 130\nwait 1\ntype DoiA\nwait 0.5\ntap 384 588\nwait 2\n"
-			+ "key DownArrow\nwait 0.3\nkey Return\nwait 20\ntap 284 228\nwait 2\ntap 36 130\nwait 1\ntype Chao doi\nwait 0.5\ntap 384 588\nwait 3\nscreen\n";
-		string b = "wait 12\n" + Town("doiB") + Keys("F2", 1) + Menu(0) + "tap 120 130\nwait 1\ntype Doi\nwait 0.5\ntap 384 588\nwait 2\n"
+		string a = Town("doiA") + Keys("F2", 1) + Menu(0) + "tap 204 130\nwait 1\ntype DoiA\nwait 0.5\ntap 390 568\nwait 2\n"
+			+ "key DownArrow\nwait 0.3\nkey Return\nwait 20\ntap 284 228\nwait 2\ntap 36 130\nwait 1\ntype Chao doi\nwait 0.5\ntap 390 568\nwait 3\nscreen\n";
+		string b = "wait 12\n" + Town("doiB") + Keys("F2", 1) + Menu(0) + "tap 120 130\nwait 1\ntype Doi\nwait 0.5\ntap 390 568\nwait 2\n"
 			+ "tap 150 220\nwait 1\nscreen\ntap 80 436\nwait 2\nkey Return\nwait 18\nscreen\n";
 		string[] o = j.Play(a, b);
 		Assert.Contains("Đã vào đội.", o[0]);
@@ -153,7 +153,7 @@ public class SocialJobTests
 		using Jobs j = new Jobs();
 		// A makes B a friend, and from the friend list ("Chat") writes to B; B reads it in the mail panel (left soft
 		// key, "Chức Năng", "Tin nhắn") and leaves; A's second message finds B offline.
-		string chat = "tap 86 222\nwait 1\ntype X\nwait 0.5\ntap 384 588\n";
+		string chat = "tap 86 222\nwait 1\ntype X\nwait 0.5\ntap 390 568\n";
 		string a = Town("thuA", 5) + Keys("F2", 7) + Menu(3) + "key Return\nwait 0.5\nkey DownArrow\nwait 0.3\nkey Return\nwait 1\n"
 			+ chat.Replace("X", "Xin chao") + "wait 25\n" + chat.Replace("X", "Con do khong") + "wait 2\nscreen\n";
 		string b = Town("thuB", 18) + "key F1\nwait 1.5\n" + Keys("RightArrow", 3) + "key DownArrow\nwait 0.3\nkey Return\nwait 1.5\nscreen\n";
@@ -171,7 +171,7 @@ public class SocialJobTests
 		using Jobs j = new Jobs();
 		// A makes a clan; A invites B (the stand-in's claninvite: no client sends -111 0); B says yes and finds the
 		// clan in the clan panel.
-		string a = Town("moiA") + Keys("F2", 1) + Menu(0) + "tap 204 130\nwait 1\ntype DoiM\nwait 0.5\ntap 384 588\nwait 2\nkey DownArrow\nwait 0.3\nkey Return\nwait 20\n";
+		string a = Town("moiA") + Keys("F2", 1) + Menu(0) + "tap 204 130\nwait 1\ntype DoiM\nwait 0.5\ntap 390 568\nwait 2\nkey DownArrow\nwait 0.3\nkey Return\nwait 20\n";
 		string b = Town("moiB", 30) + "screen\ntap 382 554\nwait 2\n" + Keys("F2", 1) + Menu(0) + "screen\n";
 		Task<string[]> t = Task.Run(() => j.Play(a, b));
 		Ch(j, "moiB");

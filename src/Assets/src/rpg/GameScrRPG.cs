@@ -932,7 +932,7 @@ namespace Assets.src.rpg
 			if (!CCanvas.menu.showMenu && !CCanvas.panel.isShow && keyCode != 10 && CCanvas.currentDialog == null && Camera.mode != 0 && Camera.mode != 0 && CCanvas.currentDialog == null && !PrepareScr.keyForPlay(keyCode))
 			{
 				CCanvas.inputDlg.tfInput.isFocus = true;
-				CCanvas.inputDlg.setInfo("Chat", new Command(L.ok(), this, 1, null), new Command(L.close(), this, 2, null), TField.INPUT_TYPE_ANY);
+				CCanvas.inputDlg.setInfo("Chat", new Command(L.ok(), this, 1, null), new Command(L.close(), this, 4, null), TField.INPUT_TYPE_ANY);
 				CCanvas.inputDlg.show();
 				CCanvas.inputDlg.keyPress(keyCode);
 				if (CCanvas.isTouch && mGraphics.zoomLevel > 1)
