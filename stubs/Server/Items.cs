@@ -338,9 +338,9 @@ public static partial class Handler
 					ch.box.RemoveAt(j);
 					ch.bag[f] = it;
 				}
-				else if (!equip(sv, c, it, () => ch.box.RemoveAt(j), o => ch.box.Add(o)))
+				else
 				{
-					break;
+					equip(sv, c, it, () => ch.box.RemoveAt(j), o => ch.box.Add(o));
 				}
 
 				break;
@@ -374,10 +374,7 @@ public static partial class Handler
 				}
 				else if (type == 4)
 				{
-					if (!equip(sv, c, it, () => ch.bag[j] = null, o => ch.bag[j] = o))
-					{
-						break;
-					}
+					equip(sv, c, it, () => ch.bag[j] = null, o => ch.bag[j] = o);
 				}
 				else
 				{
@@ -446,19 +443,19 @@ public static partial class Handler
 	/// Wears an item in the body slot of its type (0..5); what was worn there goes back where the item came
 	/// from.
 	/// </summary>
-	private static bool equip(GameServer sv, Conn c, Item it, Action take, Action<Item> putBack)
+	private static void equip(GameServer sv, Conn c, Item it, Action take, Action<Item> putBack)
 	{
 		int slot = sv.data.items[it.t][0];
 		if (slot < 0 || slot > 5)
 		{
 			c.send(new Msg(45).utf("Vật phẩm này không trang bị được."));
-			return false;
+			return;
 		}
 
 		if (it.hp <= 0)
 		{
 			c.send(new Msg(45).utf("Trang bị đã hỏng, hãy sửa trước."));
-			return false;
+			return;
 		}
 
 		Item old = c.ch.body[slot];
@@ -470,7 +467,6 @@ public static partial class Handler
 		}
 
 		bodyChanged(sv, c);
-		return true;
 	}
 
 	/// <summary>
