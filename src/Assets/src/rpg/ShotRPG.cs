@@ -41,6 +41,7 @@ namespace Assets.src.rpg
 			this.y = y;
 			this.type = (int)type;
 			this.target = target;
+			this.angle = angle;
 			this.vx = 0;
 			this.vy = 0;
 			this.va = 0;
