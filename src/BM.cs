@@ -583,6 +583,7 @@ public class BM
 			case 22:
 			{
                     this.bullets.addElement(new Bullet((sbyte)Type, xPaint[bIndex], yPaint[bIndex], (sbyte)whoShot));
+                    this.bIndex++;
                     return;
 			}
 			case 23:
@@ -840,9 +841,9 @@ public class BM
 
     public void removeAll(int x, int y, int x_Last, int y_Last, sbyte whoShot)
     {
-        for (int i = 0; i < bullets.size(); i++)
+        while (bullets.size() > 0)
         {
-            Bullet bullet = (Bullet)bullets.elementAt((int)i);
+            Bullet bullet = (Bullet)bullets.elementAt(0);
             removeBullet(bullet, true, x, y, x_Last, y_Last, whoShot);
         }
     }
