@@ -68,8 +68,11 @@ public class Boss : CPlayer
 
     public Boss(int IDDB, sbyte index, int X, int Y, bool isCom, int look, sbyte gunType, int maxHp) : base()
     {
-        // Reads the inherited gun, x and y; the constructor arguments themselves are not used
-        // here.
+        // Sets the inherited gun, x and y from the constructor arguments before they are read.
+        gun = gunType;
+        x = X;
+        y = Y;
+        this.isCom = isCom;
         if (gun == 11)
             new Explosion(x, y, 1);
         if (gun == 13 || gun == 14)
