@@ -308,9 +308,11 @@ public class CCanvas:IActionListener
 		{
 			try
 			{
-				// This runs even when reading failed. If dis was never created, closing it throws
-				// a NullReferenceException, which this catch does not handle.
-				dis.close();
+				// This runs even when reading failed; dis is closed only if it was created.
+				if (dis != null)
+				{
+					dis.close();
+				}
 			}
 			catch (System.IO.IOException ex2)
 			{
