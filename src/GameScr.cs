@@ -1375,7 +1375,7 @@ public class GameScr : CScreen, IActionListener
 
 	public void activeMoney2Fly(int money, int ID_of_whoget)
 	{
-		if (PM.p[PM.getIndexByIDDB(ID_of_whoget)] == null || PM.p == null)
+		if (PM.p == null || PM.getIndexByIDDB(ID_of_whoget) < 0 || PM.p[PM.getIndexByIDDB(ID_of_whoget)] == null)
 		{
 			return;
 		}
