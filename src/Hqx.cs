@@ -34,7 +34,7 @@ public abstract class Hqx
         num = Math.abs((YUV1 & Vmask) - (YUV2 & Vmask));
         if (num <= trV)
         {
-          num = Math.abs((c1 >> 24) - (c2 >> 24));
+          num = Math.abs(((c1 >> 24) & 255) - ((c2 >> 24) & 255));
           return num > trA;
         }
       }
