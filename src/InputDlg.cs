@@ -104,6 +104,7 @@ public class InputDlg : Dialog
 		// Clearing tfInput2 returns to single-field mode. Paint, keyPress and update all check it
 		// for null.
 		this.tfInput2 = null;
+		this.tfInput.isFocus = true;
 		this.tfInput.name = string.Empty;
 		this.tfInput.setText(string.Empty);
 		this.tfInput.setIputType(type);
