@@ -176,6 +176,7 @@ public class MM
 			count2++;
 			if (count2 == count1)
 			{
+				if (PrepareScr.currLevel == 5) GameService.gI().startGame();
 				if (MyMidlet.trainingSuccess && !MenuScr.isTraining && PrepareScr.currLevel != 5)
 				{
 					CCanvas.endDlg();
