@@ -52,7 +52,7 @@ public partial class Panel : IActionListener {
                 if (i == this.selected) {
                     bgColor = 24725;
                 }
-                else if (CPlayer.myPlayer.clan != null && this.topClans[i].ID == CPlayer.myPlayer.clan.ID) {
+                else if (!this.topClanMember && CPlayer.myPlayer.clan != null && this.topClans[i].ID == CPlayer.myPlayer.clan.ID) {
                     bgColor = 5373951;
                 }
                 else if (i < 3) {
