@@ -632,9 +632,10 @@ public partial class Panel : IActionListener
         this.pointerIsDowning = false;
         // On the top-clans tab, hiding while a clan's member list is shown does not close the
         // panel. It goes back to the clan list, scrolls to the top and resets the selection (-1 on
-        // touch screens, 0 otherwise). isClose is still already set to true above.
+        // touch screens, 0 otherwise). isClose, set to true above, is cleared again here.
         if (this.type == Panel.TYPE_CLANS && this.currentTabIndex == 1 && this.topClanMember)
         {
+            this.isClose = false;
             this.topClanMember = false;
             this.setTabTopClans();
             this.cmy = (this.cmtoY = 0);
