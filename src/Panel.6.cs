@@ -555,7 +555,10 @@ public partial class Panel : IActionListener
 				command.addElement(new Command(L.buy(), this, 1020, currItem));
 			}
 		}
-		addShopItem(currItem);
+		if (currItem != null)
+		{
+			addShopItem(currItem);
+		}
 		if (!CCanvas.isTouch)
 		{
 			selectedShop = 0;
