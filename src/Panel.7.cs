@@ -713,11 +713,6 @@ public partial class Panel : IActionListener
                         g.setClip(2 + X, infoY, wScroll, icH + deltaH);
                     }
                     Item item = (Item)list.elementAt(i);
-                    if (i > selected)
-                    {
-                        icY += deltaH;
-                        infoY += deltaH;
-                    }
 
                     // Draw background for set
                     int backcolor = (177 << 16) + (223 << 8) + 242;
