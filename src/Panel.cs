@@ -1184,7 +1184,7 @@ public partial class Panel : IActionListener
 				cSelected = currClanOption.Length - 1;
 			}
 			// currMess may be null here when the selected row is past the message list.
-			if (selected > 1 && isMessage && currMess.option != null && cSelected < 0)
+			if (selected > 1 && isMessage && currMess != null && currMess.option != null && cSelected < 0)
 			{
 				cSelected = currMess.option.Length - 1;
 			}
