@@ -85,6 +85,10 @@ public class PauseMenu
             // The row is computed with a fixed 30-pixel height, which matches the touch row size.
             // The first tap selects a row and a second tap on the same row runs it.
             int selected = (CCanvas.py - this.menuY) / 30;
+            if (selected > this.menuItems.size() - 1)
+            {
+                selected = this.menuItems.size() - 1;
+            }
             if (this.menuSelectedItem != selected)
             {
                 this.menuSelectedItem = selected;
