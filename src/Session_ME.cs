@@ -24,7 +24,10 @@ public class Session_ME : Session_Cmd, ISession
 
         public void AddMessage(Message message)
         {
-            sendingMessage.Add(message);
+            lock (sendingMessage)
+            {
+                sendingMessage.Add(message);
+            }
         }
 
         /// <summary>
@@ -41,6 +44,7 @@ public class Session_ME : Session_Cmd, ISession
                 {
                     if (getKeyComplete && sysComplete)
                     {
+                        lock (sendingMessage)
                         while (sendingMessage.Count > 0)
                         {
                             Message message = sendingMessage[0];
@@ -535,6 +539,7 @@ public class Session_ME : Session_Cmd, ISession
 
     public void clearSendingMessage()
     {
+        lock (sender.sendingMessage)
         sender.sendingMessage.Clear();
     }
 
@@ -1066,6 +1071,7 @@ public class Session_ME : Session_Cmd, ISession
         firstTimeConnect = (reconnect = false);
         reconnectTurn = (svRecived_ClSended = (svSended_ClRecived = 0));
         vResendMessage.removeAllElements();
+        lock (sender.sendingMessage)
         sender.sendingMessage.Clear();
     }
 
