@@ -96,6 +96,9 @@ public class SocialJobTests
 		string script = Town("thanhA", 8) + Keys("F2", 1) + Menu(3) + Keys("DownArrow", 2) + "key Return\nwait 0.5\nkey Return\nwait 2\nscreen\n"
 			+ "key Return\nwait 0.5\nkey UpArrow\nwait 0.3\nkey Return\nwait 0.5\nkey Return\nwait 2\nscreen\n";
 		Task<string[]> t = Task.Run(() => j.Play(script));
+		// On a phone a tap on the last row's lowest pixels, below the 30 px rows, opens "Thành tích" too.
+		Task<string> phone = Task.Run(() => Jobs.Player("Local:127.0.0.1:" + j.port + ":0", "wait 6\ntap 432 300\nwait 4\ntap 474 170\nwait 1\ntap 765 457\ntap 855 597\nwait 0.5\ntap 438 504\nwait 6\n"
+			+ Keys("F2", 1) + "key Return\nwait 1\ntap 480 441\nwait 1\nscreen\n", null, "--phone"));
 		server::Character a = Ch(j, "thanhA");
 		lock (j.sv.lk)
 		{
@@ -106,6 +109,7 @@ public class SocialJobTests
 		Assert.Contains(": 1.300", s[1]);
 		Assert.Contains("OUT 45", j.Log);
 		Assert.Equal(1, j.Log.Split('\n').Count(l => l.StartsWith("IN  88 len=2")));
+		Assert.Contains(": Chiến thắng đầu tiên\n", phone.Result);
 	}
 
 	[Fact]
@@ -134,12 +138,15 @@ public class SocialJobTests
 			+ "key DownArrow\nwait 0.3\nkey Return\nwait 20\ntap 284 228\nwait 2\ntap 36 130\nwait 1\ntype Chao doi\nwait 0.5\ntap 390 568\nwait 3\nscreen\n";
 		string b = "wait 12\n" + Town("doiB") + Keys("F2", 1) + Menu(0) + "tap 120 130\nwait 1\ntype Doi\nwait 0.5\ntap 390 568\nwait 2\n"
 			+ "tap 150 220\nwait 1\nscreen\ntap 80 436\nwait 2\nkey Return\nwait 18\nscreen\n";
-		string[] o = j.Play(a, b);
+		// C, in no clan: "Top đội", the clan, "Thành viên"; the right soft key goes back to the list, the panel stays.
+		string c = "wait 25\n" + Town("xemC") + Keys("F2", 1) + Menu(0) + "tap 232 20\nwait 2\ntap 150 130\nwait 1\ntap 84 340\nwait 2\nkey F2\nwait 1\nscreen\n";
+		string[] o = j.Play(a, b, c);
 		Assert.Contains("Đã vào đội.", o[0]);
 		Assert.Contains("Chao doi", o[0]);
 		Assert.Contains("Chao doi", o[1]);
 		Assert.Contains("Trạng", o[1]);
 		Assert.Contains(NinjaUtil.getDate((int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds()), o[1]);
+		Assert.Contains(": 1.DoiA\n", o[2]);
 		lock (j.sv.lk)
 		{
 			Assert.Equal(2, j.sv.clans.Single().members.Count);
