@@ -1,5 +1,5 @@
-// Stand-in for the game server (not the real server): rooms, the waiting room and battles (protocol.md
-// §4.1–4.4). Each room seats one computer player that is always ready and passes its turns; a shot's path is
+// Stand-in for the game server (not the real server): rooms, the waiting room and battles. Each
+// room seats one computer player that is always ready and passes its turns; a shot's path is
 // computed here from the angle, force and wind, step by step under gravity, until it meets ground, a player or
 // leaves the map.
 using System;
@@ -551,7 +551,7 @@ public static partial class Handler
 					break;
 				}
 			case 83:
-				// Training (J24): a room of its own with the computer player; -6 gives the map.
+				// Training: a room of its own with the computer player; -6 gives the map.
 				leave(sv, c);
 				join(sv, c, newRoom(sv, 0, true));
 				if (c.room != null)

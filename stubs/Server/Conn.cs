@@ -1,5 +1,5 @@
 // Stand-in for the game server (not the real server): one client connection, its frames and its key, as
-// protocol.md §1 and the client's Session_ME read and write them; Msg is one message body, written and read
+// the client's Session_ME reads and write them; Msg is one message body, written and read
 // big-endian like the client's myWriter/myReader.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for the game server (not the real server): a plain TCP server on 127.0.0.1 that keeps its small
-// state in memory (accounts, characters, rooms) and answers the client as protocol.md says. Tests use
+// state in memory (accounts, characters, rooms) and answers the client. Tests use
 // new GameServer().Start(0), which returns the port it bound, and Stop().
 using System;
 using System.Collections.Generic;
@@ -177,7 +177,7 @@ public class GameServer
 	}
 
 	/// <summary>
-	/// A line typed on standard input: a server notice to every connected client (J39).
+	/// A line typed on standard input: a server notice to every connected client.
 	/// notice TEXT (45), alert TEXT (10), big TEXT (-70), link NAME URL (86; the url is the last word), hours 0|1
 	/// (-89); chest offers the reward chest (119 [0]); form TYPE asks for the personal information form (43); payment offers the card top-up (-62);
 	/// info TEXT is a system message (5 from id -1), shown as the banner; version TEXT URL offers a new version (48; the url is the last word).

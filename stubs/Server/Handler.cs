@@ -1,5 +1,5 @@
 // Stand-in for the game server (not the real server): the answer to each request, written with the fields the
-// client's MessageHandler reads, in its order and types (protocol.md §3–4; the client's code is the final word).
+// client's MessageHandler reads, in its order and types.
 using System;
 using System.Collections.Generic;
 
@@ -608,7 +608,7 @@ public static partial class Handler
 						opt = m.rb();
 					}
 
-					// Đại úy's "Nhiệm vụ hôm nay" lists the missions (J37), "Biệt đội" opens the team shop (J28).
+					// Đại úy's "Nhiệm vụ hôm nay" lists the missions, "Biệt đội" opens the team shop.
 					if (npc == 3 && opt == 0)
 					{
 						missions(sv, c);

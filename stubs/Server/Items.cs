@@ -1,5 +1,5 @@
 // Stand-in for the game server (not the real server): items, shops, gems, stats and the town's services, and
-// player to player in town (protocol.md §4.5, jobs J15–J17, J25–J30), from each character's body, bag, box and
+// player to player in town, from each character's body, bag, box and
 // balo kept here.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for the game server (not the real server): friends, private and world chat, clans, rankings,
-// achievements and missions (protocol.md §4.6–4.9, jobs J31–J37), from the characters and clans kept here.
+// achievements and missions, from the characters and clans kept here.
 using System;
 using System.Collections.Generic;
 
