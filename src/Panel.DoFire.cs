@@ -311,13 +311,13 @@ public partial class Panel : IActionListener
 					// opposite setting.
 					bool flag =  Rms.loadRMSInt("graphic") == 1;
 					MyVector myVector = new MyVector("menu rpg");
-					myVector.addElement(new Command((!flag) ? "Đồ họa thấp" : "Đồ họa cao", CCanvas.gameScrRPG, TYPE_PLAYER_INFO, null)); // 28
+					myVector.addElement(new Command((!flag) ? "Đồ họa thấp" : "Đồ họa cao", CCanvas.gameScrRPG, 28, null));
 					// The sound toggle is left out on the JAVA client.
 					if (mSystem.clientType != mSystem.JAVA)
 					{
-						myVector.addElement(new Command((!mSystem.disableSound) ? "Bật âm thanh" : "Tắt âm thanh", CCanvas.gameScrRPG, TYPE_MONEY_FILTER, null)); // 27
+						myVector.addElement(new Command((!mSystem.disableSound) ? "Bật âm thanh" : "Tắt âm thanh", CCanvas.gameScrRPG, 27, null));
 					}
-					myVector.addElement(new Command("Diễn đàn", CCanvas.gameScrRPG, TYPE_MAP_FILTER, null)); // 26
+					myVector.addElement(new Command("Diễn đàn", CCanvas.gameScrRPG, 26, null));
 					CCanvas.menu.startAt(myVector, 0);
 					closeDetail();
 					break;
@@ -639,11 +639,11 @@ public partial class Panel : IActionListener
 					Item item = CPlayer.arrItemBag[selected - 7];
 					if (!item.isKhamNam)
 					{
-						if (item.template.type != TYPE_TOP_CLAN)
+						if (item.template.type != 12)
 						{
 							command.addElement(new Command("Trang bị", this, 1051, null));
 						}
-						if (item.template.type == TYPE_TOP_CLAN || item.template.type == TYPE_MONEY || item.template.type == TYPE_BIETDOI)
+						if (item.template.type == 12 || item.template.type == 14 || item.template.type == 15)
 						{
 							command.addElement(new Command("Nhập ngọc", this, 2000, item));
 						}
@@ -671,14 +671,14 @@ public partial class Panel : IActionListener
 					{
 						command.addElement(new Command("Hủy đính", this, 1100, item));
 					}
-					else if (!item.isSocketing && item.template.type != TYPE_TOP_PLAYER)
+					else if (!item.isSocketing && item.template.type != 10)
 					{
 						if (!item.isKhamNam)
 						{
 							// Needs a free socket (nSocket minus gems already placed) unless the
-							// item is of the TYPE_TOP_CLAN type, which is offered the command
+							// item's template type is 12, which is offered the command
 							// regardless.
-							if (item.nSocket - item.gems.size() > 0 || item.template.type == TYPE_TOP_CLAN)
+							if (item.nSocket - item.gems.size() > 0 || item.template.type == 12)
 							{
 								command.addElement(new Command("Đính ngọc", this, 1097, CPlayer.arrItemBag[selected - 7]));
 							}
@@ -696,7 +696,7 @@ public partial class Panel : IActionListener
 				else
 				{
 					Item item = CPlayer.arrItemBag[selected - 7];
-					if (item.template.type == TYPE_TOP_PLAYER)
+					if (item.template.type == 10)
 					{
 						// Healing items 220 and 221 may still be offered for the bag even when
 						// already flagged as in it, as long as fewer than two of that id are
@@ -823,9 +823,9 @@ public partial class Panel : IActionListener
 			bool flag = compareWithBodyItem(item);
 			for (int j = 0; j < item.itemOption.Length; j++)
 			{
-				if (item.itemOption[j].optionTemplate.id != TYPE_BIETDOI
-				    && item.itemOption[j].optionTemplate.id != TYPE_BALO
-				    && item.itemOption[j].optionTemplate.id != TYPE_MAP)
+				if (item.itemOption[j].optionTemplate.id != 15
+				    && item.itemOption[j].optionTemplate.id != 16
+				    && item.itemOption[j].optionTemplate.id != 17)
 				{
 					if (!flag)
 					{
