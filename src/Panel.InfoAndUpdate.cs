@@ -20,11 +20,11 @@ public partial class Panel : IActionListener
             // line wraps to the panel width and gets 2 extra pixels after it.
             if (!lines[i].Equals(""))
             {
-                string[] wrapped = mFont.tahoma_7_white.splitFontArray(lines[i], (int)(this.wScroll - (float)Panel.TYPE_TOP_CLAN));
+                string[] wrapped = mFont.tahoma_7_white.splitFontArray(lines[i], (int)(this.wScroll - (float)12));
                 for (int j = 0; j < wrapped.Length; j++)
                 {
                     mFont.tahoma_7_white.drawString(g, wrapped[j], (int)this.xScroll + 6, fy, 0);
-                    fy += Panel.TYPE_TOP_CLAN;
+                    fy += 12;
                 }
                 fy += 2;
             }
@@ -45,13 +45,13 @@ public partial class Panel : IActionListener
                     // The gem entry is turned into text and parsed back, so a value that is not an
                     // integer throws here.
                     int id = int.Parse(item.gems.elementAt(i).ToString());
-                    SmallImage.drawSmallImage(g, id, x, y + Panel.TYPE_TOP, 0, 0, true);
+                    SmallImage.drawSmallImage(g, id, x, y + 18, 0, 0, true);
                 }
                 else
                 {
-                    g.drawImage(Panel.socket, x, y + Panel.TYPE_TOP, 0, false);
+                    g.drawImage(Panel.socket, x, y + 18, 0, false);
                 }
-                x += Panel.TYPE_MONEY;
+                x += 14;
             }
         }
         this.paintDetail2(g, 2 + this.X, y + this.ITEM_HEIGHT - 1);
@@ -131,7 +131,7 @@ public partial class Panel : IActionListener
     private void paintTopInfo(mGraphics g)
     {
         g.setColor(40416);
-        g.fillRect(this.X + 1, 30, this.W - 2, Panel.TYPE_PLAYER_INFO, false);
+        g.fillRect(this.X + 1, 30, this.W - 2, 28, false);
         switch (this.type)
         {
             case 0:
@@ -347,11 +347,11 @@ public partial class Panel : IActionListener
                         if (!this.currentTabName[i][1].Equals(string.Empty))
                         {
                             f.drawString(g, this.currentTabName[i][0], tabX + Panel.TAB_W / 2, 4, mFont.CENTER);
-                            f.drawString(g, this.currentTabName[i][1], tabX + Panel.TAB_W / 2, Panel.TYPE_BIETDOI, mFont.CENTER);
+                            f.drawString(g, this.currentTabName[i][1], tabX + Panel.TAB_W / 2, 15, mFont.CENTER);
                         }
                         else
                         {
-                            f.drawString(g, this.currentTabName[i][0], tabX + Panel.TAB_W / 2, Panel.TYPE_TOP_PLAYER, mFont.CENTER);
+                            f.drawString(g, this.currentTabName[i][0], tabX + Panel.TAB_W / 2, 10, mFont.CENTER);
                         }
                         // Tabs are placed left to right, each TAB_W wide with tabDistance between
                         // them, starting at tabDistance.
@@ -360,50 +360,50 @@ public partial class Panel : IActionListener
                     return;
                 }
             case 4:
-                mFont.tahoma_7b_unfocus.drawString(g, "Hành trang", this.X + (Panel.WIDTH_PANEL >> 1), Panel.TYPE_TOP_PLAYER, mFont.CENTER);
+                mFont.tahoma_7b_unfocus.drawString(g, "Hành trang", this.X + (Panel.WIDTH_PANEL >> 1), 10, mFont.CENTER);
                 return;
             case 6:
-                mFont.tahoma_7b_unfocus.drawString(g, L.message(), this.X + (Panel.WIDTH_PANEL >> 1), Panel.TYPE_TOP_PLAYER, mFont.CENTER);
+                mFont.tahoma_7b_unfocus.drawString(g, L.message(), this.X + (Panel.WIDTH_PANEL >> 1), 10, mFont.CENTER);
                 return;
             case 7:
-                mFont.tahoma_7b_unfocus.drawString(g, "Tiềm năng: " + this.pointLeft + " điểm", this.X + (Panel.WIDTH_PANEL >> 1), Panel.TYPE_TOP_PLAYER, mFont.CENTER);
+                mFont.tahoma_7b_unfocus.drawString(g, "Tiềm năng: " + this.pointLeft + " điểm", this.X + (Panel.WIDTH_PANEL >> 1), 10, mFont.CENTER);
                 return;
             case 8:
-                mFont.tahoma_7b_unfocus.drawString(g, "Danh sách phòng", this.X + (Panel.WIDTH_PANEL >> 1), Panel.TYPE_TOP_PLAYER, mFont.CENTER);
+                mFont.tahoma_7b_unfocus.drawString(g, "Danh sách phòng", this.X + (Panel.WIDTH_PANEL >> 1), 10, mFont.CENTER);
                 return;
             case 9:
-                mFont.tahoma_7b_unfocus.drawString(g, "Bạn bè", this.X + (Panel.WIDTH_PANEL >> 1), Panel.TYPE_TOP_PLAYER, mFont.CENTER);
+                mFont.tahoma_7b_unfocus.drawString(g, "Bạn bè", this.X + (Panel.WIDTH_PANEL >> 1), 10, mFont.CENTER);
                 return;
             case 28:
             case 29:
-                mFont.tahoma_7b_unfocus.drawString(g, "Thông tin cá nhân", this.X + (Panel.WIDTH_PANEL >> 1), Panel.TYPE_TOP_PLAYER, mFont.CENTER);
+                mFont.tahoma_7b_unfocus.drawString(g, "Thông tin cá nhân", this.X + (Panel.WIDTH_PANEL >> 1), 10, mFont.CENTER);
                 return;
             case 10:
-                mFont.tahoma_7b_unfocus.drawString(g, "Bảng xếp hạng", this.X + (Panel.WIDTH_PANEL >> 1), Panel.TYPE_TOP_PLAYER, mFont.CENTER);
+                mFont.tahoma_7b_unfocus.drawString(g, "Bảng xếp hạng", this.X + (Panel.WIDTH_PANEL >> 1), 10, mFont.CENTER);
                 return;
             case 11:
-                mFont.tahoma_7b_unfocus.drawString(g, "Nhiệm vụ", this.X + (Panel.WIDTH_PANEL >> 1), Panel.TYPE_TOP_PLAYER, mFont.CENTER);
+                mFont.tahoma_7b_unfocus.drawString(g, "Nhiệm vụ", this.X + (Panel.WIDTH_PANEL >> 1), 10, mFont.CENTER);
                 return;
             case 14:
-                mFont.tahoma_7b_unfocus.drawString(g, "Nạp tiền", this.X + (Panel.WIDTH_PANEL >> 1), Panel.TYPE_TOP_PLAYER, mFont.CENTER);
+                mFont.tahoma_7b_unfocus.drawString(g, "Nạp tiền", this.X + (Panel.WIDTH_PANEL >> 1), 10, mFont.CENTER);
                 return;
             case 17:
-                mFont.tahoma_7b_unfocus.drawString(g, "Chọn map", this.X + (Panel.WIDTH_PANEL >> 1), Panel.TYPE_TOP_PLAYER, mFont.CENTER);
+                mFont.tahoma_7b_unfocus.drawString(g, "Chọn map", this.X + (Panel.WIDTH_PANEL >> 1), 10, mFont.CENTER);
                 return;
             case 26:
-                mFont.tahoma_7b_unfocus.drawString(g, "Chọn chiến trường", this.X + (Panel.WIDTH_PANEL >> 1), Panel.TYPE_TOP_PLAYER, mFont.CENTER);
+                mFont.tahoma_7b_unfocus.drawString(g, "Chọn chiến trường", this.X + (Panel.WIDTH_PANEL >> 1), 10, mFont.CENTER);
                 return;
             case 27:
-                mFont.tahoma_7b_unfocus.drawString(g, "Tiền cược", this.X + (Panel.WIDTH_PANEL >> 1), Panel.TYPE_TOP_PLAYER, mFont.CENTER);
+                mFont.tahoma_7b_unfocus.drawString(g, "Tiền cược", this.X + (Panel.WIDTH_PANEL >> 1), 10, mFont.CENTER);
                 return;
             case 15:
-                mFont.tahoma_7b_unfocus.drawString(g, "Biệt đội", this.X + (Panel.WIDTH_PANEL >> 1), Panel.TYPE_TOP_PLAYER, mFont.CENTER);
+                mFont.tahoma_7b_unfocus.drawString(g, "Biệt đội", this.X + (Panel.WIDTH_PANEL >> 1), 10, mFont.CENTER);
                 return;
             case 22:
-                mFont.tahoma_7b_unfocus.drawString(g, "Thành tích", this.X + (Panel.WIDTH_PANEL >> 1), Panel.TYPE_TOP_PLAYER, mFont.CENTER);
+                mFont.tahoma_7b_unfocus.drawString(g, "Thành tích", this.X + (Panel.WIDTH_PANEL >> 1), 10, mFont.CENTER);
                 return;
             case 25:
-                mFont.tahoma_7b_unfocus.drawString(g, L.area() + " " + GameScrRPG.zone, this.X + (Panel.WIDTH_PANEL >> 1), Panel.TYPE_TOP_PLAYER, mFont.CENTER);
+                mFont.tahoma_7b_unfocus.drawString(g, L.area() + " " + GameScrRPG.zone, this.X + (Panel.WIDTH_PANEL >> 1), 10, mFont.CENTER);
                 return;
             default:
                 return;
@@ -418,11 +418,11 @@ public partial class Panel : IActionListener
         if (!isButton)
         {
             g.setColor(0);
-            g.fillRect(x + 6, y, w - Panel.TYPE_MONEY + 1, h, false);
-            g.fillRect(x, y + 6, w, h - Panel.TYPE_TOP_CLAN + 1, false);
+            g.fillRect(x + 6, y, w - 14 + 1, h, false);
+            g.fillRect(x, y + 6, w, h - 12 + 1, false);
             g.setColor(color);
-            g.fillRect(x + 6, y + 1, w - Panel.TYPE_TOP_CLAN, h - 2, false);
-            g.fillRect(x + 1, y + 6, w - 2, h - Panel.TYPE_TOP_CLAN, false);
+            g.fillRect(x + 6, y + 1, w - 12, h - 2, false);
+            g.fillRect(x + 1, y + 6, w - 2, h - 12, false);
             g.drawRegion(Panel.goc, 0, 0, 7, 6, 0, x, y, 0, false);
             g.drawRegion(Panel.goc, 0, 0, 7, 6, 2, x + w - 7, y, 0, false);
             g.drawRegion(Panel.goc, 0, 0, 7, 6, 6, x, y + h, 0, false);
@@ -432,42 +432,42 @@ public partial class Panel : IActionListener
         // In button mode, color works only as a switch. A value of 1 picks the second pop-up image
         // and its fill color, and any other value picks the first.
         Image img = (color != 1) ? Panel.imgPopUp : Panel.imgPopUp2;
-        g.drawRegion(img, 0, 0, Panel.TYPE_TOP_PLAYER, Panel.TYPE_TOP_PLAYER, 0, x, y, 0, false);
-        g.drawRegion(img, 0, Panel.TYPE_KHAMNAM_WITH_EQUIP, Panel.TYPE_TOP_PLAYER, Panel.TYPE_TOP_PLAYER, 0, x + w - Panel.TYPE_TOP_PLAYER, y, 0, false);
-        g.drawRegion(img, 0, 50, Panel.TYPE_TOP_PLAYER, Panel.TYPE_TOP_PLAYER, 0, x, y + h - Panel.TYPE_TOP_PLAYER, 0, false);
-        g.drawRegion(img, 0, 70, Panel.TYPE_TOP_PLAYER, Panel.TYPE_TOP_PLAYER, 0, x + w - Panel.TYPE_TOP_PLAYER, y + h - Panel.TYPE_TOP_PLAYER, 0, false);
+        g.drawRegion(img, 0, 0, 10, 10, 0, x, y, 0, false);
+        g.drawRegion(img, 0, 20, 10, 10, 0, x + w - 10, y, 0, false);
+        g.drawRegion(img, 0, 50, 10, 10, 0, x, y + h - 10, 0, false);
+        g.drawRegion(img, 0, 70, 10, 10, 0, x + w - 10, y + h - 10, 0, false);
         // Rounds the number of edge tiles up, so the frame's edge is always fully covered. For
-        // example, w - TYPE_KHAMNAM_WITH_EQUIP = 45 with 10-pixel tiles gives 5 tiles, not 4. The
+        // example, w - 20 = 45 with 10-pixel tiles gives 5 tiles, not 4. The
         // last tile may overlap the corner piece.
-        int cols = ((w - Panel.TYPE_KHAMNAM_WITH_EQUIP) % Panel.TYPE_TOP_PLAYER != 0) ? (w - Panel.TYPE_KHAMNAM_WITH_EQUIP) / Panel.TYPE_TOP_PLAYER + 1 : ((w - Panel.TYPE_KHAMNAM_WITH_EQUIP) / Panel.TYPE_TOP_PLAYER);
-        int rows = ((h - Panel.TYPE_KHAMNAM_WITH_EQUIP) % Panel.TYPE_TOP_PLAYER != 0) ? (h - Panel.TYPE_KHAMNAM_WITH_EQUIP) / Panel.TYPE_TOP_PLAYER + 1 : ((h - Panel.TYPE_KHAMNAM_WITH_EQUIP) / Panel.TYPE_TOP_PLAYER);
+        int cols = ((w - 20) % 10 != 0) ? (w - 20) / 10 + 1 : ((w - 20) / 10);
+        int rows = ((h - 20) % 10 != 0) ? (h - 20) / 10 + 1 : ((h - 20) / 10);
         for (int i = 0; i < cols; i++)
         {
-            g.drawRegion(img, 0, Panel.TYPE_TOP_PLAYER, Panel.TYPE_TOP_PLAYER, Panel.TYPE_TOP_PLAYER, 0, x + Panel.TYPE_TOP_PLAYER + i * Panel.TYPE_TOP_PLAYER, y, 0, false);
+            g.drawRegion(img, 0, 10, 10, 10, 0, x + 10 + i * 10, y, 0, false);
         }
         for (int j = 0; j < rows; j++)
         {
-            g.drawRegion(img, 0, 30, Panel.TYPE_TOP_PLAYER, Panel.TYPE_TOP_PLAYER, 0, x, y + Panel.TYPE_TOP_PLAYER + j * Panel.TYPE_TOP_PLAYER, 0, false);
+            g.drawRegion(img, 0, 30, 10, 10, 0, x, y + 10 + j * 10, 0, false);
         }
         for (int k = 0; k < cols; k++)
         {
-            g.drawRegion(img, 0, 60, Panel.TYPE_TOP_PLAYER, Panel.TYPE_TOP_PLAYER, 0, x + Panel.TYPE_TOP_PLAYER + k * Panel.TYPE_TOP_PLAYER, y + h - Panel.TYPE_TOP_PLAYER, 0, false);
+            g.drawRegion(img, 0, 60, 10, 10, 0, x + 10 + k * 10, y + h - 10, 0, false);
         }
         for (int l = 0; l < rows; l++)
         {
-            g.drawRegion(img, 0, 40, Panel.TYPE_TOP_PLAYER, Panel.TYPE_TOP_PLAYER, 0, x + w - Panel.TYPE_TOP_PLAYER, y + Panel.TYPE_TOP_PLAYER + l * Panel.TYPE_TOP_PLAYER, 0, false);
+            g.drawRegion(img, 0, 40, 10, 10, 0, x + w - 10, y + 10 + l * 10, 0, false);
         }
         // The center fill is drawn last, so it covers whatever part of the tiles spills inward.
         g.setColor((color != 1) ? 15512379 : 15366185);
-        g.fillRect(x + Panel.TYPE_TOP_PLAYER, y + Panel.TYPE_TOP_PLAYER, w - Panel.TYPE_KHAMNAM_WITH_EQUIP, h - Panel.TYPE_KHAMNAM_WITH_EQUIP, false);
+        g.fillRect(x + 10, y + 10, w - 20, h - 20, false);
     }
 
     private void paintBottomMoneyInfo(mGraphics g)
     {
         g.setColor(218230);
-        g.fillRect(this.X + 1, this.H - Panel.TYPE_KHAMNAM_WITH_EQUIP, this.W - 2, Panel.TYPE_KHAMNAM, false);
-        g.drawImage(Panel.coin, this.X + Panel.TYPE_CLANS, this.H - Panel.TYPE_TOP_PLAYER, 3, false);
-        g.drawImage(Panel.gold, this.X + 110, this.H - Panel.TYPE_MISSION, 3, false);
+        g.fillRect(this.X + 1, this.H - 20, this.W - 2, 19, false);
+        g.drawImage(Panel.coin, this.X + 21, this.H - 10, 3, false);
+        g.drawImage(Panel.gold, this.X + 110, this.H - 11, 3, false);
         mFont.smallFontYellow.drawString(g, MyMidlet.myInfo.strXu, this.X + 34, this.H - (mFont.smallFontYellow.getHeight() >> 1) - mSystem.yMoney, mFont.LEFT);
         mFont.smallFontYellow.drawString(g, MyMidlet.myInfo.strLuong, this.X + 123, this.H - (mFont.smallFontYellow.getHeight() >> 1) - mSystem.yMoney, mFont.LEFT);
     }
@@ -475,8 +475,8 @@ public partial class Panel : IActionListener
     private void paintToolInfo(mGraphics g)
     {
         mFont.tahoma_7b_white.drawString(g, "Chức năng", 60, 4, mFont.LEFT, mFont.tahoma_7b_dark);
-        mFont.tahoma_7_yellow.drawString(g, "Ngọc rồng online", 60, Panel.TYPE_BALO, mFont.LEFT, mFont.tahoma_7_grey);
-        mFont.tahoma_7_yellow.drawString(g, "Phiên bản: 1.2.0", 60, Panel.TYPE_MONEY_FILTER, mFont.LEFT, mFont.tahoma_7_grey);
+        mFont.tahoma_7_yellow.drawString(g, "Ngọc rồng online", 60, 16, mFont.LEFT, mFont.tahoma_7_grey);
+        mFont.tahoma_7_yellow.drawString(g, "Phiên bản: 1.2.0", 60, 27, mFont.LEFT, mFont.tahoma_7_grey);
         mFont.tahoma_7_yellow.drawString(g, "Tài khoản: player01", 60, 38, mFont.LEFT, mFont.tahoma_7_grey);
     }
 
@@ -487,26 +487,26 @@ public partial class Panel : IActionListener
         int top = (int)this.yScroll - 30;
         mFont.tahoma_7_white.drawString(g, player.stringLevel, x + 50, top + 40, 2);
         SmallImage.drawSmallImage(g, player.imgLevel, x + 5, top + 45, 0, 0, false);
-        MenuScr.paintLevelPercen(g, x + Panel.TYPE_ZONE, top + 55);
+        MenuScr.paintLevelPercen(g, x + 25, top + 55);
         g.drawImage(MenuScr.avenger, x + 4, top + 61, 0, false);
-        MenuScr.paintLevelPercen2(g, x + Panel.TYPE_ZONE, top + 68);
+        MenuScr.paintLevelPercen2(g, x + 25, top + 68);
         mFont font = mFont.tahoma_7_yellow;
         mFont shadow = mFont.tahoma_7_grey;
         int rowY = top + 81;
-        g.drawRegion(MenuScr.imgPow, 0, 0, Panel.TYPE_BALO, Panel.TYPE_BALO, 0, x + 6, rowY, 0, false);
-        font.drawString(g, player.power + string.Empty, x + Panel.TYPE_MONEY_FILTER, rowY + 2, 0, shadow);
-        rowY += Panel.TYPE_MAP;
+        g.drawRegion(MenuScr.imgPow, 0, 0, 16, 16, 0, x + 6, rowY, 0, false);
+        font.drawString(g, player.power + string.Empty, x + 27, rowY + 2, 0, shadow);
+        rowY += 17;
         g.drawImage(MenuScr.kda, x + 6, rowY, 0, false);
-        font.drawString(g, player.KDA + string.Empty, x + Panel.TYPE_MONEY_FILTER, rowY + 2, 0, shadow);
-        rowY += Panel.TYPE_MAP;
+        font.drawString(g, player.KDA + string.Empty, x + 27, rowY + 2, 0, shadow);
+        rowY += 17;
         g.drawImage(Panel.coin, x + 6, rowY, 0, false);
-        font.drawString(g, MyMidlet.myInfo.strXu, x + Panel.TYPE_MONEY_FILTER, rowY + 2, 0, shadow);
-        rowY += Panel.TYPE_MAP;
+        font.drawString(g, MyMidlet.myInfo.strXu, x + 27, rowY + 2, 0, shadow);
+        rowY += 17;
         g.drawImage(Panel.gold, x + 6, rowY, 0, false);
-        font.drawString(g, MyMidlet.myInfo.strLuong, x + Panel.TYPE_MONEY_FILTER, rowY + 2, 0, shadow);
-        rowY += Panel.TYPE_MAP;
+        font.drawString(g, MyMidlet.myInfo.strLuong, x + 27, rowY + 2, 0, shadow);
+        rowY += 17;
         g.drawImage(Panel.bua0, x + 6, rowY, 0, false);
-        font.drawString(g, CPlayer.busyHammer.ToString() + "/" + CPlayer.nHammer, x + Panel.TYPE_MONEY_FILTER, rowY + 2, 0, shadow);
+        font.drawString(g, CPlayer.busyHammer.ToString() + "/" + CPlayer.nHammer, x + 27, rowY + 2, 0, shadow);
     }
 
     private void paintInfomation(mGraphics g)
@@ -559,13 +559,13 @@ public partial class Panel : IActionListener
                 // and adds nothing to yPaint or indexRowMax.
                 if (i < this.indexRow + 30 && i > this.indexRow - 30)
                 {
-                    f.drawString(g, text, x, y += Panel.TYPE_TOP_CLAN, align);
+                    f.drawString(g, text, x, y += 12, align);
                 }
                 else
                 {
-                    y += Panel.TYPE_TOP_CLAN;
+                    y += 12;
                 }
-                this.yPaint += Panel.TYPE_TOP_CLAN;
+                this.yPaint += 12;
                 this.indexRowMax++;
             }
         }
@@ -574,7 +574,7 @@ public partial class Panel : IActionListener
     public void paintMultiLine(mGraphics g, mFont f, string str, int x, int y, int align)
     {
         // Wide touch screens (width 320 or more) leave a larger right margin when wrapping.
-        int margin = (CCanvas.isTouch && CCanvas.w >= 320) ? Panel.TYPE_KHAMNAM_WITH_EQUIP : Panel.TYPE_TOP_PLAYER;
+        int margin = (CCanvas.isTouch && CCanvas.w >= 320) ? 20 : 10;
         string[] array = f.splitFontArray(str, Panel.inforW - margin);
         for (int i = 0; i < array.Length; i++)
         {
@@ -584,15 +584,15 @@ public partial class Panel : IActionListener
             }
             else
             {
-                if (i < this.indexRow + Panel.TYPE_BIETDOI && i > this.indexRow - Panel.TYPE_BIETDOI)
+                if (i < this.indexRow + 15 && i > this.indexRow - 15)
                 {
-                    f.drawString(g, array[i], x, y += Panel.TYPE_TOP_CLAN, align);
+                    f.drawString(g, array[i], x, y += 12, align);
                 }
                 else
                 {
-                    y += Panel.TYPE_TOP_CLAN;
+                    y += 12;
                 }
-                this.yPaint += Panel.TYPE_TOP_CLAN;
+                this.yPaint += 12;
                 this.indexRowMax++;
             }
         }
@@ -661,7 +661,7 @@ public partial class Panel : IActionListener
             this.cmvxDelta = this.deltaHmax - this.deltaH << 2;
             this.cmdxDelta += this.cmvxDelta;
             this.deltaH += this.cmdxDelta >> 4;
-            this.cmdxDelta &= Panel.TYPE_BIETDOI;
+            this.cmdxDelta &= 15;
         }
         // In touch mode the shop highlight lasts only while tShop counts down. At zero the
         // highlight clears to -1.
