@@ -21,7 +21,7 @@ public partial class Panel : IActionListener {
         for (int i = 0; i < this.currentListLength; i++) {
             int x = this.xScroll;
             int iconY = this.yScroll + i * this.ITEM_HEIGHT;
-            int iconW = Panel.TYPE_GIAODICH;
+            int iconW = 24;
             int rowH = this.ITEM_HEIGHT - 1;
             int textX = this.xScroll + iconW;
             int rowY = this.yScroll + i * this.ITEM_HEIGHT;
@@ -86,13 +86,13 @@ public partial class Panel : IActionListener {
                             if (Assets.src.player.TabClanIcon.clanColor[-(int)this.topClans[i].imgID] == 0) {
                                 g.setColor(16777215);
                             }
-                            g.fillRect(x + iconW / 2 - 7 - 1, rowY - 1 + 8, Panel.TYPE_MONEY, 8, true);
+                            g.fillRect(x + iconW / 2 - 7 - 1, rowY - 1 + 8, 14, 8, true);
                             g.setColor(Assets.src.player.TabClanIcon.clanColor[-(int)this.topClans[i].imgID]);
-                            g.fillRect(x + iconW / 2 - 7, rowY + 8, Panel.TYPE_TOP_CLAN, 6, true);
+                            g.fillRect(x + iconW / 2 - 7, rowY + 8, 12, 6, true);
                         }
                         titleFont.drawString(g, this.topClans[i].rank.ToString() + "." + this.topClans[i].name, textX + 5, rowY, 0, null);
-                        font.drawString(g, this.topClans[i].sloganSplit + "...", textX + 5, rowY + Panel.TYPE_MISSION, 0, null);
-                        font.drawString(g, L.level() + string.Empty + this.topClans[i].level.ToString() + "+" + this.topClans[i].percent.ToString() + "%", textX + textW - 5, rowY + Panel.TYPE_MISSION, mFont.RIGHT, null);
+                        font.drawString(g, this.topClans[i].sloganSplit + "...", textX + 5, rowY + 11, 0, null);
+                        font.drawString(g, L.level() + string.Empty + this.topClans[i].level.ToString() + "+" + this.topClans[i].percent.ToString() + "%", textX + textW - 5, rowY + 11, mFont.RIGHT, null);
                     }
                 }
                 else {
@@ -119,7 +119,7 @@ public partial class Panel : IActionListener {
                         nameFont = ((i != this.selected) ? mFont.tahoma_7b_green2 : mFont.tahoma_7b_white);
                     }
                     nameFont.drawString(g, member.name, textX + 5, rowY, 0, null);
-                    font.drawString(g, member.powerPoint, textX + 5, rowY + Panel.TYPE_MISSION, 0, null);
+                    font.drawString(g, member.powerPoint, textX + 5, rowY + 11, 0, null);
                     font.drawString(g, member.clanPoint.ToString() + " " + L.diem(), textX + textW - 3, rowY, 1, null);
                 }
                 if (i == this.selected) {
@@ -151,18 +151,18 @@ public partial class Panel : IActionListener {
         // A list length of 2 means only the tab row and the header row exist and there are no data
         // rows, so the report text is shown in the empty space.
         if (this.currentListLength == 2) {
-            mFont.tahoma_7_green2.drawString(g, this.clanReport, this.xScroll + this.wScroll / 2, this.yScroll + Panel.TYPE_GIAODICH + this.hScroll / 2 - mFont.tahoma_7.getHeight() / 2, 2, null);
-            // The clanEmpty lines are centred around the same middle point, TYPE_TOP_CLAN apart.
+            mFont.tahoma_7_green2.drawString(g, this.clanReport, this.xScroll + this.wScroll / 2, this.yScroll + 24 + this.hScroll / 2 - mFont.tahoma_7.getHeight() / 2, 2, null);
+            // The clanEmpty lines are centred around the same middle point, 12 apart.
             if (this.isMessage && this.myMember.size() == 1) {
                 for (int i = 0; i < L.clanEmpty().Length; i++) {
-                    mFont.tahoma_7b_dark.drawString(g, L.clanEmpty()[i], this.xScroll + this.wScroll / 2, this.yScroll + Panel.TYPE_GIAODICH + this.hScroll / 2 - L.clanEmpty().Length * Panel.TYPE_TOP_CLAN / 2 + i * Panel.TYPE_TOP_CLAN, mFont.CENTER);
+                    mFont.tahoma_7b_dark.drawString(g, L.clanEmpty()[i], this.xScroll + this.wScroll / 2, this.yScroll + 24 + this.hScroll / 2 - L.clanEmpty().Length * 12 / 2 + i * 12, mFont.CENTER);
                 }
             }
         }
         for (int j = 0; j < this.currentListLength; j++) {
             int x = this.xScroll;
             int iconY = this.yScroll + j * this.ITEM_HEIGHT;
-            int iconW = Panel.TYPE_GIAODICH;
+            int iconW = 24;
             int rowH = this.ITEM_HEIGHT - 1;
             int textX = this.xScroll + iconW;
             int rowY = this.yScroll + j * this.ITEM_HEIGHT;
@@ -176,9 +176,9 @@ public partial class Panel : IActionListener {
                         // A tab is highlighted only when it is the chosen option and the tab row
                         // itself is selected.
                         g.setColor((k == this.cSelected && j == this.selected) ? 24725 : 11657202);
-                        g.fillRect(tabX + k * Panel.TAB_W, rowY, Panel.TAB_W - 1, Panel.TYPE_RPG, true);
+                        g.fillRect(tabX + k * Panel.TAB_W, rowY, Panel.TAB_W - 1, 23, true);
                         for (int l = 0; l < this.clansOption[k].Length; l++) {
-                            ((k != this.cSelected || j != this.selected) ? mFont.tahoma_7_grey : mFont.tahoma_7_white).drawString(g, this.clansOption[k][l], tabX + k * Panel.TAB_W + Panel.TAB_W / 2, this.yScroll + l * Panel.TYPE_MISSION, mFont.CENTER, null);
+                            ((k != this.cSelected || j != this.selected) ? mFont.tahoma_7_grey : mFont.tahoma_7_white).drawString(g, this.clansOption[k][l], tabX + k * Panel.TAB_W + Panel.TAB_W / 2, this.yScroll + l * 11, mFont.CENTER, null);
                         }
                     }
                 }
@@ -223,12 +223,12 @@ public partial class Panel : IActionListener {
                                     if (Assets.src.player.TabClanIcon.clanColor[-(int)this.clans[j - 2].imgID] == 0) {
                                         g.setColor(16777215);
                                     }
-                                    g.fillRect(x + iconW / 2 - 7 - 1, rowY - 1 + 8, Panel.TYPE_MONEY, 8, true);
+                                    g.fillRect(x + iconW / 2 - 7 - 1, rowY - 1 + 8, 14, 8, true);
                                     g.setColor(Assets.src.player.TabClanIcon.clanColor[-(int)this.clans[j - 2].imgID]);
-                                    g.fillRect(x + iconW / 2 - 7, rowY + 8, Panel.TYPE_TOP_CLAN, 6, true);
+                                    g.fillRect(x + iconW / 2 - 7, rowY + 8, 12, 6, true);
                                 }
                                 font.drawString(g, this.clans[j - 2].name, textX + 5, rowY, 0, null);
-                                font.drawString(g, this.clans[j - 2].slogan, textX + 5, rowY + Panel.TYPE_MISSION, 0, null);
+                                font.drawString(g, this.clans[j - 2].slogan, textX + 5, rowY + 11, 0, null);
                                 font.drawString(g, this.clans[j - 2].currMember.ToString() + "/" + this.clans[j - 2].maxMember.ToString(), textX + textW - 5, rowY, mFont.RIGHT, null);
                             }
                         }
@@ -252,7 +252,7 @@ public partial class Panel : IActionListener {
                             nameFont = ((j != this.selected) ? mFont.tahoma_7b_green2 : mFont.tahoma_7b_white);
                         }
                         nameFont.drawString(g, member.name, textX + 5, rowY, 0, null);
-                        font.drawString(g, L.experience() + ": " + member.powerPoint, textX + 5, rowY + Panel.TYPE_MISSION, 0, null);
+                        font.drawString(g, L.experience() + ": " + member.powerPoint, textX + 5, rowY + 11, 0, null);
                         font.drawString(g, CRes.formatNumber(member.clanPoint), textX + textW - 3, rowY, 1, null);
                     }
                     else if (this.isMessage && ClanMessage.vMessage.size() != 0) {
@@ -267,17 +267,17 @@ public partial class Panel : IActionListener {
                                 // row, for the button at cSelected.
                                 if (j == this.selected) {
                                     if (m == this.cSelected) {
-                                        g.drawImage(GameScr.imgLbtnFocus2, btnX + m * 40 + Panel.TYPE_KHAMNAM_WITH_EQUIP, rowY + fillH / 2, 3, true);
-                                        mFont.tahoma_7_grey.drawString(g, clanMessage.option[m], btnX + m * 40 + Panel.TYPE_KHAMNAM_WITH_EQUIP, rowY + 6, mFont.CENTER, null);
+                                        g.drawImage(GameScr.imgLbtnFocus2, btnX + m * 40 + 20, rowY + fillH / 2, 3, true);
+                                        mFont.tahoma_7_grey.drawString(g, clanMessage.option[m], btnX + m * 40 + 20, rowY + 6, mFont.CENTER, null);
                                     }
                                     else {
-                                        g.drawImage(GameScr.imgLbtn2, btnX + m * 40 + Panel.TYPE_KHAMNAM_WITH_EQUIP, rowY + fillH / 2, 3, true);
-                                        mFont.tahoma_7_grey.drawString(g, clanMessage.option[m], btnX + m * 40 + Panel.TYPE_KHAMNAM_WITH_EQUIP, rowY + 6, mFont.CENTER, null);
+                                        g.drawImage(GameScr.imgLbtn2, btnX + m * 40 + 20, rowY + fillH / 2, 3, true);
+                                        mFont.tahoma_7_grey.drawString(g, clanMessage.option[m], btnX + m * 40 + 20, rowY + 6, mFont.CENTER, null);
                                     }
                                 }
                                 else {
-                                    g.drawImage(GameScr.imgLbtn2, btnX + m * 40 + Panel.TYPE_KHAMNAM_WITH_EQUIP, rowY + fillH / 2, 3, true);
-                                    mFont.tahoma_7_grey.drawString(g, clanMessage.option[m], btnX + m * 40 + Panel.TYPE_KHAMNAM_WITH_EQUIP, rowY + 6, mFont.CENTER, null);
+                                    g.drawImage(GameScr.imgLbtn2, btnX + m * 40 + 20, rowY + fillH / 2, 3, true);
+                                    mFont.tahoma_7_grey.drawString(g, clanMessage.option[m], btnX + m * 40 + 20, rowY + 6, mFont.CENTER, null);
                                 }
                             }
                         }
@@ -335,7 +335,7 @@ public partial class Panel : IActionListener {
                 font.drawString(g, CPlayer.arrItemGhepNgoc[i].template.name + ((CPlayer.arrItemGhepNgoc[i].level <= 0) ? string.Empty : (" +" + CPlayer.arrItemGhepNgoc[i].level.ToString())), textX + 5 + nameOffset, rowY + 5, 0, null);
                 // The count is shown only for stacks above 1.
                 if (CPlayer.arrItemGhepNgoc[i].quantity > 1) {
-                    mFont.tahoma_7_yellow.drawString(g, CPlayer.arrItemGhepNgoc[i].quantity.ToString() + string.Empty, x + Panel.TYPE_CLANS, iconY + Panel.TYPE_TOP_PLAYER, 0, mFont.tahoma_7_grey);
+                    mFont.tahoma_7_yellow.drawString(g, CPlayer.arrItemGhepNgoc[i].quantity.ToString() + string.Empty, x + 21, iconY + 10, 0, mFont.tahoma_7_grey);
                 }
             }
             else {
@@ -426,12 +426,12 @@ public partial class Panel : IActionListener {
             g.setColor((i != this.selected) ? 11657202 : 24725);
             g.fillRect(2 + this.X, rowY, Panel.WIDTH_PANEL, fillH, true);
             MapFile mapFile = (MapFile)MM.mapFiles.elementAt(i);
-            // The check mark is the top-left TYPE_TOP_CLAN × TYPE_MONEY region of imgIcon, drawn
+            // The check mark is the top-left 12 × 14 region of imgIcon, drawn
             // only for maps marked in the filter.
             if (mapFile.isCheckFilter) {
-                g.drawRegion(Panel.imgIcon, 0, 0, Panel.TYPE_TOP_CLAN, Panel.TYPE_MONEY, 0, x + Panel.TYPE_TOP_PLAYER, iconY + Panel.TYPE_MISSION, 3, true);
+                g.drawRegion(Panel.imgIcon, 0, 0, 12, 14, 0, x + 10, iconY + 11, 3, true);
             }
-            font.drawString(g, mapFile.mapName, this.xScroll + Panel.TYPE_KHAMNAM_WITH_EQUIP, rowY + 5, 0, null);
+            font.drawString(g, mapFile.mapName, this.xScroll + 20, rowY + 5, 0, null);
             font.drawString(g, string.Concat(new object[]
             {
                 mapFile.mapW,
@@ -462,9 +462,9 @@ public partial class Panel : IActionListener {
             g.fillRect(2 + this.X, rowY, Panel.WIDTH_PANEL, fillH, true);
             // isCheckMoneyFilter and strMoney must hold at least currentListLength entries.
             if (this.isCheckMoneyFilter[i]) {
-                g.drawRegion(Panel.imgIcon, 0, 0, Panel.TYPE_TOP_CLAN, Panel.TYPE_MONEY, 0, x + Panel.TYPE_TOP_PLAYER, iconY + Panel.TYPE_MISSION, 3, true);
+                g.drawRegion(Panel.imgIcon, 0, 0, 12, 14, 0, x + 10, iconY + 11, 3, true);
             }
-            font.drawString(g, Panel.strMoney[i], this.xScroll + Panel.TYPE_KHAMNAM_WITH_EQUIP, rowY + 5, 0, null);
+            font.drawString(g, Panel.strMoney[i], this.xScroll + 20, rowY + 5, 0, null);
         }
     }
     private void paintCommandInDetails(mGraphics g, int cx, int cy) {
@@ -488,13 +488,13 @@ public partial class Panel : IActionListener {
                 g.drawImage(Panel.tabshop0, cmdX, this.yCommand, 0, false);
             }
             // A one-line label is drawn centred vertically; longer labels are stacked
-            // TYPE_TOP_PLAYER apart.
+            // 10 apart.
             if (this.splitCommand[i].Length == 1) {
-                mFont.tahoma_7.drawString(g, this.splitCommand[i][0], cmdX + Panel.TYPE_CLANS, this.yCommand + 8, 2, null);
+                mFont.tahoma_7.drawString(g, this.splitCommand[i][0], cmdX + 21, this.yCommand + 8, 2, null);
             }
             else {
                 for (int j = 0; j < this.splitCommand[i].Length; j++) {
-                    mFont.tahoma_7.drawString(g, this.splitCommand[i][j], cmdX + Panel.TYPE_CLANS, this.yCommand + j * Panel.TYPE_TOP_PLAYER + 2, 2, null);
+                    mFont.tahoma_7.drawString(g, this.splitCommand[i][j], cmdX + 21, this.yCommand + j * 10 + 2, 2, null);
                 }
             }
             cmdX = cmdX + this.dxCommand + 42;
@@ -504,7 +504,7 @@ public partial class Panel : IActionListener {
         // The socket offset is added before the isDetail check, but it only matters when the
         // detail box is painted.
         if (this.flagSocket) {
-            cy += Panel.TYPE_TOP_PLAYER;
+            cy += 10;
         }
         if (!this.isDetail) {
             return;
@@ -526,7 +526,7 @@ public partial class Panel : IActionListener {
                 MapFile mapFile = (MapFile)MM.mapFiles.elementAt((PrepareScr.currLevel == 4) ? (MM.mapFiles.size() - bossCount + this.selected) : this.selected);
                 Panel.paintPopUp(g, cx + (this.W >> 1) - 50, cy, 100, 50, 16777215, false);
                 g.setClip(cx + (this.W >> 1) - 48, cy + 2, 96, 46);
-                SmallImage.drawSmallImage(g, mapFile.iconID, cx + (this.W >> 1), cy + Panel.TYPE_ZONE, 0, 3, false);
+                SmallImage.drawSmallImage(g, mapFile.iconID, cx + (this.W >> 1), cy + 25, 0, 3, false);
                 // The clip includes cmy because the graphics are still translated by -cmy at this
                 // point.
                 g.setClip(this.xScroll, this.yScroll + this.cmy, this.wScroll, this.hScroll);
@@ -550,7 +550,7 @@ public partial class Panel : IActionListener {
                     // A line starting with "--" is drawn as a 1-pixel separator instead of text.
                     if (this.des1[j].StartsWith("--")) {
                         g.setColor(16777215);
-                        g.fillRect(cx + Panel.TYPE_TOP_PLAYER, cy + padY + j * Panel.TYPE_TOP_CLAN + 6, boxW - Panel.TYPE_KHAMNAM_WITH_EQUIP, 1, true);
+                        g.fillRect(cx + 10, cy + padY + j * 12 + 6, boxW - 20, 1, true);
                     }
                     else {
                         mFont font = mFont.tahoma_7;
@@ -621,19 +621,19 @@ public partial class Panel : IActionListener {
                         // any other value anchors at the left inner edge.
                         if (align != 1) {
                             if (align != 2) {
-                                font.drawString(g, text, cx + Panel.TYPE_TOP_PLAYER, cy + padY + j * Panel.TYPE_TOP_CLAN - offsetY, align, null);
+                                font.drawString(g, text, cx + 10, cy + padY + j * 12 - offsetY, align, null);
                             }
                             else {
-                                font.drawString(g, text, cx + this.sayWidth / 2, cy + padY + j * Panel.TYPE_TOP_CLAN - offsetY, align, null);
+                                font.drawString(g, text, cx + this.sayWidth / 2, cy + padY + j * 12 - offsetY, align, null);
                             }
                         }
                         else {
-                            font.drawString(g, text, cx + this.sayWidth - Panel.TYPE_TOP_PLAYER, cy + padY + j * Panel.TYPE_TOP_CLAN - offsetY, align, null);
+                            font.drawString(g, text, cx + this.sayWidth - 10, cy + padY + j * 12 - offsetY, align, null);
                         }
                     }
                 }
-                // Buttons sit 8 below the last description line. Each line takes TYPE_TOP_CLAN.
-                this.yCommand = cy + this.des1.Length * Panel.TYPE_TOP_CLAN + 8;
+                // Buttons sit 8 below the last description line. Each line takes 12.
+                this.yCommand = cy + this.des1.Length * 12 + 8;
                 int count = this.command.size();
                 // Same spacing rule as paintCommandInDetails, but measured across the box width
                 // boxW and offset by cx.
@@ -660,11 +660,11 @@ public partial class Panel : IActionListener {
                         g.drawImage(Panel.tabshop0, cmdX, this.yCommand, 0, true);
                     }
                     if (this.splitCommand[k].Length == 1) {
-                        mFont.tahoma_7.drawString(g, this.splitCommand[k][0], cmdX + Panel.TYPE_CLANS, this.yCommand + 8, 2, null);
+                        mFont.tahoma_7.drawString(g, this.splitCommand[k][0], cmdX + 21, this.yCommand + 8, 2, null);
                     }
                     else {
                         for (int l = 0; l < this.splitCommand[k].Length; l++) {
-                            mFont.tahoma_7.drawString(g, this.splitCommand[k][l], cmdX + Panel.TYPE_CLANS, this.yCommand + l * Panel.TYPE_TOP_PLAYER + 2, 2, null);
+                            mFont.tahoma_7.drawString(g, this.splitCommand[k][l], cmdX + 21, this.yCommand + l * 10 + 2, 2, null);
                         }
                     }
                     cmdX = cmdX + this.dxCommand + 42;
@@ -683,14 +683,14 @@ public partial class Panel : IActionListener {
                 CCanvas.paintShukiren(this.xScroll + this.wScroll / 2, this.yScroll + 30, g);
             }
             else if (this.cmy < 0) {
-                mFont.tahoma_7_grey.drawString(g, L.getDown(), this.xScroll + this.wScroll / 2, this.yScroll + Panel.TYPE_BIETDOI, 2, null);
+                mFont.tahoma_7_grey.drawString(g, L.getDown(), this.xScroll + this.wScroll / 2, this.yScroll + 15, 2, null);
             }
             else if (this.cmyLim >= 0) {
                 if (this.cmy > this.cmyLim + 50) {
                     CCanvas.paintShukiren(this.xScroll + this.wScroll / 2, this.yScroll + this.hScroll - 30, g);
                 }
                 else if (this.cmy > this.cmyLim) {
-                    mFont.tahoma_7_grey.drawString(g, L.getUp(), this.xScroll + this.wScroll / 2, this.yScroll + this.hScroll - Panel.TYPE_ZONE, 2, null);
+                    mFont.tahoma_7_grey.drawString(g, L.getUp(), this.xScroll + this.wScroll / 2, this.yScroll + this.hScroll - 25, 2, null);
                 }
             }
         }
@@ -703,7 +703,7 @@ public partial class Panel : IActionListener {
         for (int i = 0; i < this.currentListLength; i++) {
             int x = this.xScroll;
             int iconY = this.yScroll + i * this.ITEM_HEIGHT;
-            int iconW = Panel.TYPE_PLAYER_INFO;
+            int iconW = 28;
             int rowH = this.ITEM_HEIGHT - 1;
             int textX = this.xScroll + iconW;
             int rowY = this.yScroll + i * this.ITEM_HEIGHT;
@@ -733,22 +733,22 @@ public partial class Panel : IActionListener {
                     int nameOffset = (item.template.type == 5) ? 7 : 0;
                     font.drawString(g, item.template.name, textX + 5 + nameOffset + ((item.template.type == 5) ? 5 : 0), rowY + 5, 0, null);
                     if (item.quantity > 0) {
-                        mFont.tahoma_7_yellow.drawString(g, item.quantity.ToString() + string.Empty, x + Panel.TYPE_RPG, iconY + Panel.TYPE_TOP_PLAYER, 0, mFont.tahoma_7_grey);
+                        mFont.tahoma_7_yellow.drawString(g, item.quantity.ToString() + string.Empty, x + 23, iconY + 10, 0, mFont.tahoma_7_grey);
                     }
                     // When an item has a coin price, that price takes the first line. The gold
                     // price is added below it only on the selected row. Items priced only in gold
                     // show gold on the first line.
                     if (item.buyCoin > 0) {
-                        mFont.tahoma_7_yellow.drawString(g, item.strbuyCoin, textX + textW - Panel.TYPE_ACHIEVEMENT, rowY + 7, 1, mFont.tahoma_7_grey);
-                        g.drawImage(Panel.coin, textX + textW - Panel.TYPE_KHAMNAM, rowY + 5, 0, true);
+                        mFont.tahoma_7_yellow.drawString(g, item.strbuyCoin, textX + textW - 22, rowY + 7, 1, mFont.tahoma_7_grey);
+                        g.drawImage(Panel.coin, textX + textW - 19, rowY + 5, 0, true);
                         if (item.buyGold > 0 && this.selected == i) {
-                            mFont.tahoma_7_yellow.drawString(g, item.strbuyGold, textX + textW - Panel.TYPE_ACHIEVEMENT, rowY + Panel.TYPE_ACHIEVEMENT, 1, mFont.tahoma_7_grey);
-                            g.drawImage(Panel.gold, textX + textW - Panel.TYPE_KHAMNAM, rowY + Panel.TYPE_CLANS, 0, true);
+                            mFont.tahoma_7_yellow.drawString(g, item.strbuyGold, textX + textW - 22, rowY + 22, 1, mFont.tahoma_7_grey);
+                            g.drawImage(Panel.gold, textX + textW - 19, rowY + 21, 0, true);
                         }
                     }
                     else if (item.buyGold > 0) {
-                        mFont.tahoma_7_yellow.drawString(g, item.strbuyGold, textX + textW - Panel.TYPE_ACHIEVEMENT, rowY + 7, 1, mFont.tahoma_7_grey);
-                        g.drawImage(Panel.gold, textX + textW - Panel.TYPE_KHAMNAM, rowY + 6, 0, true);
+                        mFont.tahoma_7_yellow.drawString(g, item.strbuyGold, textX + textW - 22, rowY + 7, 1, mFont.tahoma_7_grey);
+                        g.drawImage(Panel.gold, textX + textW - 19, rowY + 6, 0, true);
                     }
                     if (i == this.selected) {
                         this.paintDetail2(g, 2 + this.X, rowY + this.ITEM_HEIGHT - 1);
@@ -764,12 +764,12 @@ public partial class Panel : IActionListener {
         }
     }
     private void paintSocketing(mGraphics g, int x, int y) {
-        // Swaps between the two hammer frames on gameTick. In each cycle of TYPE_TOP_CLAN ticks,
+        // Swaps between the two hammer frames on gameTick. In each cycle of 12 ticks,
         // the first 6 ticks show bua1 and the rest show bua0 at its own offset.
-        if (CCanvas.gameTick % Panel.TYPE_TOP_CLAN < 6) {
+        if (CCanvas.gameTick % 12 < 6) {
             g.drawImage(Panel.bua1, x, y, 0, true);
             return;
         }
-        g.drawImage(Panel.bua0, x - Panel.TYPE_TOP_PLAYER, y + 8, 0, true);
+        g.drawImage(Panel.bua0, x - 10, y + 8, 0, true);
     }
 }
