@@ -288,10 +288,10 @@ public partial class Panel : IActionListener
         justRelease = true;
         int releaseDy = CCanvas.py - pointerDownLastX[0];
         CCanvas.isPointerJustRelease = false;
-        // A release that moved less than the TYPE_KHAMNAM_WITH_EQUIP threshold, both in the last
+        // A release that moved less than 20 pixels, both in the last
         // frame and since the press, counts as a tap. Multi-item lists never treat a release as a
         // tap.
-        if (CRes.abs(releaseDy) < TYPE_KHAMNAM_WITH_EQUIP && CRes.abs(CCanvas.py - pointerDownFirstX) < TYPE_KHAMNAM_WITH_EQUIP && !isMultiItem)
+        if (CRes.abs(releaseDy) < 20 && CRes.abs(CCanvas.py - pointerDownFirstX) < 20 && !isMultiItem)
         {
             cmRun = 0;
             cmtoY = cmy;
@@ -335,7 +335,7 @@ public partial class Panel : IActionListener
                         int cmdX = X + dxCommand;
                         for (int i = 0; i < size; i++)
                         {
-                            if (CCanvas.isPointer(cmdX, yCommand - cmtoY, 42, TYPE_GIAODICH))
+                            if (CCanvas.isPointer(cmdX, yCommand - cmtoY, 42, 24))
                             {
                                 ((Command)command.elementAt(i)).performAction();
                                 // Once a command runs, every pending key and pointer event is
@@ -359,7 +359,7 @@ public partial class Panel : IActionListener
                     int cmdX2 = X + dxCommand;
                     for (int j = 0; j < size2; j++)
                     {
-                        if (CCanvas.isPointer(cmdX2, yCommand - cmtoY, 42, TYPE_GIAODICH))
+                        if (CCanvas.isPointer(cmdX2, yCommand - cmtoY, 42, 24))
                         {
                             ((Command)command.elementAt(j)).performAction();
                             CCanvas.isPointerJustRelease = false;
@@ -397,7 +397,7 @@ public partial class Panel : IActionListener
             justRelease = true;
             // A release while the list is overshot snaps it back to the nearest edge. Otherwise
             // the fling speed is the sum of the last three pointer-y deltas. It is clamped to
-            // TYPE_TOP_PLAYER or -10, and anything between the two becomes 0. cmRun is kept at 100
+            // 10 or -10, and anything between the two becomes 0. cmRun is kept at 100
             // times the speed, for fixed-point easing in moveCamera.
             if (cmy < 0)
             {
@@ -410,7 +410,7 @@ public partial class Panel : IActionListener
             else
             {
                 int speed = CCanvas.py - pointerDownLastX[0] + (pointerDownLastX[0] - pointerDownLastX[1]) + (pointerDownLastX[1] - pointerDownLastX[2]);
-                speed = ((speed <= TYPE_TOP_PLAYER) ? ((speed < -10) ? (-10) : 0) : TYPE_TOP_PLAYER);
+                speed = ((speed <= 10) ? ((speed < -10) ? (-10) : 0) : 10);
                 cmRun = -speed * 100;
             }
         }
@@ -482,7 +482,7 @@ public partial class Panel : IActionListener
                 // Each tab is drawn at tab * TAB_W plus (tab + 1) * tabDistance, and the hit test
                 // uses the same layout.
                 tabX += tabDistance;
-                if (CCanvas.isPointer(tab * TAB_W + tabX, 2, TAB_W, TYPE_ZONE))
+                if (CCanvas.isPointer(tab * TAB_W + tabX, 2, TAB_W, 25))
                 {
                     currentTabIndex = tab;
                     lastTabIndex[type] = tab;
@@ -701,7 +701,7 @@ public partial class Panel : IActionListener
     public void setTabShop()
     {
         isClanOption = false;
-        ITEM_HEIGHT = TYPE_GIAODICH;
+        ITEM_HEIGHT = 24;
         if (currentTabIndex == currentTabName.Length - 1 && CCanvas.panel2 == null)
         {
             currentListLength = CPlayer.arrItemBag.Length + 7;
@@ -828,7 +828,7 @@ public partial class Panel : IActionListener
             {
                 // The first line of each message, wrapped to the panel width, becomes its title.
                 // Entry 0 gets an empty title.
-                string[] lines = ((i != 0) ? mFont.tahoma_7b_white.splitFontArray(((MsgInfo)listMail.elementAt(i)).message, WIDTH_PANEL - TYPE_TOP_PLAYER) : new string[1]
+                string[] lines = ((i != 0) ? mFont.tahoma_7b_white.splitFontArray(((MsgInfo)listMail.elementAt(i)).message, WIDTH_PANEL - 10) : new string[1]
                 {
                     string.Empty
                 });
@@ -908,14 +908,14 @@ public partial class Panel : IActionListener
         if (cmx != cmtoX && !pointerIsDowning)
         {
             // The horizontal slide is a spring: the velocity grows by 4 times the distance and the
-            // position moves by velocity / 8. Within TYPE_TOP_PLAYER of the target it snaps to the
+            // position moves by velocity / 8. Within 10 of the target it snaps to the
             // target.
             cmvx = cmtoX - cmx << 2;
             cmdx += cmvx;
             cmx += cmdx >> 3;
-            cmdx &= TYPE_BIETDOI;
+            cmdx &= 15;
         }
-        if (System.Math.Abs(cmtoX - cmx) < TYPE_TOP_PLAYER)
+        if (System.Math.Abs(cmtoX - cmx) < 10)
         {
             cmx = cmtoX;
         }
@@ -926,7 +926,7 @@ public partial class Panel : IActionListener
         }
         // Once the panel has fully slid out and sits at position 0, it is hidden. Type 7 also
         // unloads.
-        if (cmtoX >= wScroll - TYPE_TOP_PLAYER && cmx >= wScroll - TYPE_TOP_PLAYER && position == 0)
+        if (cmtoX >= wScroll - 10 && cmx >= wScroll - 10 && position == 0)
         {
             isShow = false;
             if (type == 7)
@@ -938,7 +938,7 @@ public partial class Panel : IActionListener
         if (cmRun != 0 && !pointerIsDowning)
         {
             // Coasting moves the view by cmRun / 100 each frame. The speed is multiplied by 9 /
-            // TYPE_TOP_PLAYER every frame, and it stops once below one pixel per frame, which is
+            // 10 every frame, and it stops once below one pixel per frame, which is
             // 100 in fixed point. Reaching an edge stops cmtoY at that edge.
             cmtoY += cmRun / 100;
             if (cmtoY < 0)
@@ -953,7 +953,7 @@ public partial class Panel : IActionListener
             {
                 cmy = cmtoY;
             }
-            cmRun = cmRun * 9 / TYPE_TOP_PLAYER;
+            cmRun = cmRun * 9 / 10;
             if (cmRun < 100 && cmRun > -100)
             {
                 cmRun = 0;
@@ -966,7 +966,7 @@ public partial class Panel : IActionListener
             cmvy = cmtoY - cmy << 2;
             cmdy += cmvy;
             cmy += cmdy >> 4;
-            cmdy &= TYPE_BIETDOI;
+            cmdy &= 15;
         }
         // The current offset is saved per tab so setCmy can restore it later.
         cmyLast[currentTabIndex] = cmy;
@@ -1246,7 +1246,7 @@ public partial class Panel : IActionListener
                     // The second option of the item is shown as its subtitle, so itemOption needs
                     // at least 2 entries.
                     string optionString = clansStatus[i].itemOption[1].getOptionString();
-                    font.drawString(g, optionString, textX + textDx, rowY + TYPE_MISSION, 0);
+                    font.drawString(g, optionString, textX + textDx, rowY + 11, 0);
                 }
             }
             // paintDetail2 changes the translation and clip, so the panel origin, the list clip
@@ -1277,7 +1277,7 @@ public partial class Panel : IActionListener
             }
             else if (cmy < 0)
             {
-                mFont.tahoma_7_grey.drawString(g, L.getDown(), xScroll + wScroll / 2, yScroll + TYPE_BIETDOI, 2);
+                mFont.tahoma_7_grey.drawString(g, L.getDown(), xScroll + wScroll / 2, yScroll + 15, 2);
             }
             else if (cmyLim >= 0)
             {
@@ -1287,7 +1287,7 @@ public partial class Panel : IActionListener
                 }
                 else if (cmy > cmyLim)
                 {
-                    mFont.tahoma_7_grey.drawString(g, L.getUp(), xScroll + wScroll / 2, yScroll + hScroll - TYPE_ZONE, 2);
+                    mFont.tahoma_7_grey.drawString(g, L.getUp(), xScroll + wScroll / 2, yScroll + hScroll - 25, 2);
                 }
             }
         }
@@ -1302,7 +1302,7 @@ public partial class Panel : IActionListener
         {
             int xScroll = this.xScroll;
             int yScroll = this.yScroll + i * ITEM_HEIGHT;
-            int iconW = TYPE_PLAYER_INFO;
+            int iconW = 28;
             int rowH = ITEM_HEIGHT - 1;
             int textX = this.xScroll + iconW;
             int rowY = this.yScroll + i * ITEM_HEIGHT;
@@ -1336,24 +1336,24 @@ public partial class Panel : IActionListener
                 if (clansShop[i].itemOption != null)
                 {
                     string optionString = clansShop[i].itemOption[1].getOptionString();
-                    font.drawString(g, optionString, textX + textDx, rowY + TYPE_MISSION, 0);
+                    font.drawString(g, optionString, textX + textDx, rowY + 11, 0);
                 }
                 // Items priced in coin show the coin price, plus the gold price when the row is
                 // selected. Items priced only in gold show just the gold price.
                 if (item.buyCoin > 0)
                 {
-                    mFont.tahoma_7_yellow.drawString(g, item.strbuyCoin, textX + textW - TYPE_ACHIEVEMENT, rowY + 7, 1, mFont.tahoma_7_grey);
-                    g.drawImage(coin, textX + textW - TYPE_KHAMNAM, rowY + 5, 0, true);
+                    mFont.tahoma_7_yellow.drawString(g, item.strbuyCoin, textX + textW - 22, rowY + 7, 1, mFont.tahoma_7_grey);
+                    g.drawImage(coin, textX + textW - 19, rowY + 5, 0, true);
                     if (item.buyGold > 0 && selected == i)
                     {
-                        mFont.tahoma_7_yellow.drawString(g, item.strbuyGold, textX + textW - TYPE_ACHIEVEMENT, rowY + TYPE_ACHIEVEMENT, 1, mFont.tahoma_7_grey);
-                        g.drawImage(gold, textX + textW - TYPE_KHAMNAM, rowY + TYPE_CLANS, 0, true);
+                        mFont.tahoma_7_yellow.drawString(g, item.strbuyGold, textX + textW - 22, rowY + 22, 1, mFont.tahoma_7_grey);
+                        g.drawImage(gold, textX + textW - 19, rowY + 21, 0, true);
                     }
                 }
                 else if (item.buyGold > 0)
                 {
-                    mFont.tahoma_7_yellow.drawString(g, item.strbuyGold, textX + textW - TYPE_ACHIEVEMENT, rowY + 7, 1, mFont.tahoma_7_grey);
-                    g.drawImage(gold, textX + textW - TYPE_KHAMNAM, rowY + 6, 0, true);
+                    mFont.tahoma_7_yellow.drawString(g, item.strbuyGold, textX + textW - 22, rowY + 7, 1, mFont.tahoma_7_grey);
+                    g.drawImage(gold, textX + textW - 19, rowY + 6, 0, true);
                 }
                 if (i == selected)
                 {
