@@ -190,7 +190,7 @@ public partial class Panel : IActionListener
 			{
 				// A gem goes to the first free gem slot, anything else to the item slot.
 				Item item = (Item)p;
-				int slot = ((item.template.type != TYPE_TOP_CLAN) ? 0 : 1);
+				int slot = ((item.template.type != 12) ? 0 : 1);
 				while (slot > 0 && slot < CPlayer.arrItemKhamNam.Length - 1 && CPlayer.arrItemKhamNam[slot] != null && CCanvas.panel.type == TYPE_KHAMNAM_WITH_EQUIP)
 				{
 					slot++;
@@ -224,7 +224,7 @@ public partial class Panel : IActionListener
 		case 2000:
 			{
 				Item item2 = (Item)p;
-				int slot2 = (item2.template.type != TYPE_TOP_CLAN) ? ((item2.template.type != TYPE_MONEY) ? 2 : 1) : 0;
+				int slot2 = (item2.template.type != 12) ? ((item2.template.type != 14) ? 2 : 1) : 0;
 				if (CPlayer.arrItemGhepNgoc[slot2] != null)
 				{
 					CPlayer.arrItemGhepNgoc[slot2].isKhamNam = false;
@@ -1033,7 +1033,7 @@ public partial class Panel : IActionListener
 					lines.addElement(prefix + body);
 					continue;
 				}
-				string[] wrapped = mFont.tahoma_7.splitFontArray(body, sayWidth - TYPE_KHAMNAM_WITH_EQUIP);
+				string[] wrapped = mFont.tahoma_7.splitFontArray(body, sayWidth - 20);
 				for (int j = 0; j < wrapped.Length; j++)
 				{
 					lines.addElement(prefix + wrapped[j]);
@@ -1051,7 +1051,7 @@ public partial class Panel : IActionListener
 		}
 		splitCommandName();
 		flagSocket = item != null && item.nSocket > 0;
-		ch = ITEM_HEIGHT + des1.Length * TYPE_TOP_CLAN + 8 + ((command.size() <= 0) ? 0 : 30) + (flagSocket ? TYPE_TOP_PLAYER : 0);
+		ch = ITEM_HEIGHT + des1.Length * 12 + 8 + ((command.size() <= 0) ? 0 : 30) + (flagSocket ? 10 : 0);
 		deltaH = 0;
 		deltaHmax = ch - (ITEM_HEIGHT - 1);
 		indexCommand = ((!CCanvas.isTouch) ? 0 : (-1));
