@@ -309,16 +309,16 @@ public partial class Panel : IActionListener
 				case 6:
 					// A stored value of 1 means high graphics is on, so the caption offers the
 					// opposite setting.
-					bool flag =  Rms.loadRMSInt("graphic") == 1;
-					MyVector myVector = new MyVector("menu rpg");
-					myVector.addElement(new Command((!flag) ? "Đồ họa thấp" : "Đồ họa cao", CCanvas.gameScrRPG, 28, null));
+					bool lowGraphic =  Rms.loadRMSInt("graphic") == 1;
+					MyVector menuItems = new MyVector("menu rpg");
+					menuItems.addElement(new Command((!lowGraphic) ? "Đồ họa thấp" : "Đồ họa cao", CCanvas.gameScrRPG, 28, null));
 					// The sound toggle is left out on the JAVA client.
 					if (mSystem.clientType != mSystem.JAVA)
 					{
-						myVector.addElement(new Command((!mSystem.disableSound) ? "Bật âm thanh" : "Tắt âm thanh", CCanvas.gameScrRPG, 27, null));
+						menuItems.addElement(new Command((!mSystem.disableSound) ? "Bật âm thanh" : "Tắt âm thanh", CCanvas.gameScrRPG, 27, null));
 					}
-					myVector.addElement(new Command("Diễn đàn", CCanvas.gameScrRPG, 26, null));
-					CCanvas.menu.startAt(myVector, 0);
+					menuItems.addElement(new Command("Diễn đàn", CCanvas.gameScrRPG, 26, null));
+					CCanvas.menu.startAt(menuItems, 0);
 					closeDetail();
 					break;
 
@@ -809,25 +809,25 @@ public partial class Panel : IActionListener
 			// Options flagged for comparison are removed first, so only the item's own options
 			// remain before compareWithBodyItem runs. item.itemOption itself is replaced with the
 			// filtered copy.
-			ItemOption[] array = copyItemOptionArray(item.itemOption);
+			ItemOption[] ownOptions = copyItemOptionArray(item.itemOption);
 			for (int i = 0; i < item.itemOption.Length; i++)
 			{
 				if (item.itemOption[i].isCompareOption)
 				{
-					array = deleteOneOption(array, item.itemOption[i]);
+					ownOptions = deleteOneOption(ownOptions, item.itemOption[i]);
 				}
 			}
-			item.itemOption = copyItemOptionArray(array);
+			item.itemOption = copyItemOptionArray(ownOptions);
 			// When the comparison succeeds, each option shows its difference from the equipped
 			// item, and the line colour follows its sign.
-			bool flag = compareWithBodyItem(item);
+			bool compared = compareWithBodyItem(item);
 			for (int j = 0; j < item.itemOption.Length; j++)
 			{
 				if (item.itemOption[j].optionTemplate.id != 15
 				    && item.itemOption[j].optionTemplate.id != 16
 				    && item.itemOption[j].optionTemplate.id != 17)
 				{
-					if (!flag)
+					if (!compared)
 					{
 						str = item.itemOption[j].getOptionString();
 						if (!str.Equals(string.Empty))
