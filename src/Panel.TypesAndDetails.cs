@@ -223,14 +223,14 @@ public partial class Panel : IActionListener
 			break;
 		case 2000:
 			{
-				Item item2 = (Item)p;
-				int slot2 = (item2.template.type != 12) ? ((item2.template.type != 14) ? 2 : 1) : 0;
+				Item ghepItem = (Item)p;
+				int slot2 = (ghepItem.template.type != 12) ? ((ghepItem.template.type != 14) ? 2 : 1) : 0;
 				if (CPlayer.arrItemGhepNgoc[slot2] != null)
 				{
 					CPlayer.arrItemGhepNgoc[slot2].isKhamNam = false;
 				}
-				item2.isKhamNam = true;
-				CPlayer.arrItemGhepNgoc[slot2] = item2;
+				ghepItem.isKhamNam = true;
+				CPlayer.arrItemGhepNgoc[slot2] = ghepItem;
 				closeDetail();
 				break;
 			}
@@ -329,11 +329,11 @@ public partial class Panel : IActionListener
 			break;
 		case 7000:
 			{
-				Item item3 = (Item)p;
-				if (!CCanvas.panel.isLock && !CCanvas.panel.vMyGD.contains(item3))
+				Item tradeItem = (Item)p;
+				if (!CCanvas.panel.isLock && !CCanvas.panel.vMyGD.contains(tradeItem))
 				{
-					GameService.gI().giaodich(4, -1, (sbyte)item3.indexUI, -1);
-					CCanvas.panel.vMyGD.addElement(item3);
+					GameService.gI().giaodich(4, -1, (sbyte)tradeItem.indexUI, -1);
+					CCanvas.panel.vMyGD.addElement(tradeItem);
 				}
 				closeDetail();
 				break;
@@ -1134,10 +1134,10 @@ public partial class Panel : IActionListener
 				ItemOption compare = new ItemOption(option.optionTemplate.id, 0);
 				compare.num = -option.param;
 				compare.isCompareOption = true;
-				ItemOption[] array = new ItemOption[item.itemOption.Length + 1];
-				copyItemOptionArray(item.itemOption).CopyTo(array, 0);
-				array[item.itemOption.Length] = compare;
-				item.itemOption = array;
+				ItemOption[] withCompare = new ItemOption[item.itemOption.Length + 1];
+				copyItemOptionArray(item.itemOption).CopyTo(withCompare, 0);
+				withCompare[item.itemOption.Length] = compare;
+				item.itemOption = withCompare;
 			}
 		}
 		return true;
@@ -1204,12 +1204,12 @@ public partial class Panel : IActionListener
 
 	private ItemOption[] copyItemOptionArray(ItemOption[] options)
 	{
-		ItemOption[] array = new ItemOption[options.Length];
+		ItemOption[] copy = new ItemOption[options.Length];
 		for (int i = 0; i < options.Length; i++)
 		{
-			array[i] = options[i];
+			copy[i] = options[i];
 		}
-		return array;
+		return copy;
 	}
 
 	private ItemOption[] deleteOneOption(ItemOption[] options, ItemOption option)
@@ -1222,16 +1222,16 @@ public partial class Panel : IActionListener
 				n++;
 			}
 		}
-		ItemOption[] array = new ItemOption[n];
+		ItemOption[] kept = new ItemOption[n];
 		n = 0;
 		for (int j = 0; j < options.Length; j++)
 		{
 			if (options[j] != option)
 			{
-				array[n++] = options[j];
+				kept[n++] = options[j];
 			}
 		}
-		return array;
+		return kept;
 	}
 
 	/// <summary>
