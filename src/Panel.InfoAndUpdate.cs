@@ -575,18 +575,18 @@ public partial class Panel : IActionListener
     {
         // Wide touch screens (width 320 or more) leave a larger right margin when wrapping.
         int margin = (CCanvas.isTouch && CCanvas.w >= 320) ? 20 : 10;
-        string[] array = f.splitFontArray(str, Panel.inforW - margin);
-        for (int i = 0; i < array.Length; i++)
+        string[] lines = f.splitFontArray(str, Panel.inforW - margin);
+        for (int i = 0; i < lines.Length; i++)
         {
             if (i == 0)
             {
-                f.drawString(g, array[i], x, y, align);
+                f.drawString(g, lines[i], x, y, align);
             }
             else
             {
                 if (i < this.indexRow + 15 && i > this.indexRow - 15)
                 {
-                    f.drawString(g, array[i], x, y += 12, align);
+                    f.drawString(g, lines[i], x, y += 12, align);
                 }
                 else
                 {
