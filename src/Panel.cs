@@ -1089,17 +1089,17 @@ public partial class Panel : IActionListener
 			int size = command.size();
 			// Detail command buttons are 42x24 and laid out left to right with dxCommand spacing
 			// before each.
-			int num = X + dxCommand;
+			int btnX = X + dxCommand;
 			for (int i = 0; i < size; i++)
 			{
-				int num2 = yCommand;
+				int btnY = yCommand;
 				// Info panels (types 28 and 29) draw commands at a fixed y; the other panels
 				// scroll them with the list, so cmy is subtracted.
 				if (type != 28 && type != 29)
 				{
-					num2 -= cmy;
+					btnY -= cmy;
 				}
-				if (CCanvas.isPointer(num, num2, 42, 24))
+				if (CCanvas.isPointer(btnX, btnY, 42, 24))
 				{
 					((Command)command.elementAt(i)).performAction();
 					// Every pending input is cleared after a command runs so the same release
@@ -1111,7 +1111,7 @@ public partial class Panel : IActionListener
 					pointerIsDowning = false;
 					return;
 				}
-				num = num + dxCommand + 42;
+				btnX = btnX + dxCommand + 42;
 			}
 			// A release anywhere else in the panel closes the detail and clears the selection.
 			if (CCanvas.isPointer(X, Y, W, H) && isDetail)
@@ -1135,17 +1135,17 @@ public partial class Panel : IActionListener
 			return;
 		}
 		int size2 = command.size();
-		int num3 = X + dxCommand;
+		int heldBtnX = X + dxCommand;
 		for (int j = 0; j < size2; j++)
 		{
 			// While held, the button under the pointer is highlighted; this uses cmtoY where the
 			// release test uses cmy, so the two can disagree while scrolling.
-			if (CCanvas.isPointer(num3, yCommand - cmtoY, 42, 24))
+			if (CCanvas.isPointer(heldBtnX, yCommand - cmtoY, 42, 24))
 			{
 				indexCommand = j;
 				break;
 			}
-			num3 = num3 + dxCommand + 42;
+			heldBtnX = heldBtnX + dxCommand + 42;
 		}
 	}
 
@@ -1207,13 +1207,13 @@ public partial class Panel : IActionListener
 		{
 			return;
 		}
-		int num = 0;
+		int optionsLeft = 0;
 		if (selected == 0)
 		{
 			// Clan options are drawn centred, TAB_W apart, so the touch column comes from the
 			// offset to the first option; a touch left of it gives -1 below.
-			num = xScroll + wScroll / 2 - clansOption.Length * TAB_W / 2;
-			cSelected = (CCanvas.px - num) / TAB_W;
+			optionsLeft = xScroll + wScroll / 2 - clansOption.Length * TAB_W / 2;
+			cSelected = (CCanvas.px - optionsLeft) / TAB_W;
 		}
 		else
 		{
@@ -1224,8 +1224,8 @@ public partial class Panel : IActionListener
 				{
 					// Message options are drawn right-aligned in 40-pixel cells ending 2 pixels
 					// before the scroll area's right edge.
-					num = xScroll + wScroll - 2 - currMess.option.Length * 40;
-					cSelected = (CCanvas.px - num) / 40;
+					optionsLeft = xScroll + wScroll - 2 - currMess.option.Length * 40;
+					cSelected = (CCanvas.px - optionsLeft) / 40;
 				}
 				if (currMess.type == 2)
 				{
@@ -1233,7 +1233,7 @@ public partial class Panel : IActionListener
 				}
 			}
 		}
-		if (CCanvas.px < num)
+		if (CCanvas.px < optionsLeft)
 		{
 			cSelected = -1;
 		}
@@ -1300,7 +1300,7 @@ public partial class Panel : IActionListener
 
 	public void updateScroolMouse(int delta)
 	{
-		bool flag = false;
+		bool scrolled = false;
 		// Wheel input only scrolls when the mouse is over the list column.
 		if (CCanvas.pxMouse <= wScroll)
 		{
@@ -1313,18 +1313,18 @@ public partial class Panel : IActionListener
 			if (delta > 0)
 			{
 				indexMouse -= delta;
-				flag = true;
+				scrolled = true;
 			}
 			else if (delta < 0)
 			{
 				indexMouse += -delta;
-				flag = true;
+				scrolled = true;
 			}
 			if (indexMouse < 0)
 			{
 				indexMouse = 0;
 			}
-			if (flag)
+			if (scrolled)
 			{
 				// Each wheel step moves the list target by 12 pixels, half of ITEM_HEIGHT; the
 				// result is clamped to 0..cmyLim.
