@@ -9,10 +9,10 @@ public partial class Panel : IActionListener
     {
         // Draws the help text below the list. It starts 8 pixels past the last row, draws a
         // 1-pixel divider, then leaves another 8-pixel gap.
-        g.setClip((int)this.xScroll, (int)this.yScroll, (int)this.wScroll, (int)this.hScroll);
-        int fy = (int)this.yScroll + rows * this.ITEM_HEIGHT + 8;
+        g.setClip(this.xScroll, this.yScroll, this.wScroll, this.hScroll);
+        int fy = this.yScroll + rows * this.ITEM_HEIGHT + 8;
         g.setColor(3569919);
-        g.fillRect((int)this.xScroll + 4, fy, (int)this.wScroll - 8, 1, false);
+        g.fillRect(this.xScroll + 4, fy, this.wScroll - 8, 1, false);
         fy += 8;
         for (int i = 0; i < lines.Length; i++)
         {
@@ -20,10 +20,10 @@ public partial class Panel : IActionListener
             // line wraps to the panel width and gets 2 extra pixels after it.
             if (!lines[i].Equals(""))
             {
-                string[] wrapped = mFont.tahoma_7_white.splitFontArray(lines[i], (int)(this.wScroll - (float)12));
+                string[] wrapped = mFont.tahoma_7_white.splitFontArray(lines[i], (int)(this.wScroll - 12f));
                 for (int j = 0; j < wrapped.Length; j++)
                 {
-                    mFont.tahoma_7_white.drawString(g, wrapped[j], (int)this.xScroll + 6, fy, 0);
+                    mFont.tahoma_7_white.drawString(g, wrapped[j], this.xScroll + 6, fy, 0);
                     fy += 12;
                 }
                 fy += 2;
@@ -62,7 +62,7 @@ public partial class Panel : IActionListener
         g.translate(-g.getTranslateX(), -g.getTranslateY());
         g.translate(-this.cmx, 0);
         g.translate(this.X, this.Y);
-        g.setClip((int)this.xScroll, (int)this.yScroll, (int)this.wScroll, (int)this.hScroll);
+        g.setClip(this.xScroll, this.yScroll, this.wScroll, this.hScroll);
         g.translate(0, -this.cmy);
     }
 
@@ -144,7 +144,7 @@ public partial class Panel : IActionListener
                     string str = "Chọn một vật phẩm";
                     if (Panel.maxPageShop[this.currentTabIndex] > 1)
                     {
-                        str = str + " (Trang " + (int)(Panel.currPageShop[this.currentTabIndex] + 1) + "/" + (int)Panel.maxPageShop[this.currentTabIndex] + ")";
+                        str = str + " (Trang " + (Panel.currPageShop[this.currentTabIndex] + 1) + "/" + Panel.maxPageShop[this.currentTabIndex] + ")";
                     }
                     mFont.tahoma_7_white.drawString(g, str, this.X + (this.W >> 1), 38, mFont.CENTER);
                     return;
@@ -484,7 +484,7 @@ public partial class Panel : IActionListener
     {
         int x = this.xScroll + 42;
         CPlayer player = MyMidlet.myInfo;
-        int top = (int)this.yScroll - 30;
+        int top = this.yScroll - 30;
         mFont.tahoma_7_white.drawString(g, player.stringLevel, x + 50, top + 40, 2);
         SmallImage.drawSmallImage(g, player.imgLevel, x + 5, top + 45, 0, 0, false);
         MenuScr.paintLevelPercen(g, x + 25, top + 55);
@@ -707,7 +707,7 @@ public partial class Panel : IActionListener
             {
                 // Saves the selected row per tab so the tab can restore it later. currentTabIndex
                 // must be a valid index into lastSelect.
-                this.lastSelect[(int)this.currentTabIndex] = this.selected;
+                this.lastSelect[this.currentTabIndex] = this.selected;
                 CRes.outz("DO FIRE AT " + this.selected);
                 switch (this.type)
                 {
@@ -880,7 +880,7 @@ public partial class Panel : IActionListener
         if (this.selected != -1 && this.selected < currentListLength)
         {
             this.command = new MyVector("cmd do fire shop");
-            Item item = this.clansStatus[(int)this.selected];
+            Item item = this.clansStatus[this.selected];
             currItem = item;
             if (item != null)
             {
@@ -903,7 +903,7 @@ public partial class Panel : IActionListener
             return;
         }
         this.command = new MyVector("cmd do fire shop");
-        Item item = this.clansShop[(int)this.selected];
+        Item item = this.clansShop[this.selected];
         currItem = item;
         if (item != null)
         {
@@ -960,7 +960,7 @@ public partial class Panel : IActionListener
     {
         // Opens the details only for a filled gem-combining slot. The selection must also be a
         // valid index into arrItemGhepNgoc.
-        if (this.selected != -1 && this.selected < this.currentListLength && CPlayer.arrItemGhepNgoc[(int)this.selected] != null)
+        if (this.selected != -1 && this.selected < this.currentListLength && CPlayer.arrItemGhepNgoc[this.selected] != null)
         {
             this.command = new MyVector(string.Empty);
             this.command.addElement(new Command("Nhập ngọc", this, 2002, null));
