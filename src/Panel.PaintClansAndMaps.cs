@@ -73,7 +73,7 @@ public partial class Panel : IActionListener {
                         if (this.topClans.Length == 0) {
                             continue;
                         }
-                        int imgID = (int)this.topClans[i].imgID;
+                        int imgID = this.topClans[i].imgID;
                         if (imgID >= 0) {
                             SmallImage.drawSmallImage(g, imgID, x + iconW / 2, iconY + rowH / 2, 0, 3, true);
                         }
@@ -83,11 +83,11 @@ public partial class Panel : IActionListener {
                             // TabClanIcon.clanColor, so imgID -3 reads clanColor[3]. The outline
                             // drawn first is black, or white when that colour entry is 0, so the
                             // swatch never vanishes into its own border.
-                            if (Assets.src.player.TabClanIcon.clanColor[-(int)this.topClans[i].imgID] == 0) {
+                            if (Assets.src.player.TabClanIcon.clanColor[-this.topClans[i].imgID] == 0) {
                                 g.setColor(16777215);
                             }
                             g.fillRect(x + iconW / 2 - 7 - 1, rowY - 1 + 8, 14, 8, true);
-                            g.setColor(Assets.src.player.TabClanIcon.clanColor[-(int)this.topClans[i].imgID]);
+                            g.setColor(Assets.src.player.TabClanIcon.clanColor[-this.topClans[i].imgID]);
                             g.fillRect(x + iconW / 2 - 7, rowY + 8, 12, 6, true);
                         }
                         titleFont.drawString(g, this.topClans[i].rank.ToString() + "." + this.topClans[i].name, textX + 5, rowY, 0, null);
@@ -100,12 +100,12 @@ public partial class Panel : IActionListener {
                     // loaded. Index i must be within whichever list is used.
                     Member member = (this.member == null) ? ((Member)this.myMember.elementAt(i)) : ((Member)this.member.elementAt(i));
                     Part part = CCanvas.parts[59];
-                    SmallImage.drawSmallImage(g, (int)part.pi[(int)CPlayer.CharInfo[0][0][0]].id, x + (int)part.pi[(int)CPlayer.CharInfo[0][0][0]].dx, iconY + 3 + (int)part.pi[(int)CPlayer.CharInfo[0][0][0]].dy, 0, 0, true);
+                    SmallImage.drawSmallImage(g, (int)part.pi[CPlayer.CharInfo[0][0][0]].id, x + (int)part.pi[CPlayer.CharInfo[0][0][0]].dx, iconY + 3 + (int)part.pi[CPlayer.CharInfo[0][0][0]].dy, 0, 0, true);
                     // Each portrait is drawn in two passes: the part at index 59 first as a base,
                     // then the member's own head part over it, both positioned with that part's
                     // dx/dy for the frame picked by CPlayer.CharInfo[0][0][0].
                     part = CCanvas.parts[(int)member.head];
-                    SmallImage.drawSmallImage(g, (int)part.pi[(int)CPlayer.CharInfo[0][0][0]].id, x + (int)part.pi[(int)CPlayer.CharInfo[0][0][0]].dx, iconY + 3 + (int)part.pi[(int)CPlayer.CharInfo[0][0][0]].dy, 0, 0, true);
+                    SmallImage.drawSmallImage(g, (int)part.pi[CPlayer.CharInfo[0][0][0]].id, x + (int)part.pi[CPlayer.CharInfo[0][0][0]].dx, iconY + 3 + (int)part.pi[CPlayer.CharInfo[0][0][0]].dy, 0, 0, true);
                     mFont nameFont = mFont.tahoma_7b_dark;
                     // Role 0, 1 and 2 each get their own name colour; any other role keeps the
                     // dark font. All roles show white when selected.
@@ -214,17 +214,17 @@ public partial class Panel : IActionListener {
                             }
                             // Empty entries in the search results leave a background-only row.
                             if (this.clans[j - 2] != null) {
-                                int imgID = (int)this.clans[j - 2].imgID;
+                                int imgID = this.clans[j - 2].imgID;
                                 if (imgID >= 0) {
                                     SmallImage.drawSmallImage(g, imgID, x + iconW / 2, iconY + rowH / 2, 0, 3, true);
                                 }
                                 else {
                                     g.setColor(0);
-                                    if (Assets.src.player.TabClanIcon.clanColor[-(int)this.clans[j - 2].imgID] == 0) {
+                                    if (Assets.src.player.TabClanIcon.clanColor[-this.clans[j - 2].imgID] == 0) {
                                         g.setColor(16777215);
                                     }
                                     g.fillRect(x + iconW / 2 - 7 - 1, rowY - 1 + 8, 14, 8, true);
-                                    g.setColor(Assets.src.player.TabClanIcon.clanColor[-(int)this.clans[j - 2].imgID]);
+                                    g.setColor(Assets.src.player.TabClanIcon.clanColor[-this.clans[j - 2].imgID]);
                                     g.fillRect(x + iconW / 2 - 7, rowY + 8, 12, 6, true);
                                 }
                                 font.drawString(g, this.clans[j - 2].name, textX + 5, rowY, 0, null);
@@ -238,9 +238,9 @@ public partial class Panel : IActionListener {
                         // otherwise the player's own, indexed from j - 2.
                         Member member = (this.member == null) ? ((Member)this.myMember.elementAt(j - 2)) : ((Member)this.member.elementAt(j - 2));
                         Part part = CCanvas.parts[59];
-                        SmallImage.drawSmallImage(g, (int)part.pi[(int)CPlayer.CharInfo[0][0][0]].id, x + (int)part.pi[(int)CPlayer.CharInfo[0][0][0]].dx, iconY + 3 + (int)part.pi[(int)CPlayer.CharInfo[0][0][0]].dy, 0, 0, true);
+                        SmallImage.drawSmallImage(g, (int)part.pi[CPlayer.CharInfo[0][0][0]].id, x + (int)part.pi[CPlayer.CharInfo[0][0][0]].dx, iconY + 3 + (int)part.pi[CPlayer.CharInfo[0][0][0]].dy, 0, 0, true);
                         part = CCanvas.parts[(int)member.head];
-                        SmallImage.drawSmallImage(g, (int)part.pi[(int)CPlayer.CharInfo[0][0][0]].id, x + (int)part.pi[(int)CPlayer.CharInfo[0][0][0]].dx, iconY + 3 + (int)part.pi[(int)CPlayer.CharInfo[0][0][0]].dy, 0, 0, true);
+                        SmallImage.drawSmallImage(g, (int)part.pi[CPlayer.CharInfo[0][0][0]].id, x + (int)part.pi[CPlayer.CharInfo[0][0][0]].dx, iconY + 3 + (int)part.pi[CPlayer.CharInfo[0][0][0]].dy, 0, 0, true);
                         mFont nameFont = mFont.tahoma_7b_dark;
                         if (member.role == 0) {
                             nameFont = ((j != this.selected) ? mFont.tahoma_7b_red : mFont.tahoma_7b_white);
