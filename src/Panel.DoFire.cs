@@ -172,8 +172,8 @@ public partial class Panel : IActionListener
 			CPlayer cPlayer = (CPlayer)vFriend.elementAt(selected);
 			command.addElement(new Command("Chat", this, 1073, cPlayer));
 			command.addElement(new Command(L.deleteFriend(), this, 1070, cPlayer));
-			CPlayer cPlayer2 = (CPlayer)vFriend.elementAt(selected);
-			initPopupDetail("|1|" + cPlayer2.stringLevel, null);
+			CPlayer friend = (CPlayer)vFriend.elementAt(selected);
+			initPopupDetail("|1|" + friend.stringLevel, null);
 		}
 	}
 
