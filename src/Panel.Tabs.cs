@@ -355,11 +355,11 @@ public partial class Panel : IActionListener
                 }
                 else if (command != null)
                 {
-                    int size2 = command.size();
-                    int cmdX2 = X + dxCommand;
-                    for (int j = 0; j < size2; j++)
+                    int size = command.size();
+                    int cmdX = X + dxCommand;
+                    for (int j = 0; j < size; j++)
                     {
-                        if (CCanvas.isPointer(cmdX2, yCommand - cmtoY, 42, 24))
+                        if (CCanvas.isPointer(cmdX, yCommand - cmtoY, 42, 24))
                         {
                             ((Command)command.elementAt(j)).performAction();
                             CCanvas.isPointerJustRelease = false;
@@ -371,7 +371,7 @@ public partial class Panel : IActionListener
                             CCanvas.isPointerJustRelease = false;
                             return;
                         }
-                        cmdX2 = cmdX2 + dxCommand + 42;
+                        cmdX = cmdX + dxCommand + 42;
                     }
                 }
                 // A tap that misses every command button closes the detail view.
