@@ -1134,9 +1134,9 @@ public partial class Panel : IActionListener
 		{
 			return;
 		}
-		int size2 = command.size();
+		int commandCount = command.size();
 		int heldBtnX = X + dxCommand;
-		for (int j = 0; j < size2; j++)
+		for (int j = 0; j < commandCount; j++)
 		{
 			// While held, the button under the pointer is highlighted; this uses cmtoY where the
 			// release test uses cmy, so the two can disagree while scrolling.
