@@ -307,7 +307,7 @@ public partial class Panel : IActionListener
 					break;
 
 				case 6:
-					// A stored value of 1 means high graphics is on, so the caption offers the
+					// A stored value of 1 means low graphics is on, so the caption offers the
 					// opposite setting.
 					bool lowGraphic =  Rms.loadRMSInt("graphic") == 1;
 					MyVector menuItems = new MyVector("menu rpg");
