@@ -228,16 +228,16 @@ public class MessageHandler : IActionListener, IMessageHandler
                                         sbyte np7 = msg.reader().readByte();
                                         for (int l = 0; l < np7; l++)
                                         {
-                                            sbyte i3 = msg.reader().readByte();
+                                            sbyte playerIndex = msg.reader().readByte();
                                             short x6 = msg.reader().readShort();
                                             short y6 = msg.reader().readShort();
-                                            if (PM.p[i3] != null)
+                                            if (PM.p[playerIndex] != null)
                                             {
-                                                PM.p[i3].xToNow = x6;
-                                                PM.p[i3].x2 = x6;
-                                                PM.p[i3].x = x6;
-                                                PM.p[i3].yToNow = y6;
-                                                PM.p[i3].y = y6;
+                                                PM.p[playerIndex].xToNow = x6;
+                                                PM.p[playerIndex].x2 = x6;
+                                                PM.p[playerIndex].x = x6;
+                                                PM.p[playerIndex].yToNow = y6;
+                                                PM.p[playerIndex].y = y6;
                                             }
                                         }
                                     }
@@ -246,10 +246,10 @@ public class MessageHandler : IActionListener, IMessageHandler
                                 }
                             case 1:
                                 {
-                                    sbyte i4 = msg.reader().readByte();
-                                    if (PM.p[index] != null && PM.p[i4] != null)
+                                    sbyte targetIndex = msg.reader().readByte();
+                                    if (PM.p[index] != null && PM.p[targetIndex] != null)
                                     {
-                                        PM.p[index].changeDirection(PM.p[i4].x);
+                                        PM.p[index].changeDirection(PM.p[targetIndex].x);
                                         PM.p[index].state = 21;
                                     }
 
@@ -311,12 +311,12 @@ public class MessageHandler : IActionListener, IMessageHandler
                     }
                 case -119:
                     {
-                        sbyte i9 = msg.reader().readByte();
-                        CRes.outz("using = " + i9);
-                        if (i9 != 0)
+                        sbyte statusCount = msg.reader().readByte();
+                        CRes.outz("using = " + statusCount);
+                        if (statusCount != 0)
                         {
-                            CCanvas.panel.clansStatus = new Item[i9];
-                            for (int v4 = 0; v4 < i9; v4++)
+                            CCanvas.panel.clansStatus = new Item[statusCount];
+                            for (int v4 = 0; v4 < statusCount; v4++)
                             {
                                 short id7 = msg.reader().readShort();
                                 CCanvas.panel.clansStatus[v4] = new Item();
@@ -947,9 +947,9 @@ public class MessageHandler : IActionListener, IMessageHandler
                 case -58:
                     {
                         LoginScr.gI().isLogin2 = true;
-                        string s2 = msg.reader().readUTF();
-                        Rms.saveRMSString("userAo", s2);
-                        GameService.gI().login(s2, string.Empty, MyMidlet.version, 1);
+                        string guestUser = msg.reader().readUTF();
+                        Rms.saveRMSString("userAo", guestUser);
+                        GameService.gI().login(guestUser, string.Empty, MyMidlet.version, 1);
                         CCanvas.startWaitDlgWithoutCancel(L.pleaseWait());
                         break;
                     }
@@ -1089,8 +1089,8 @@ public class MessageHandler : IActionListener, IMessageHandler
 
                         if (cAction3 == 0)
                         {
-                            sbyte num = msg.reader().readByte();
-                            for (int n = 0; n < num; n++)
+                            sbyte mapCount = msg.reader().readByte();
+                            for (int n = 0; n < mapCount; n++)
                             {
                                 short mapID = msg.reader().readShort();
                                 int lent = msg.reader().readInt();
@@ -1598,10 +1598,10 @@ public class MessageHandler : IActionListener, IMessageHandler
                         sbyte cAction8 = msg.reader().readByte();
                         if (cAction8 == 0)
                         {
-                            int num = msg.reader().readUnsignedByte();
-                            CPlayer.arrItemBalo = new Item[num];
-                            CPlayer.idItemBalo = new int[num];
-                            for (int i = 0; i < num; i++)
+                            int baloSize = msg.reader().readUnsignedByte();
+                            CPlayer.arrItemBalo = new Item[baloSize];
+                            CPlayer.idItemBalo = new int[baloSize];
+                            for (int i = 0; i < baloSize; i++)
                             {
                                 short id3 = msg.reader().readShort();
                                 if (id3 != -1)
@@ -1695,11 +1695,11 @@ public class MessageHandler : IActionListener, IMessageHandler
                     }
                 case -45:
                     {
-                        sbyte i22 = msg.reader().readByte();
+                        sbyte playerIndex = msg.reader().readByte();
                         short gun = msg.reader().readShort();
-                        PM.p[i22].changeGun(gun);
+                        PM.p[playerIndex].changeGun(gun);
                         CPlayer.idItemBalo[GameScr.curItemSelec] = msg.reader().readShort();
-                        CRes.outz("change gun index= " + i22 + " gun= " + PM.p[i22].wp + " index chang =" + GameScr.curItemSelec + " icon id= " + CPlayer.idItemBalo[GameScr.curItemSelec]);
+                        CRes.outz("change gun index= " + playerIndex + " gun= " + PM.p[playerIndex].wp + " index chang =" + GameScr.curItemSelec + " icon id= " + CPlayer.idItemBalo[GameScr.curItemSelec]);
                         break;
                     }
                 case 4:
@@ -2106,15 +2106,15 @@ public class MessageHandler : IActionListener, IMessageHandler
                     }
                 case 48:
                     {
-                        string s3 = msg.reader().readUTF();
-                        string a = msg.reader().readUTF();
-                        gameLogicHandler.onVersion(s3, a);
+                        string info = msg.reader().readUTF();
+                        string url = msg.reader().readUTF();
+                        gameLogicHandler.onVersion(info, url);
                         break;
                     }
                 case 47:
                     {
-                        string s2 = msg.reader().readUTF();
-                        gameLogicHandler.onAdminCommandResponse(s2);
+                        string responseText = msg.reader().readUTF();
+                        gameLogicHandler.onAdminCommandResponse(responseText);
                         break;
                     }
                 case 52:
@@ -2190,9 +2190,9 @@ public class MessageHandler : IActionListener, IMessageHandler
                         }
 
                         sbyte numBullet = msg.reader().readByte();
-                        sbyte num2 = msg.reader().readByte();
-                        CRes.outz("co tong cong " + num2 + " loai sung");
-                        for (int i = 0; i < num2; i++)
+                        sbyte gunCount = msg.reader().readByte();
+                        CRes.outz("co tong cong " + gunCount + " loai sung");
+                        for (int i = 0; i < gunCount; i++)
                         {
                             short gunId = msg.reader().readShort();
                             CRes.outz("gun ID+ " + gunId);
@@ -2254,39 +2254,39 @@ public class MessageHandler : IActionListener, IMessageHandler
                     break;
                 case 93:
                     {
-                        sbyte i4 = msg.reader().readByte();
+                        sbyte playerIndex = msg.reader().readByte();
                         short x2 = msg.reader().readShort();
                         short y2 = msg.reader().readShort();
-                        CRes.outz("FLY  x= " + x2 + " y= " + y2 + " ?? " + PM.p[i4].x + " , " + PM.p[i4].y);
-                        if (PM.p[i4].GetType() == typeof(Assets.src.player.BigBoss) && PM.p[i4].type == 2)
+                        CRes.outz("FLY  x= " + x2 + " y= " + y2 + " ?? " + PM.p[playerIndex].x + " , " + PM.p[playerIndex].y);
+                        if (PM.p[playerIndex].GetType() == typeof(Assets.src.player.BigBoss) && PM.p[playerIndex].type == 2)
                         {
-                            if (PM.p[i4].xToNow != x2 || PM.p[i4].yToNow != y2)
+                            if (PM.p[playerIndex].xToNow != x2 || PM.p[playerIndex].yToNow != y2)
                             {
-                                PM.p[i4].xToNow = x2;
-                                PM.p[i4].yToNow = y2;
-                                PM.p[i4].state = 1;
+                                PM.p[playerIndex].xToNow = x2;
+                                PM.p[playerIndex].yToNow = y2;
+                                PM.p[playerIndex].state = 1;
                                 GameScr.waitting1000();
                             }
                         }
                         else
                         {
-                            if (PM.p[i4].isAvenger == 0 || PM.p[i4].isAvenger == 9)
+                            if (PM.p[playerIndex].isAvenger == 0 || PM.p[playerIndex].isAvenger == 9)
                             {
-                                GameScr.pm.flyTo(i4, x2, y2);
+                                GameScr.pm.flyTo(playerIndex, x2, y2);
                             }
-                            else if (i4 != MyMidlet.myInfo.index)
+                            else if (playerIndex != MyMidlet.myInfo.index)
                             {
-                                if (PM.p[i4].xToNow != x2 || PM.p[i4].yToNow != y2)
+                                if (PM.p[playerIndex].xToNow != x2 || PM.p[playerIndex].yToNow != y2)
                                 {
-                                    PM.p[i4].state = 1;
-                                    PM.p[i4].xToNow = x2;
-                                    PM.p[i4].yToNow = y2;
+                                    PM.p[playerIndex].state = 1;
+                                    PM.p[playerIndex].xToNow = x2;
+                                    PM.p[playerIndex].yToNow = y2;
                                 }
                             }
                         }
 
-                        GameScr.cam.setPlayerMode(i4);
-                        if (CCanvas.curScr == CCanvas.gameScr && (PM.p[i4].isAvenger == 0 || PM.p[i4].isAvenger == 9) && (PM.p[i4].xToNow != x2 || PM.p[i4].yToNow != y2))
+                        GameScr.cam.setPlayerMode(playerIndex);
+                        if (CCanvas.curScr == CCanvas.gameScr && (PM.p[playerIndex].isAvenger == 0 || PM.p[playerIndex].isAvenger == 9) && (PM.p[playerIndex].xToNow != x2 || PM.p[playerIndex].yToNow != y2))
                         {
                             mSystem.mWait();
                         }
@@ -2295,15 +2295,15 @@ public class MessageHandler : IActionListener, IMessageHandler
                     }
                 case 21:
                     {
-                        sbyte i2 = msg.reader().readByte();
+                        sbyte playerIndex = msg.reader().readByte();
                         short x4 = msg.reader().readShort();
                         short y5 = msg.reader().readShort();
-                        PM.p[i2].xToNow = x4;
-                        PM.p[i2].yToNow = y5;
-                        if (PM.p[i2].x != x4 || PM.p[i2].y != y5)
+                        PM.p[playerIndex].xToNow = x4;
+                        PM.p[playerIndex].yToNow = y5;
+                        if (PM.p[playerIndex].x != x4 || PM.p[playerIndex].y != y5)
                         {
-                            GameScr.pm.movePlayer(i2, x4, y5);
-                            if (i2 != GameScr.myIndex && !PM.p[i2].isRunSpeed)
+                            GameScr.pm.movePlayer(playerIndex, x4, y5);
+                            if (playerIndex != GameScr.myIndex && !PM.p[playerIndex].isRunSpeed)
                             {
                                 mSystem.mWait();
                             }
@@ -2313,15 +2313,15 @@ public class MessageHandler : IActionListener, IMessageHandler
                     }
                 case -64:
                     {
-                        sbyte i3 = msg.reader().readByte();
+                        sbyte playerIndex = msg.reader().readByte();
                         short x3 = msg.reader().readShort();
                         short y3 = msg.reader().readShort();
-                        PM.p[i3].xToNow = x3;
-                        PM.p[i3].yToNow = y3;
-                        PM.p[i3].isRunSpeed = true;
-                        if (PM.p[i3].x != x3 || PM.p[i3].y != y3)
+                        PM.p[playerIndex].xToNow = x3;
+                        PM.p[playerIndex].yToNow = y3;
+                        PM.p[playerIndex].isRunSpeed = true;
+                        if (PM.p[playerIndex].x != x3 || PM.p[playerIndex].y != y3)
                         {
-                            GameScr.pm.movePlayer(i3, x3, y3);
+                            GameScr.pm.movePlayer(playerIndex, x3, y3);
                             mSystem.mWait();
                         }
 
@@ -2330,10 +2330,10 @@ public class MessageHandler : IActionListener, IMessageHandler
                 case 53:
                     {
                         CRes.outz("UPDATE XY");
-                        sbyte i2 = msg.reader().readByte();
+                        sbyte playerIndex = msg.reader().readByte();
                         short x = msg.reader().readShort();
                         short y = msg.reader().readShort();
-                        GameScr.pm.updatePlayerXY(i2, x, y);
+                        GameScr.pm.updatePlayerXY(playerIndex, x, y);
                         break;
                     }
                 case 22:
@@ -2631,11 +2631,11 @@ public class MessageHandler : IActionListener, IMessageHandler
                     }
                 case 72:
                     {
-                        sbyte num2 = msg.reader().readByte();
-                        CRes.outz("nITEM BUY= " + num2);
-                        sbyte[] listId2 = new sbyte[num2];
-                        sbyte[] listIdx = new sbyte[num2];
-                        for (int i = 0; i < num2; i++)
+                        sbyte itemCount = msg.reader().readByte();
+                        CRes.outz("nITEM BUY= " + itemCount);
+                        sbyte[] listId2 = new sbyte[itemCount];
+                        sbyte[] listIdx = new sbyte[itemCount];
+                        for (int i = 0; i < itemCount; i++)
                         {
                             listId2[i] = msg.reader().readByte();
                             listIdx[i] = msg.reader().readByte();
@@ -2767,9 +2767,9 @@ public class MessageHandler : IActionListener, IMessageHandler
                     }
                 case 92:
                     {
-                        short num = msg.reader().readShort();
-                        MM.undestroyTile = new short[num];
-                        for (int i = 0; i < num; i++)
+                        short tileCount = msg.reader().readShort();
+                        MM.undestroyTile = new short[tileCount];
+                        for (int i = 0; i < tileCount; i++)
                         {
                             MM.undestroyTile[i] = msg.reader().readShort();
                         }
@@ -2779,9 +2779,9 @@ public class MessageHandler : IActionListener, IMessageHandler
                 case 95:
                     {
                         CRes.outz("CAPTURE");
-                        sbyte i2 = msg.reader().readByte();
-                        sbyte target2 = msg.reader().readByte();
-                        PM.p[i2].capture(target2);
+                        sbyte playerIndex = msg.reader().readByte();
+                        sbyte target = msg.reader().readByte();
+                        PM.p[playerIndex].capture(target);
                         if (CCanvas.curScr == CCanvas.gameScr)
                         {
                             mSystem.mWait();
@@ -2791,11 +2791,11 @@ public class MessageHandler : IActionListener, IMessageHandler
                     }
                 case 96:
                     {
-                        sbyte i5 = msg.reader().readByte();
+                        sbyte playerIndex = msg.reader().readByte();
                         sbyte target = msg.reader().readByte();
                         PM.p[target].isPoison = true;
                         PM.p[target].poisonEff = true;
-                        PM.p[i5].sLook = CPlayer.SDOWN;
+                        PM.p[playerIndex].sLook = CPlayer.SDOWN;
                         if (CCanvas.curScr == CCanvas.gameScr)
                         {
                             mSystem.mWait();
@@ -3033,15 +3033,15 @@ public class MessageHandler : IActionListener, IMessageHandler
                 case 106:
                     {
                         sbyte fire = msg.reader().readByte();
-                        sbyte i5 = msg.reader().readByte();
-                        CCanvas.gameScr.checkEyeSmoke(i5, fire);
+                        sbyte playerIndex = msg.reader().readByte();
+                        CCanvas.gameScr.checkEyeSmoke(playerIndex, fire);
                         break;
                     }
                 case 107:
                     {
-                        sbyte i4 = msg.reader().readByte();
-                        sbyte i3 = msg.reader().readByte();
-                        CCanvas.gameScr.checkFreeze(i3, i4);
+                        sbyte freezeType = msg.reader().readByte();
+                        sbyte playerIndex = msg.reader().readByte();
+                        CCanvas.gameScr.checkFreeze(playerIndex, freezeType);
                         break;
                     }
                 case 108:
@@ -3101,10 +3101,10 @@ public class MessageHandler : IActionListener, IMessageHandler
                             sbyte p = msg.reader().readByte();
                             for (int j = 0; j < GameScr.timeBombs.size(); j++)
                             {
-                                TimeBomb b3 = (TimeBomb)GameScr.timeBombs.elementAt(j);
-                                if (b3.id == idBom)
+                                TimeBomb bomb = (TimeBomb)GameScr.timeBombs.elementAt(j);
+                                if (bomb.id == idBom)
                                 {
-                                    b3.percentRemove = p;
+                                    bomb.percentRemove = p;
                                     CRes.outz("perCent= " + p);
                                     break;
                                 }
@@ -3115,8 +3115,8 @@ public class MessageHandler : IActionListener, IMessageHandler
                         {
                             for (int k = 0; k < GameScr.timeBombs.size(); k++)
                             {
-                                TimeBomb b2 = (TimeBomb)GameScr.timeBombs.elementAt(k);
-                                if (b2.id == idBom)
+                                TimeBomb bomb = (TimeBomb)GameScr.timeBombs.elementAt(k);
+                                if (bomb.id == idBom)
                                 {
                                     GameScr.timeBombs.removeElementAt(k);
                                     break;
@@ -3128,10 +3128,10 @@ public class MessageHandler : IActionListener, IMessageHandler
                         {
                             for (int l = 0; l < GameScr.timeBombs.size(); l++)
                             {
-                                TimeBomb b256 = (TimeBomb)GameScr.timeBombs.elementAt(l);
-                                if (b256.id == idBom)
+                                TimeBomb bomb = (TimeBomb)GameScr.timeBombs.elementAt(l);
+                                if (bomb.id == idBom)
                                 {
-                                    b256.turn = msg.reader().readByte();
+                                    bomb.turn = msg.reader().readByte();
                                     break;
                                 }
                             }
@@ -3302,14 +3302,14 @@ public class MessageHandler : IActionListener, IMessageHandler
                     }
                 case 80:
                     {
-                        sbyte i2 = msg.reader().readByte();
-                        CCanvas.gameScr.checkInvisible2(i2);
+                        sbyte playerIndex = msg.reader().readByte();
+                        CCanvas.gameScr.checkInvisible2(playerIndex);
                         break;
                     }
                 case 59:
                     {
-                        sbyte i2 = msg.reader().readByte();
-                        CCanvas.gameScr.checkVampire(i2);
+                        sbyte playerIndex = msg.reader().readByte();
+                        CCanvas.gameScr.checkVampire(playerIndex);
                         break;
                     }
                 case -6:
@@ -3749,22 +3749,22 @@ public class MessageHandler : IActionListener, IMessageHandler
                         {
                             int trap = 10;
                             msg.reader().readByte();
-                            sbyte num = msg.reader().readByte();
-                            sbyte num2 = msg.reader().readByte();
-                            if (num2 > 1)
+                            sbyte bulletType = msg.reader().readByte();
+                            sbyte holeCount = msg.reader().readByte();
+                            if (holeCount > 1)
                             {
                                 Camera.shaking = 4;
                             }
 
-                            short[] x = new short[num2];
-                            short[] y = new short[num2];
-                            for (int i = 0; i < num2; i++)
+                            short[] x = new short[holeCount];
+                            short[] y = new short[holeCount];
+                            for (int i = 0; i < holeCount; i++)
                             {
                                 x[i] = msg.reader().readShort();
                                 y[i] = msg.reader().readShort();
                                 new Explosion((int)x[i], Camera.y, (int)x[i], (int)y[i], 17);
                                 new Explosion((int)x[i], (int)y[i], 9);
-                                GameScr.mm.makeHole(x[i], y[i], num);
+                                GameScr.mm.makeHole(x[i], y[i], bulletType);
                                 GameScr.sm.addRock(x[i], y[i], CRes.random(4 + trap / 3), CRes.random(-8 - trap / 3, -5 - trap / 3), 3);
                                 GameScr.sm.addRock(x[i], y[i], CRes.random(3 + trap / 3), CRes.random(-8 - trap / 3, -4 - trap / 3), 3);
                                 GameScr.sm.addRock(x[i], y[i], CRes.random(2 + trap / 3), CRes.random(-8 - trap / 3, -4 - trap / 3), 3);
@@ -4041,27 +4041,27 @@ public class MessageHandler : IActionListener, IMessageHandler
                                 }
                             case 2:
                                 {
-                                    sbyte i3 = msg.reader().readByte();
-                                    if (PM.p2[i3] == PM.getMyPlayer2())
+                                    sbyte playerIndex = msg.reader().readByte();
+                                    if (PM.p2[playerIndex] == PM.getMyPlayer2())
                                     {
                                         break;
                                     }
 
                                     short x = msg.reader().readShort();
                                     short y = msg.reader().readShort();
-                                    PM.p2[i3].xToNow = x;
-                                    PM.p2[i3].yToNow = y;
-                                    if (PM.p2[i3].x != x || PM.p2[i3].y != y)
+                                    PM.p2[playerIndex].xToNow = x;
+                                    PM.p2[playerIndex].yToNow = y;
+                                    if (PM.p2[playerIndex].x != x || PM.p2[playerIndex].y != y)
                                     {
-                                        if (PM.p2[i3].isFlyAvenger())
+                                        if (PM.p2[playerIndex].isFlyAvenger())
                                         {
-                                            PM.p2[i3].state = 1;
-                                            PM.p2[i3].xToNow = x;
-                                            PM.p2[i3].yToNow = y;
+                                            PM.p2[playerIndex].state = 1;
+                                            PM.p2[playerIndex].xToNow = x;
+                                            PM.p2[playerIndex].yToNow = y;
                                         }
                                         else
                                         {
-                                            Assets.src.rpg.GameScrRPG.pm.movePlayer2(i3, x, y);
+                                            Assets.src.rpg.GameScrRPG.pm.movePlayer2(playerIndex, x, y);
                                         }
                                     }
 
