@@ -60,9 +60,9 @@ namespace Assets.src.rpg
 			}
 			else
 			{
-				// If curTarget matches no NPC, num stays 0, so the search continues after the
+				// If curTarget matches no NPC, currentIndex stays 0, so the search continues after the
 				// first NPC.
-				int num = 0;
+				int currentIndex = 0;
                 if (GameScrRPG.vNpc.size() == 0)
 				{
 					return -1;
@@ -78,13 +78,13 @@ namespace Assets.src.rpg
 				{
                     if (((Npc)GameScrRPG.vNpc.elementAt(j)).npcId == curTarget)
 					{
-						num = j;
+						currentIndex = j;
 						break;
 					}
 				}
                 // After the last NPC, the cycle goes on to the first live player and then back to
                 // the first NPC.
-                if (num == GameScrRPG.vNpc.size() - 1)
+                if (currentIndex == GameScrRPG.vNpc.size() - 1)
 				{
 					for (int k = 0; k < 100; k++)
 					{
@@ -107,7 +107,7 @@ namespace Assets.src.rpg
 				{
                     for (int l = 0; l < GameScrRPG.vNpc.size(); l++)
 					{
-						if (l > num)
+						if (l > currentIndex)
 						{
                             Npc npc4 = (Npc)GameScrRPG.vNpc.elementAt(l);
 							PM.getMyPlayer2().npcFocus = npc4;
@@ -127,36 +127,36 @@ namespace Assets.src.rpg
 		/// </summary>
 		public int searchNearTarget()
 		{
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
+			int npcCount = 0;
+			int bestDistance = 0;
+			int bestIndex = 0;
 			CPlayer myPlayer = PM.getMyPlayer2();
 			for (int i = 0; i < GameScrRPG.vNpc.size(); i++)
 			{
                 Npc npc = (Npc)GameScrRPG.vNpc.elementAt(i);
 				if (npc != null)
 				{
-					// num counts the non-null NPCs seen so far. The first one sets the starting
+					// npcCount counts the non-null NPCs seen so far. The first one sets the starting
 					// best distance.
-					num++;
-					int num4 = Math.abs(Math.Sqrt((myPlayer.x - npc.x) * (myPlayer.x - npc.x) + (myPlayer.y - npc.y) * (myPlayer.y - npc.y)));
-					if (num == 1)
+					npcCount++;
+					int distance = Math.abs(Math.Sqrt((myPlayer.x - npc.x) * (myPlayer.x - npc.x) + (myPlayer.y - npc.y) * (myPlayer.y - npc.y)));
+					if (npcCount == 1)
 					{
-						num2 = num4;
-						num3 = i;
+						bestDistance = distance;
+						bestIndex = i;
 					}
-					else if (num4 < num2)
+					else if (distance < bestDistance)
 					{
-						num2 = num4;
-						num3 = i;
+						bestDistance = distance;
+						bestIndex = i;
 					}
 				}
 			}
-			if (num > 0)
+			if (npcCount > 0)
 			{
-                PM.getMyPlayer2().npcFocus = (Npc)GameScrRPG.vNpc.elementAt(num3);
+                PM.getMyPlayer2().npcFocus = (Npc)GameScrRPG.vNpc.elementAt(bestIndex);
 				PM.getMyPlayer2().charFocus = null;
-                return ((Npc)GameScrRPG.vNpc.elementAt(num3)).npcId;
+                return ((Npc)GameScrRPG.vNpc.elementAt(bestIndex)).npcId;
 			}
 			PM.getMyPlayer2().charFocus = null;
 			PM.getMyPlayer2().npcFocus = null;
@@ -173,18 +173,18 @@ namespace Assets.src.rpg
 			{
 				return;
 			}
-			// If every slot is taken, num stays 0 and slot 0 is replaced.
-			int num = 0;
+			// If every slot is taken, slot stays 0 and slot 0 is replaced.
+			int slot = 0;
 			for (int i = 0; i < this.shots.Length; i++)
 			{
 				if (this.shots[i] == null)
 				{
-					num = i;
+					slot = i;
 					break;
 				}
 			}
-			this.shots[num] = new ShotRPG();
-			this.shots[num].set(type, PM.getMyPlayer2().x, PM.getMyPlayer2().y, 0, PM.p2[target]);
+			this.shots[slot] = new ShotRPG();
+			this.shots[slot].set(type, PM.getMyPlayer2().x, PM.getMyPlayer2().y, 0, PM.p2[target]);
 		}
 
 		public void createEnemyAt(int xTile, int yTile)
@@ -197,15 +197,15 @@ namespace Assets.src.rpg
 		/// </summary>
 		public int nEnemy()
 		{
-			int num = 0;
+			int count = 0;
 			for (int i = 0; i < PM.p2.Length; i++)
 			{
 				if (PM.p2[i] != null)
 				{
-					num++;
+					count++;
 				}
 			}
-			return num - 1;
+			return count - 1;
 		}
 
 		/// <summary>
@@ -312,15 +312,15 @@ namespace Assets.src.rpg
 				// free-camera mode this sets.
 				if (CCanvas.isPointerDown)
 				{
-					int num = CCanvas.px - this.ptLastDownX;
-					int num2 = CCanvas.py - this.ptLastDownY;
+					int dx = CCanvas.px - this.ptLastDownX;
+					int dy = CCanvas.py - this.ptLastDownY;
 					this.iFreeMode = 0;
 					Camera.mode = 9;
 					this.ptLastDownX = CCanvas.px;
 					this.ptLastDownY = CCanvas.py;
 					this.ptDownTime++;
-					Camera.dx2 -= num;
-					Camera.dy2 -= num2;
+					Camera.dx2 -= dx;
+					Camera.dy2 -= dy;
 				}
 				// After the pointer is released, the free camera holds for 25 frames and then
 				// snaps back to following the player.
@@ -371,8 +371,8 @@ namespace Assets.src.rpg
 			{
 				return;
 			}
-			long num = mSystem.currentTimeMillis();
-			if (this.lastSingleClick != 0L && num - this.lastSingleClick > 300L)
+			long now = mSystem.currentTimeMillis();
+			if (this.lastSingleClick != 0L && now - this.lastSingleClick > 300L)
 			{
 				this.lastSingleClick = 0L;
 				CCanvas.isPointerJustDown = false;
@@ -384,14 +384,14 @@ namespace Assets.src.rpg
 			}
 			if (CCanvas.isPointerJustRelease)
 			{
-				if (num - this.lastSingleClick < 300L)
+				if (now - this.lastSingleClick < 300L)
 				{
 					this.lastSingleClick = 0L;
 					this.checkDoubleClick();
 				}
 				else
 				{
-					this.lastSingleClick = num;
+					this.lastSingleClick = now;
 					// The camera position at the first release is kept, so a double tap hits the
 					// same world point even if the camera moved between the taps.
 					this.lastClickCMX = Camera.x;
@@ -561,13 +561,13 @@ namespace Assets.src.rpg
 		{
 			mFont mFont = mFont.tahoma_7_yellow;
 			mFont mFont2 = mFont.tahoma_7_grey;
-			int num = CCanvas.hw;
-			int num2 = 2;
-			g.drawImage(Panel.coin, num - 50, num2, 0, false);
-			mFont.drawString(g, MyMidlet.myInfo.strXu, num - 28, num2 + 2, 0, mFont2);
-			num2 = 2;
-			g.drawImage(Panel.gold, num + 40, num2, 0, false);
-			mFont.drawString(g, MyMidlet.myInfo.strLuong, num + 62, num2 + 2, 0, mFont2);
+			int centerX = CCanvas.hw;
+			int iconY = 2;
+			g.drawImage(Panel.coin, centerX - 50, iconY, 0, false);
+			mFont.drawString(g, MyMidlet.myInfo.strXu, centerX - 28, iconY + 2, 0, mFont2);
+			iconY = 2;
+			g.drawImage(Panel.gold, centerX + 40, iconY, 0, false);
+			mFont.drawString(g, MyMidlet.myInfo.strLuong, centerX + 62, iconY + 2, 0, mFont2);
 		}
 
 		public void initChest()
@@ -582,12 +582,12 @@ namespace Assets.src.rpg
 			}
 			this.cmdChest.isFocus = true;
 			this.cmdChest.x = CCanvas.w / 2 - CScreen.cmdW / 2;
-			int num = 3;
-			int num2 = 32;
+			int rows = 3;
+			int cellSize = 32;
 			// The chest grid is 3 rows of 32 px, centred vertically. For example, h=240 gives
 			// (240-96)>>1 = 72, so the button sits at y=182.
-			int num3 = CScreen.h - num2 * num >> 1;
-			this.cmdChest.y = num3 + 110;
+			int gridY = CScreen.h - cellSize * rows >> 1;
+			this.cmdChest.y = gridY + 110;
 			this.isChestScreen = true;
 			this.lockInput = false;
 			this.firstChest = false;
@@ -719,19 +719,19 @@ namespace Assets.src.rpg
 				}
 				CCanvas.keyPressed[6] = false;
 			}
-			int num = 3;
-			int num2 = 3;
-			int num3 = 32;
+			int columns = 3;
+			int rows = 3;
+			int cellSize = 32;
 			// The grid geometry here must match paintChest, or taps will land on the wrong box.
-			int num4 = CScreen.w - num3 * num >> 1;
-			int num5 = CScreen.h - num3 * num2 >> 1;
-			int num6 = num4;
-			for (int k = 0; k < num2; k++)
+			int cellX = CScreen.w - cellSize * columns >> 1;
+			int gridY = CScreen.h - cellSize * rows >> 1;
+			int gridX = cellX;
+			for (int k = 0; k < rows; k++)
 			{
-				num4 = num6;
-				for (int l = 0; l < num; l++)
+				cellX = gridX;
+				for (int l = 0; l < columns; l++)
 				{
-					if (CCanvas.isPointerJustRelease && CCanvas.isPointer(num4, num5 + k * num3, num3, num3) && CCanvas.isPointerClick)
+					if (CCanvas.isPointerJustRelease && CCanvas.isPointer(cellX, gridY + k * cellSize, cellSize, cellSize) && CCanvas.isPointerClick)
 					{
 						// The box index is column + row*3, from 0 to 8.
 						this.focusChest = l + k * 3;
@@ -745,53 +745,53 @@ namespace Assets.src.rpg
 						this.lockInput = true;
 						return;
 					}
-					num4 += num3;
+					cellX += cellSize;
 				}
 			}
 		}
 
 		public void paintChest(mGraphics g)
 		{
-			int num = 3;
-			int num2 = 3;
-			int num3 = 32;
-			int num4 = CScreen.w - num3 * num >> 1;
-			int num5 = CScreen.h - num3 * num2 >> 1;
-			int num6 = num4;
-			CScreen.paintBorderRect2(g, num4 - 3, num5 + 1, 106, 106);
-			for (int i = 0; i < num2; i++)
+			int columns = 3;
+			int rows = 3;
+			int cellSize = 32;
+			int cellX = CScreen.w - cellSize * columns >> 1;
+			int gridY = CScreen.h - cellSize * rows >> 1;
+			int gridX = cellX;
+			CScreen.paintBorderRect2(g, cellX - 3, gridY + 1, 106, 106);
+			for (int i = 0; i < rows; i++)
 			{
-				num4 = num6;
-				for (int j = 0; j < num; j++)
+				cellX = gridX;
+				for (int j = 0; j < columns; j++)
 				{
-					int num7 = j + i * 3;
-					int num8 = 0;
-					if (this.isOpenChest[num7] == 1 || (!CCanvas.isTouch && this.tRung > 0 && this.focusChest == num7))
+					int chestIndex = j + i * 3;
+					int shakeX = 0;
+					if (this.isOpenChest[chestIndex] == 1 || (!CCanvas.isTouch && this.tRung > 0 && this.focusChest == chestIndex))
 					{
                         // Boxes that are opening, or key-focused and still shaking, move by 0, +1
                         // and -1 px on successive ticks.
-                        num8 = ((CCanvas.gameTick % 3 != 0) ? ((CCanvas.gameTick % 3 != 1) ? -1 : 1) : 0);
+                        shakeX = ((CCanvas.gameTick % 3 != 0) ? ((CCanvas.gameTick % 3 != 1) ? -1 : 1) : 0);
 					}
 					// FRAME_OPEN_CHEST stretches three image frames over six animation steps, two
 					// steps each.
-					GameScrRPG.frChest.drawFrame(GameScrRPG.FRAME_OPEN_CHEST[this.frameOpenChest[num7]], num4 + num8, num5 + i * num3, 0, 0, g, false);
-					if (num7 == this.focusChest && CCanvas.gameTick % 5 > 2)
+					GameScrRPG.frChest.drawFrame(GameScrRPG.FRAME_OPEN_CHEST[this.frameOpenChest[chestIndex]], cellX + shakeX, gridY + i * cellSize, 0, 0, g, false);
+					if (chestIndex == this.focusChest && CCanvas.gameTick % 5 > 2)
 					{
-						g.drawImage(GameScr.focus, num4 + 1 + 15, num5 + i * num3 + 5 + 15, 3, false);
+						g.drawImage(GameScr.focus, cellX + 1 + 15, gridY + i * cellSize + 5 + 15, 3, false);
 					}
-					if (this.isOpenChest[num7] == 2)
+					if (this.isOpenChest[chestIndex] == 2)
 					{
-						Item item = this.itemChest[num7];
+						Item item = this.itemChest[chestIndex];
 						if (item != null)
 						{
-							SmallImage.drawSmallImage(g, item.template.iconID, num4 + 16, num5 + i * num3 + 16, 0, 3, true);
-							if (this.itemChest[num7].quantity > 1)
+							SmallImage.drawSmallImage(g, item.template.iconID, cellX + 16, gridY + i * cellSize + 16, 0, 3, true);
+							if (this.itemChest[chestIndex].quantity > 1)
 							{
-								mFont.smallFontYellow.drawString(g, this.itemChest[num7].quantity + string.Empty, num4 + 22, num5 + i * num3 + 30, 2, mFont.tahoma_7);
+								mFont.smallFontYellow.drawString(g, this.itemChest[chestIndex].quantity + string.Empty, cellX + 22, gridY + i * cellSize + 30, 2, mFont.tahoma_7);
 							}
 						}
 					}
-					num4 += num3;
+					cellX += cellSize;
 				}
 			}
 			this.cmdChest.paint(g);
@@ -986,21 +986,21 @@ namespace Assets.src.rpg
 		/// </summary>
 		private void openTienSiPicker(int mode)
 		{
-			MyVector myVector = new MyVector("tien si");
+			MyVector tienSiMenu = new MyVector("tien si");
 			for (int i = 0; i < CPlayer.arrItemBag.Length; i++)
 			{
 				Item item = CPlayer.arrItemBag[i];
 				if (item != null && item.template != null && item.template.type >= 0 && item.template.type <= 5)
 				{
 					int nSocket = item.nSocket;
-					int num = (item.gems == null) ? 0 : item.gems.size();
-					if ((mode != 41 || nSocket < 3) && (mode != 44 || num != 0))
+					int gemCount = (item.gems == null) ? 0 : item.gems.size();
+					if ((mode != 41 || nSocket < 3) && (mode != 44 || gemCount != 0))
 					{
-						myVector.addElement(new Command(string.Concat(new object[]
+						tienSiMenu.addElement(new Command(string.Concat(new object[]
 						{
 							item.template.name,
 							" (",
-							num,
+							gemCount,
 							"/",
 							nSocket,
 							" ngọc/lỗ)"
@@ -1008,12 +1008,12 @@ namespace Assets.src.rpg
 					}
 				}
 			}
-			if (myVector.size() == 0)
+			if (tienSiMenu.size() == 0)
 			{
 				CCanvas.startOKDlg((mode == 41) ? "Không có trang bị nào còn có thể đục lỗ trong hành trang." : "Không có trang bị nào đang gắn ngọc trong hành trang.");
 				return;
 			}
-			CCanvas.menu.startAt(myVector, 0);
+			CCanvas.menu.startAt(tienSiMenu, 0);
 		}
 
 		/// <summary>
@@ -1211,13 +1211,13 @@ namespace Assets.src.rpg
 			}
 			if (idAction == 19)
 			{
-				MyVector myVector = new MyVector("menu");
-				myVector.addElement(new Command(L.emptyRoom(), this, 23, null));
-				myVector.addElement(new Command("1 VS 1", this, 23, null));
-				myVector.addElement(new Command("2 VS 2", this, 23, null));
-				myVector.addElement(new Command("3 VS 3", this, 23, null));
-				myVector.addElement(new Command("4 VS 4", this, 23, null));
-				CCanvas.menu.startAt(myVector, 0);
+				MyVector roomMenu = new MyVector("menu");
+				roomMenu.addElement(new Command(L.emptyRoom(), this, 23, null));
+				roomMenu.addElement(new Command("1 VS 1", this, 23, null));
+				roomMenu.addElement(new Command("2 VS 2", this, 23, null));
+				roomMenu.addElement(new Command("3 VS 3", this, 23, null));
+				roomMenu.addElement(new Command("4 VS 4", this, 23, null));
+				CCanvas.menu.startAt(roomMenu, 0);
 			}
 			if (idAction == 20)
 			{
@@ -1305,13 +1305,13 @@ namespace Assets.src.rpg
 			{
 				// Switching graphics also turns effects on, and only takes effect after a restart,
 				// so the OK button exits the game.
-				bool flag = Rms.loadRMSInt("graphic") == 1;
-				flag = !flag;
-				if (flag)
+				bool lowGraphic = Rms.loadRMSInt("graphic") == 1;
+				lowGraphic = !lowGraphic;
+				if (lowGraphic)
 				{
 					CRes.saveRMSInt("effect", 1);
 				}
-				CRes.saveRMSInt("graphic", flag ? 1 : 0);
+				CRes.saveRMSInt("graphic", lowGraphic ? 1 : 0);
 				CCanvas.startOKDlg("Vui lòng khởi động lại game để thay đổi cấu hình", new Command(L.ok(), this, 29, null));
 			}
 			if (idAction == 29)
@@ -1348,10 +1348,10 @@ namespace Assets.src.rpg
 					this.cmdChest = new Command("Đóng", this, 32, null);
 					this.cmdChest.isFocus = true;
 					this.cmdChest.x = CCanvas.w / 2 - CScreen.cmdW / 2;
-					int num = 3;
-					int num2 = 32;
-					int num3 = CScreen.h - num2 * num >> 1;
-					this.cmdChest.y = num3 + 110;
+					int rows = 3;
+					int cellSize = 32;
+					int gridY = CScreen.h - cellSize * rows >> 1;
+					this.cmdChest.y = gridY + 110;
 				}
 				center = this.cmdChest;
 			}
