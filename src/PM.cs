@@ -35,11 +35,11 @@ using UnityEngine;
 		/// </summary>
 		public void initPlayer(short[] pX, short[] pY, short[] maxHP, short[] currHP, short[] maxMove)
 		{
-			this.flag1 = false;
+			this.yourTurnShown = false;
 			this.playerCount = 0;
 			this.allCount = 0;
-			int num = 8;
-			for (int i = 0; i < num; i++)
+			int slotCount = 8;
+			for (int i = 0; i < slotCount; i++)
 			{
 				if (PM.p[i] != null && maxHP[i] == 0)
 				{
@@ -79,7 +79,7 @@ using UnityEngine;
 			this.allCount = this.playerCount;
 			// Resets the post-shot report: -1 marks nothing to send, and each number maps back to
 			// its own slot.
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < slotCount; i++)
 			{
 				PM.npXsend[i] = -1;
 				PM.npYsend[i] = -1;
@@ -293,10 +293,10 @@ using UnityEngine;
 					}
 				}
 			}
-			// b packs the players flagged to report into the front of the send arrays; entries
-			// past b keep their earlier values.
-			sbyte b = 0;
-			bool flag = false;
+			// sendCount packs the players flagged to report into the front of the send arrays; entries
+			// past sendCount keep their earlier values.
+			sbyte sendCount = 0;
+			bool anyFalling = false;
 			for (int i = 0; i < PM.p.Length; i++)
 			{
 				if (PM.p[i] != null)
@@ -305,22 +305,22 @@ using UnityEngine;
 					PM.p[i].update();
 					if (PM.p[i].isAllowSendPosAfterShoot)
 					{
-						PM.npNumSend[(int)b] = i;
-						PM.npXsend[(int)b] = PM.p[i].x;
-						PM.npYsend[(int)b] = PM.p[i].y;
-						b += 1;
+						PM.npNumSend[(int)sendCount] = i;
+						PM.npXsend[(int)sendCount] = PM.p[i].x;
+						PM.npYsend[(int)sendCount] = PM.p[i].y;
+						sendCount += 1;
 					}
 					// Any player still falling, unless in state 5, holds back the shot result.
 					if (PM.p[i].falling && PM.p[i].state != 5)
 					{
-						flag = true;
+						anyFalling = true;
 					}
 				}
 			}
 			this.flyAnimation();
 			// Sent only once every bullet has reported end of shot and nobody is falling; clearing
 			// allSendENDSHOOT keeps it to a single send.
-			if (BM.allSendENDSHOOT && !flag)
+			if (BM.allSendENDSHOOT && !anyFalling)
 			{
 				GameService.gI().shootResult();
 				CPlayer.isShooting = false;
@@ -483,7 +483,7 @@ using UnityEngine;
 			{
 				// The crosshair appears only for the local player on its own turn, and not in
 				// state 8.
-				if (PM.p[i] != null && GameScr.pm.isYourTurn() && GameScr.myIndex == (sbyte)PM.p[i].index && PM.p[i].state != 8)
+				if (PM.p[i] != null && GameScr.pm.isYourTurn() && GameScr.myIndex == PM.p[i].index && PM.p[i].state != 8)
 				{
 					PM.p[i].paintCrosshair(g);
 				}
@@ -506,36 +506,36 @@ using UnityEngine;
 					// Pins the marker inside view margins (5 left, 10 right, 20 top, 30 bottom).
 					// It is drawn only when the player lies outside them on either axis. With
 					// Camera.x 0 and width 320, a player at x 400 is pinned to 310.
-					bool flag = true;
-					int num = PM.p[i].x;
-					int num2 = PM.p[i].y - CPlayer.pH / 2;
-					if (num < Camera.x + 5)
+					bool drawMarker = true;
+					int markerX = PM.p[i].x;
+					int markerY = PM.p[i].y - CPlayer.pH / 2;
+					if (markerX < Camera.x + 5)
 					{
-						num = Camera.x + 5;
+						markerX = Camera.x + 5;
 					}
-					else if (num > Camera.x + CScreen.w - 10)
+					else if (markerX > Camera.x + CScreen.w - 10)
 					{
-						num = Camera.x + CScreen.w - 10;
+						markerX = Camera.x + CScreen.w - 10;
 					}
-					else if (num2 > Camera.y + 20 && num2 < Camera.y + CScreen.h - 30)
+					else if (markerY > Camera.y + 20 && markerY < Camera.y + CScreen.h - 30)
 					{
-						flag = false;
+						drawMarker = false;
 					}
-					if (num2 < Camera.y + 20)
+					if (markerY < Camera.y + 20)
 					{
-						num2 = Camera.y + 20;
+						markerY = Camera.y + 20;
 					}
-					else if (num2 > Camera.y + CScreen.h - 30)
+					else if (markerY > Camera.y + CScreen.h - 30)
 					{
-						num2 = Camera.y + CScreen.h - 30;
+						markerY = Camera.y + CScreen.h - 30;
 					}
-					else if (num > Camera.x + 5 && num < Camera.x + CScreen.w - 10)
+					else if (markerX > Camera.x + 5 && markerX < Camera.x + CScreen.w - 10)
 					{
-						flag = false;
+						drawMarker = false;
 					}
-					if (flag)
+					if (drawMarker)
 					{
-						g.drawRegion(PM.dot, 0, 9 * this.f[this.c], 9, 9, 0, num, num2, 3, false);
+						g.drawRegion(PM.dot, 0, 9 * this.f[this.c], 9, 9, 0, markerX, markerY, 3, false);
 					}
 				}
 			}
@@ -634,17 +634,17 @@ using UnityEngine;
 			}
 			GameScr.time.resetTime();
 			// A repeated local turn shows yourTurn2 after yourTurn has been shown once; initPlayer
-			// clears flag1.
+			// clears yourTurnShown.
 			if (PM.curP == whoNext && (int)PM.curP == (int)GameScr.myIndex)
 			{
-				if (this.flag1)
+				if (this.yourTurnShown)
 				{
 					CCanvas.gameScr.strYourTurn = L.yourTurn2();
 				}
 				else
 				{
 					CCanvas.gameScr.strYourTurn = L.yourTurn();
-					this.flag1 = true;
+					this.yourTurnShown = true;
 				}
 				CCanvas.gameScr.isOpenUTurn = true;
 				PM.curP = whoNext;
@@ -658,7 +658,7 @@ using UnityEngine;
 					CCanvas.gameScr.isOpenUTurn = true;
 				}
 			}
-			GameScr.cam.setPlayerMode((sbyte)((int)whoNext));
+			GameScr.cam.setPlayerMode(whoNext);
 			// Special-weapon flags clear only when the next player is local.
 			if (GameScr.pm.isYourTurn())
 			{
@@ -849,5 +849,5 @@ using UnityEngine;
 
 		public static int nhun;
 
-		private bool flag1;
+		private bool yourTurnShown;
 	}
