@@ -1415,7 +1415,7 @@ namespace Assets.src.rpg
             GameScrRPG.pm.init();
             // The player array is created fresh every time this screen is constructed, which drops
             // any players already in it.
-            PM.p2 = new CPlayer[(int)PM.MAX_PLAYER];
+            PM.p2 = new CPlayer[PM.MAX_PLAYER];
             this.shots = new ShotRPG[100];
             this.iEnemy = 0;
             Camera.mode = 1;
