@@ -3023,39 +3023,39 @@ public class CPlayer {
                     menu2.addElement(new Command(L.reg(), CCanvas.gameScrRPG, 31, null));
                 }
                 menu2.addElement(new Command("Luyện tập", CCanvas.gameScrRPG, 20, null));
-                bool flag = false;
+                bool anyDamaged = false;
                 // Command 30 appears when any item in the body, bag, balo or box arrays has HP
                 // below 90. All four arrays must be non-null here.
                 for (int i = 0; i < 4; i++) {
-                    Item[] array = null;
+                    Item[] items = null;
                     switch (i) {
                         case 0:
-                            array = CPlayer.arrItemBody;
+                            items = CPlayer.arrItemBody;
                             break;
 
                         case 1:
-                            array = CPlayer.arrItemBag;
+                            items = CPlayer.arrItemBag;
                             break;
 
                         case 2:
-                            array = CPlayer.arrItemBalo;
+                            items = CPlayer.arrItemBalo;
                             break;
 
                         default:
-                            array = CPlayer.arrItemBox;
+                            items = CPlayer.arrItemBox;
                             break;
                     }
-                    for (int j = 0; j < array.Length; j++) {
-                        if (array[j] != null && array[j].HP < 90) {
-                            flag = true;
+                    for (int j = 0; j < items.Length; j++) {
+                        if (items[j] != null && items[j].HP < 90) {
+                            anyDamaged = true;
                             break;
                         }
                     }
-                    if (flag) {
+                    if (anyDamaged) {
                         break;
                     }
                 }
-                if (flag) {
+                if (anyDamaged) {
                     menu2.addElement(new Command("Sửa tất cả 1 ngọc", CCanvas.gameScrRPG, 30, null));
                 }
                 // Commands 13 and 14 appear only when the shop submenu has exactly four entries.
@@ -3181,16 +3181,16 @@ public class CPlayer {
     }
 
     public void paint2(mGraphics g) {
-        bool flag = false;
+        bool isTargeted = false;
         if ((PM.getMyPlayer2() != null && PM.getMyPlayer2().charFocus != null && PM.getMyPlayer2().target != -1 && PM.getMyPlayer2().target == index)) {
-            flag = true;
+            isTargeted = true;
             g.drawImage(GameScr.imgHandThang, x, y - 60 + PM.nhun, 3, false);
         }
 
         painthp(g);
         mFont mfont = !isMe ? mFont.tahoma_7_yellow : mFont.tahoma_7_blue1;
         if (name != null) {
-            if (flag) {
+            if (isTargeted) {
                 mfont.drawString(g, name, x, y - 77, 2, mFont.tahoma_7_grey);
             } else {
                 mfont.drawString(g, name, x, y - 50, 2, mFont.tahoma_7_grey);
@@ -3885,15 +3885,15 @@ public class CPlayer {
     /// ascending.
     /// </summary>
     public string getLevelName() {
-        string text = strLevel[0];
+        string levelName = strLevel[0];
 
         for (int i = 0; i < strLevel.Length; i++) {
             if (exp >= expToLevel[i]) {
-                text = strLevel[i];
+                levelName = strLevel[i];
             }
         }
 
-        return text;
+        return levelName;
     }
 
     /// <summary>
@@ -4511,7 +4511,7 @@ public class CPlayer {
         CRes.outz("UPDATE HP nexHP= " + nextHP);
         this.hpGoc = this.hp;
         
-        bool flag = false;
+        bool gained = false;
         this.hpChangeVisible = true;
         this.hpRectW = pixel;
         if (nextHP < this.hp) {
@@ -4526,7 +4526,7 @@ public class CPlayer {
             hpTang = true;
             hpChangeAmount = Math.abs(nextHP - hp);
             hpText = "+ " + hpChangeAmount;
-            flag = true;
+            gained = true;
         }
         vHP = Math.abs(nextHP - hp) / 20;
         if (vHP == 0) {
@@ -4537,7 +4537,7 @@ public class CPlayer {
         if (nextHP <= 0) {
             die();
         }
-        if (!flag) {
+        if (!gained) {
             GameScr.waitting();
         }
     }
@@ -4682,23 +4682,23 @@ public class CPlayer {
 
         int step = 3 * mGraphics.zoomLevel;
         this.lastAngle = this.currAngle;
-        bool flag = true;
+        bool probeRefreshed = true;
         if ((this.look == CPlayer.LEFT)) {
             if ((this.nextX == 0 || this.x <= (this.nextX + (step / 2))) || this.state == 0) {
                 this.nextX = this.x - step;
             } else {
-                flag = false;
+                probeRefreshed = false;
             }
 
         } else if ((this.look == CPlayer.RIGHT)) {
             if ((this.nextX == 0 || this.x >= (this.nextX - (step / 2))) || this.state == 0) {
                 this.nextX = this.x + step;
             } else {
-                flag = false;
+                probeRefreshed = false;
             }
 
         }
-        if ((!flag)) {
+        if ((!probeRefreshed)) {
             return;
         }
 
@@ -4721,7 +4721,7 @@ public class CPlayer {
         // is clamped to within angleLimit (45) of horizontal, so the result lies in 0..45 or
         // 315..359.
         if ((this.nextY < (this.y - 10 * mGraphics.zoomLevel))) {
-            flag = false;
+            probeRefreshed = false;
         } else {
             if ((this.look == CPlayer.LEFT)) {
                 this.currAngle = CRes.angle(this.x - this.nextX, this.y - this.nextY);
