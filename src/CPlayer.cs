@@ -3308,7 +3308,7 @@ public class CPlayer {
 
                 x = nextx;
                 state = PSTATE_STAND;
-                this.init2((int) x, (int) y);
+                this.init2(x, y);
             } else if ((this.nextx < this.x) && (!this.falling)) {
                 this.move2(CPlayer.LEFT);
             } else if ((this.nextx > this.x) && (!falling)) {
