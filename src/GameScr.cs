@@ -923,17 +923,17 @@ public class GameScr : CScreen, IActionListener
 	{
 		if (GameScr.pm.isYourTurn())
 		{
-			MyVector myVector = new MyVector("vMenu");
-			myVector.addElement(new Command("Camera", this, 1016, null));
+			MyVector pauseMenu = new MyVector("vMenu");
+			pauseMenu.addElement(new Command("Camera", this, 1016, null));
 			if (PM.getCurPlayer().isAngry && !PM.getCurPlayer().isUsedItem && PM.getCurPlayer().force == 0f && PM.getCurPlayer().force_2 == 0f)
 			{
-				myVector.addElement(new Command(L.SPECIAL(), this, 1002, null));
+				pauseMenu.addElement(new Command(L.SPECIAL(), this, 1002, null));
 			}
 			if (GameScr.pm.isYourTurn() && !GameScr.trainingMode && !BM.active && PM.getMyPlayer().active && PM.getCurPlayer().force == 0f && PM.getCurPlayer().force_2 == 0f)
 			{
-				myVector.addElement(new Command(L.SKIP(), this, 1004, null));
+				pauseMenu.addElement(new Command(L.SKIP(), this, 1004, null));
 			}
-			CCanvas.menu.startAt(myVector, 3);
+			CCanvas.menu.startAt(pauseMenu, 3);
 			return;
 		}
 		this.perform(1016, null);
@@ -1424,22 +1424,22 @@ public class GameScr : CScreen, IActionListener
 		}
 		else if (PM.p[(int)GameScr.myIndex] != null)
 		{
-			bool flag = false;
+			bool winningTeam = false;
 			if (isWin == 1)
 			{
 				GameScr.res = L.WIN();
-				flag = ((PM.p[(int)GameScr.myIndex].team != CPlayer.TEAM_GREEN) ? CPlayer.TEAM_YELLOW : CPlayer.TEAM_GREEN);
+				winningTeam = ((PM.p[(int)GameScr.myIndex].team != CPlayer.TEAM_GREEN) ? CPlayer.TEAM_YELLOW : CPlayer.TEAM_GREEN);
 				Music.play(Music.WIN, 10f);
 			}
 			else
 			{
 				GameScr.res = L.LOSE();
-				flag = ((PM.p[(int)GameScr.myIndex].team != CPlayer.TEAM_GREEN) ? CPlayer.TEAM_GREEN : CPlayer.TEAM_YELLOW);
+				winningTeam = ((PM.p[(int)GameScr.myIndex].team != CPlayer.TEAM_GREEN) ? CPlayer.TEAM_GREEN : CPlayer.TEAM_YELLOW);
 				Music.play(Music.LOSE, 10f);
 			}
-			if (flag == PM.p[(int)GameScr.myIndex].team)
+			if (winningTeam == PM.p[(int)GameScr.myIndex].team)
 			{
-				GameScr.pm.setPlayerAfterSetWin(flag);
+				GameScr.pm.setPlayerAfterSetWin(winningTeam);
 			}
 		}
 		if (!CCanvas.isTouch)
@@ -3034,7 +3034,7 @@ public class GameScr : CScreen, IActionListener
 		}
 		if (idAction == 15000)
 		{
-			MyVector myVector = new MyVector(string.Empty);
+			MyVector targetMenu = new MyVector(string.Empty);
 			for (int i = 0; i < (int)PM.p.Length; i++)
 			{
 				if (PM.p[i] != null)
@@ -3044,11 +3044,11 @@ public class GameScr : CScreen, IActionListener
 					// bosses, are not dead, and have IDDB of at least -1000000.
 					if (PM.p[i].IDDB != cPlayer.IDDB && PM.p[i].IDDB >= -1000000 && (int)PM.p[i].stateDie == 0 && !PM.p[i].isBoss && (int)PM.p[i].hp > 0 && (int)PM.p[i].teamColor != (int)cPlayer.teamColor)
 					{
-						myVector.addElement(new Command(PM.p[i].name, CCanvas.gameScr, 15001, PM.p[i]));
+						targetMenu.addElement(new Command(PM.p[i].name, CCanvas.gameScr, 15001, PM.p[i]));
 					}
 				}
 			}
-			CCanvas.menu.startAt(myVector, 0);
+			CCanvas.menu.startAt(targetMenu, 0);
 		}
 		if (idAction == 15001)
 		{
@@ -3059,7 +3059,7 @@ public class GameScr : CScreen, IActionListener
 		}
 		if (idAction == 15002)
 		{
-			MyVector myVector2 = new MyVector(string.Empty);
+			MyVector targetMenu = new MyVector(string.Empty);
 			for (int j = 0; j < (int)PM.p.Length; j++)
 			{
 				if (PM.p[j] != null)
@@ -3067,11 +3067,11 @@ public class GameScr : CScreen, IActionListener
 					CPlayer cPlayer3 = (CPlayer)p;
 					if (PM.p[j].IDDB != cPlayer3.IDDB && (int)PM.p[j].hp > 0 && (int)PM.p[j].teamColor != (int)cPlayer3.teamColor && (int)PM.p[j].stateDie != 2)
 					{
-						myVector2.addElement(new Command(PM.p[j].name, CCanvas.gameScr, 15003, PM.p[j]));
+						targetMenu.addElement(new Command(PM.p[j].name, CCanvas.gameScr, 15003, PM.p[j]));
 					}
 				}
 			}
-			CCanvas.menu.startAt(myVector2, 0);
+			CCanvas.menu.startAt(targetMenu, 0);
 		}
 		if (idAction == 15003)
 		{
