@@ -822,8 +822,8 @@ public class GameScr : CScreen, IActionListener
 		{
 			CCanvas.isPointerJustDown = false;
 			this.ptDownTime = 0;
-			this.ptFirstDownX = (this.ptLastDownX = (int)CCanvas.px);
-			this.ptFirstDownY = (this.ptLastDownY = (int)CCanvas.py);
+			this.ptFirstDownX = (this.ptLastDownX = CCanvas.px);
+			this.ptFirstDownY = (this.ptLastDownY = CCanvas.py);
 		}
 		if (CCanvas.isPointerDown && PM.getMyPlayer() != null && !PM.getMyPlayer().isHoldFire)
 		{
@@ -831,8 +831,8 @@ public class GameScr : CScreen, IActionListener
 			int dragDy = CCanvas.py - this.ptLastDownY;
 			this.iFreeMode = 0;
 			Camera.mode = 9;
-			this.ptLastDownX = (int)CCanvas.px;
-			this.ptLastDownY = (int)CCanvas.py;
+			this.ptLastDownX = CCanvas.px;
+			this.ptLastDownY = CCanvas.py;
 			this.ptDownTime++;
 			// Finger movement is divided by the zoom scale so the world moves exactly under the
 			// finger. For example, a 20-pixel drag at zoom 2 pans 10 world units.
@@ -1036,7 +1036,7 @@ public class GameScr : CScreen, IActionListener
 		}
 		// Runs whether or not training succeeded, so death state and the Loki form are always
 		// cleared on exit.
-		for (int i = 0; i < (int)PM.p.Length; i++)
+		for (int i = 0; i < PM.p.Length; i++)
 		{
 			if (PM.p[i] != null)
 			{
@@ -1052,7 +1052,7 @@ public class GameScr : CScreen, IActionListener
 		{
 			return;
 		}
-		for (int i = 0; i < (int)PM.p.Length; i++)
+		for (int i = 0; i < PM.p.Length; i++)
 		{
 			if (PM.p[i] != null)
 			{
@@ -1280,7 +1280,7 @@ public class GameScr : CScreen, IActionListener
 		if (this.isMoney2Fly)
 		{
 			this.moneyY2--;
-			if (this.moneyY2 < (int)PM.p[this.whoGetMoney2].y + 100)
+			if (this.moneyY2 < PM.p[this.whoGetMoney2].y + 100)
 			{
 				this.isMoney2Fly = false;
 			}
@@ -1850,7 +1850,7 @@ public class GameScr : CScreen, IActionListener
 			}
 		}
 		EffecMn.paintLayer3(g);
-		for (int l = 0; l < (int)PM.p.Length; l++)
+		for (int l = 0; l < PM.p.Length; l++)
 		{
 			if (PM.p[l] != null && PM.p[l].isFreeze)
 			{
@@ -2007,7 +2007,7 @@ public class GameScr : CScreen, IActionListener
 		}
 		// The damage overlay is tiled in 256-pixel pieces along each edge. Extra pieces are added
 		// when the canvas is taller or wider than 256 or 512.
-		if ((int)Camera.shaking == 2 && CCanvas.gameTick % 5 > 1 && PM.getMyPlayer().state == 8 && !BackgroundNew.lowGraphic)
+		if (Camera.shaking == 2 && CCanvas.gameTick % 5 > 1 && PM.getMyPlayer().state == 8 && !BackgroundNew.lowGraphic)
 		{
 			g.drawImage(GameScr.imgDamage, Camera.x, Camera.y, 0, false);
 			g.drawRegion(GameScr.imgDamage, 0, 0, 50, 256, 3, Camera.x + CCanvas.w - 50, Camera.y, 0, false);
@@ -2090,7 +2090,7 @@ public class GameScr : CScreen, IActionListener
 				{
 					GameScr.DrawSecondPowerBar(g, barX, (float)(Camera.y + CScreen.h - 25 + 5), PM.getMyPlayer().force_2, (int)PM.getMyPlayer().lastForcePoint_2, PM.getMyPlayer().movePoint, (int)barSize);
 				}
-				GameScr.DrawAngleBar(g, (int)barX, Camera.y + CScreen.h - 25 + 8, (int)PM.getMyPlayer().angle);
+				GameScr.DrawAngleBar(g, (int)barX, Camera.y + CScreen.h - 25 + 8, PM.getMyPlayer().angle);
 			}
 			// Resets to screen coordinates before the HUD. Every following block assumes an
 			// untranslated origin.
@@ -2220,7 +2220,7 @@ public class GameScr : CScreen, IActionListener
 			{
 				if (GameScr.pm.isYourTurn() && PM.getCurPlayer() != null)
 				{
-					g.drawImage(GameScr.focus, (int)CPlayer.xDrag, (int)CPlayer.yDrag, 3, false);
+					g.drawImage(GameScr.focus, CPlayer.xDrag, CPlayer.yDrag, 3, false);
 				}
 			}
 			else if (GameScr.curFocus == 11)
@@ -2504,7 +2504,7 @@ public class GameScr : CScreen, IActionListener
 		InfoDlg.hide();
 		this.resetMenuItem();
 		PM.p[(int)GameScr.myIndex].initBull();
-		for (int i = 0; i < (int)PM.p.Length; i++)
+		for (int i = 0; i < PM.p.Length; i++)
 		{
 			CPlayer cPlayer = PM.p[i];
 			if (cPlayer != null && cPlayer.IDDB != -1)
@@ -2544,9 +2544,9 @@ public class GameScr : CScreen, IActionListener
 		CCanvas.endDlg();
 		// The drop-in airplane is placed 30 left of and 150 above the player. ySplash is the
 		// landing height, and the player is lifted 108 so update() can lower them to it.
-		Airplane airplane = new Airplane(0, (int)PM.getMyPlayer().y);
+		Airplane airplane = new Airplane(0, PM.getMyPlayer().y);
 		airplane.speed = 0;
-		this.ySplash = (int)PM.getMyPlayer().y;
+		this.ySplash = PM.getMyPlayer().y;
 		airplane.x = PM.getMyPlayer().x - 30;
 		airplane.y = PM.getMyPlayer().y - 150;
 		this.airplanes.addElement(airplane);
@@ -2728,7 +2728,7 @@ public class GameScr : CScreen, IActionListener
 			}
 			if (CPlayer.arrItemBalo[i] != null)
 			{
-				SmallImage.drawSmallImage(g, (int)CPlayer.idItemBalo[i], itemX, itemY, 0, 3, false);
+				SmallImage.drawSmallImage(g, CPlayer.idItemBalo[i], itemX, itemY, 0, 3, false);
 			}
 			if (i % 2 == 1)
 			{
@@ -3035,14 +3035,14 @@ public class GameScr : CScreen, IActionListener
 		if (idAction == 15000)
 		{
 			MyVector targetMenu = new MyVector(string.Empty);
-			for (int i = 0; i < (int)PM.p.Length; i++)
+			for (int i = 0; i < PM.p.Length; i++)
 			{
 				if (PM.p[i] != null)
 				{
 					CPlayer cPlayer = (CPlayer)p;
 					// Lists targets for skill 0: other living players on another team that are not
 					// bosses, are not dead, and have IDDB of at least -1000000.
-					if (PM.p[i].IDDB != cPlayer.IDDB && PM.p[i].IDDB >= -1000000 && (int)PM.p[i].stateDie == 0 && !PM.p[i].isBoss && (int)PM.p[i].hp > 0 && (int)PM.p[i].teamColor != (int)cPlayer.teamColor)
+					if (PM.p[i].IDDB != cPlayer.IDDB && PM.p[i].IDDB >= -1000000 && (int)PM.p[i].stateDie == 0 && !PM.p[i].isBoss && PM.p[i].hp > 0 && (int)PM.p[i].teamColor != (int)cPlayer.teamColor)
 					{
 						targetMenu.addElement(new Command(PM.p[i].name, CCanvas.gameScr, 15001, PM.p[i]));
 					}
@@ -3060,12 +3060,12 @@ public class GameScr : CScreen, IActionListener
 		if (idAction == 15002)
 		{
 			MyVector targetMenu = new MyVector(string.Empty);
-			for (int j = 0; j < (int)PM.p.Length; j++)
+			for (int j = 0; j < PM.p.Length; j++)
 			{
 				if (PM.p[j] != null)
 				{
 					CPlayer cPlayer3 = (CPlayer)p;
-					if (PM.p[j].IDDB != cPlayer3.IDDB && (int)PM.p[j].hp > 0 && (int)PM.p[j].teamColor != (int)cPlayer3.teamColor && (int)PM.p[j].stateDie != 2)
+					if (PM.p[j].IDDB != cPlayer3.IDDB && PM.p[j].hp > 0 && (int)PM.p[j].teamColor != (int)cPlayer3.teamColor && (int)PM.p[j].stateDie != 2)
 					{
 						targetMenu.addElement(new Command(PM.p[j].name, CCanvas.gameScr, 15003, PM.p[j]));
 					}
