@@ -1524,20 +1524,20 @@ public class GameService
         session.sendMessage(msg);
     }
 
-    public void imbue(sbyte type, sbyte num, int[] id, sbyte[] nSelect)
+    public void imbue(sbyte type, sbyte itemCount, int[] id, sbyte[] nSelect)
     {
         Message msg = new Message(17);
         try
         {
-            // Type 0 sends num followed by num pairs of an int id and a selection byte, so both
-            // arrays need at least num entries. Type 1 sends only the type byte. Any other type
+            // Type 0 sends itemCount followed by itemCount pairs of an int id and a selection byte, so both
+            // arrays need at least itemCount entries. Type 1 sends only the type byte. Any other type
             // sends an empty body.
             if (type == 0)
             {
                 msg.writer().writeByte(type);
-                msg.writer().writeByte(num); // so Item
-                CRes.outz("Num= " + num);
-                for (int i = 0; i < num; i++)
+                msg.writer().writeByte(itemCount); // so Item
+                CRes.outz("Num= " + itemCount);
+                for (int i = 0; i < itemCount; i++)
                 {
                     msg.writer().writeInt(id[i]);
                     msg.writer().writeByte(nSelect[i]);
@@ -2534,7 +2534,7 @@ public class GameService
     {
     }
 
-    public void giaodich(sbyte action, int playerID, sbyte index, int num)
+    public void giaodich(sbyte action, int playerID, sbyte index, int amount)
     {
         CRes.outz("giao dich action = " + action);
         Message msg = null;
@@ -2552,10 +2552,10 @@ public class GameService
             }
             if (action == 2)
             {
-                CRes.outz("gui len indxe =" + index + " num= " + num);
+                CRes.outz("gui len indxe =" + index + " num= " + amount);
                 msg.writer().writeByte(index);
                 //- index neu la tien  : 0 : xu - 1 : luong - 2: hp
-                msg.writer().writeInt(num);
+                msg.writer().writeInt(amount);
             }
             if (action == 4)
             {
