@@ -2064,16 +2064,16 @@ public class MessageHandler : IActionListener, IMessageHandler
                     }
                 case 36:
                     {
-                        MyVector tmp2 = new MyVector();
+                        MyVector searchList = new MyVector();
                         while (msg.reader().available() > 0)
                         {
-                            PlayerInfo player2 = new PlayerInfo();
-                            player2.IDDB = msg.reader().readInt();
-                            player2.name = msg.reader().readUTF();
-                            tmp2.addElement(player2);
+                            PlayerInfo player = new PlayerInfo();
+                            player.IDDB = msg.reader().readInt();
+                            player.name = msg.reader().readUTF();
+                            searchList.addElement(player);
                         }
 
-                        gameLogicHandler.onSearchResult(tmp2);
+                        gameLogicHandler.onSearchResult(searchList);
                         break;
                     }
                 case 32:
@@ -3512,9 +3512,9 @@ public class MessageHandler : IActionListener, IMessageHandler
                         sbyte objID = msg.reader().readByte();
                         if (objID == 0)
                         {
-                            MyVector command2 = new MyVector();
-                            command2.addElement(new Command(L.close(), ChatPopupNR.currChatPopup, 1001, null));
-                            CCanvas.menu.startAt(command2, 0);
+                            MyVector command = new MyVector();
+                            command.addElement(new Command(L.close(), ChatPopupNR.currChatPopup, 1001, null));
+                            CCanvas.menu.startAt(command, 0);
                         }
 
                         if (objID == 1)
@@ -3721,28 +3721,28 @@ public class MessageHandler : IActionListener, IMessageHandler
                         if (cAction2 == 1)
                         {
                             PM.p[GameScr.myIndex].isHawlSpecial = true;
-                            MyVector c3 = new MyVector(string.Empty);
-                            c3.addElement(new Command("Bắn", CCanvas.gameScr, 1019, null));
-                            c3.addElement(new Command("Chọn mục tiêu", CCanvas.gameScr, 15002, PM.p[GameScr.myIndex]));
-                            CCanvas.menu.startAt(c3, 0);
+                            MyVector specialMenu = new MyVector(string.Empty);
+                            specialMenu.addElement(new Command("Bắn", CCanvas.gameScr, 1019, null));
+                            specialMenu.addElement(new Command("Chọn mục tiêu", CCanvas.gameScr, 15002, PM.p[GameScr.myIndex]));
+                            CCanvas.menu.startAt(specialMenu, 0);
                         }
 
                         if (cAction2 == 2)
                         {
                             PM.p[GameScr.myIndex].isUltronSpecial = true;
-                            MyVector c2 = new MyVector(string.Empty);
-                            c2.addElement(new Command("Bắn", CCanvas.gameScr, 1019, null));
-                            c2.addElement(new Command("Nhân bản", CCanvas.gameScr, 15004, PM.p[GameScr.myIndex]));
-                            CCanvas.menu.startAt(c2, 0);
+                            MyVector specialMenu = new MyVector(string.Empty);
+                            specialMenu.addElement(new Command("Bắn", CCanvas.gameScr, 1019, null));
+                            specialMenu.addElement(new Command("Nhân bản", CCanvas.gameScr, 15004, PM.p[GameScr.myIndex]));
+                            CCanvas.menu.startAt(specialMenu, 0);
                         }
 
                         if (cAction2 == 3)
                         {
                             PM.p[GameScr.myIndex].isThorSpecial = true;
-                            MyVector c = new MyVector(string.Empty);
-                            c.addElement(new Command("Bắn", CCanvas.gameScr, 1019, null));
-                            c.addElement(new Command("Sấm sét", CCanvas.gameScr, 15005, PM.p[GameScr.myIndex]));
-                            CCanvas.menu.startAt(c, 0);
+                            MyVector specialMenu = new MyVector(string.Empty);
+                            specialMenu.addElement(new Command("Bắn", CCanvas.gameScr, 1019, null));
+                            specialMenu.addElement(new Command("Sấm sét", CCanvas.gameScr, 15005, PM.p[GameScr.myIndex]));
+                            CCanvas.menu.startAt(specialMenu, 0);
                         }
 
                         if (cAction2 == 4)
@@ -3774,11 +3774,11 @@ public class MessageHandler : IActionListener, IMessageHandler
                         if (cAction2 == 7)
                         {
                             PM.p[GameScr.myIndex].isXeGioReady = true;
-                            MyVector c = new MyVector(string.Empty);
-                            c.addElement(new Command("Bắn", CCanvas.gameScr, 1019, null));
-                            c.addElement(new Command("Xé gió ← trái", CCanvas.gameScr, 15006, PM.p[GameScr.myIndex]));
-                            c.addElement(new Command("Xé gió → phải", CCanvas.gameScr, 15007, PM.p[GameScr.myIndex]));
-                            CCanvas.menu.startAt(c, 0);
+                            MyVector specialMenu = new MyVector(string.Empty);
+                            specialMenu.addElement(new Command("Bắn", CCanvas.gameScr, 1019, null));
+                            specialMenu.addElement(new Command("Xé gió ← trái", CCanvas.gameScr, 15006, PM.p[GameScr.myIndex]));
+                            specialMenu.addElement(new Command("Xé gió → phải", CCanvas.gameScr, 15007, PM.p[GameScr.myIndex]));
+                            CCanvas.menu.startAt(specialMenu, 0);
                         }
 
                         if (cAction2 == 8)
@@ -3800,20 +3800,20 @@ public class MessageHandler : IActionListener, IMessageHandler
                         {
                             PM.p[GameScr.myIndex].isThorSpecial = true;
                             PM.p[GameScr.myIndex].isThorHammer = true;
-                            MyVector c4 = new MyVector(string.Empty);
-                            c4.addElement(new Command("Bắn", CCanvas.gameScr, 1019, null));
-                            c4.addElement(new Command("Búa sét", CCanvas.gameScr, 15005, PM.p[GameScr.myIndex]));
-                            CCanvas.menu.startAt(c4, 0);
+                            MyVector specialMenu = new MyVector(string.Empty);
+                            specialMenu.addElement(new Command("Bắn", CCanvas.gameScr, 1019, null));
+                            specialMenu.addElement(new Command("Búa sét", CCanvas.gameScr, 15005, PM.p[GameScr.myIndex]));
+                            CCanvas.menu.startAt(specialMenu, 0);
                         }
 
                         if (cAction2 == 11)
                         {
                             PM.p[GameScr.myIndex].isCannonArmed = false;
                             PM.p[GameScr.myIndex].isCannonReady = true;
-                            MyVector c5 = new MyVector(string.Empty);
-                            c5.addElement(new Command("Bắn", CCanvas.gameScr, 1019, null));
-                            c5.addElement(new Command("Pháo năng lượng", CCanvas.gameScr, 15008, PM.p[GameScr.myIndex]));
-                            CCanvas.menu.startAt(c5, 0);
+                            MyVector specialMenu = new MyVector(string.Empty);
+                            specialMenu.addElement(new Command("Bắn", CCanvas.gameScr, 1019, null));
+                            specialMenu.addElement(new Command("Pháo năng lượng", CCanvas.gameScr, 15008, PM.p[GameScr.myIndex]));
+                            CCanvas.menu.startAt(specialMenu, 0);
                         }
 
                         if (cAction2 == 12)
@@ -4324,9 +4324,9 @@ public class MessageHandler : IActionListener, IMessageHandler
                             case 10:
                                 {
                                     Assets.src.rpg.GameScrRPG.vNpc.removeAllElements();
-                                    int size139 = msg.reader().readByte();
-                                    CRes.outz("NPC size= " + size139);
-                                    for (int j = 0; j < size139; j++)
+                                    int npcCount = msg.reader().readByte();
+                                    CRes.outz("NPC size= " + npcCount);
+                                    for (int j = 0; j < npcCount; j++)
                                     {
                                         sbyte id3 = msg.reader().readByte();
                                         short hp = msg.reader().readShort();
@@ -4359,12 +4359,12 @@ public class MessageHandler : IActionListener, IMessageHandler
                                         }
 
                                         string sayCmd = msg.reader().readUTF();
-                                        int size3 = msg.reader().readByte();
-                                        MyVector myV2 = new MyVector("menu");
-                                        myV2.addElement(new Command("Chiến đấu", CCanvas.gameScrRPG, 19, null));
-                                        for (int k = 0; k < size3; k++)
+                                        int optionCount = msg.reader().readByte();
+                                        MyVector npcMenu = new MyVector("menu");
+                                        npcMenu.addElement(new Command("Chiến đấu", CCanvas.gameScrRPG, 19, null));
+                                        for (int k = 0; k < optionCount; k++)
                                         {
-                                            myV2.addElement(new Command(msg.reader().readUTF(), CCanvas.gameScrRPG, 8, null));
+                                            npcMenu.addElement(new Command(msg.reader().readUTF(), CCanvas.gameScrRPG, 8, null));
                                         }
 
                                         if (CCanvas.menu.showMenu)
@@ -4372,7 +4372,7 @@ public class MessageHandler : IActionListener, IMessageHandler
                                             break;
                                         }
 
-                                        CCanvas.menu.startAt(myV2, 0);
+                                        CCanvas.menu.startAt(npcMenu, 0);
                                         ChatPopupNR.addChatPopup(npc2.avatar, sayCmd, 100000, npc2.x, npc2.y - 50);
                                         if (CPlayer.keyChatNPC)
                                         {
