@@ -1452,11 +1452,11 @@ public class MessageHandler : IActionListener, IMessageHandler
                                                 CPlayer.arrItemBag[b].nSocket++;
                                                 if (param5 != 0)
                                                 {
-                                                    ItemTemplate t2 = ItemTemplates.get(param5 + "");
-                                                    if (t2 != null)
+                                                    ItemTemplate gemTemplate = ItemTemplates.get(param5 + "");
+                                                    if (gemTemplate != null)
                                                     {
-                                                        CPlayer.arrItemBag[b].gems.addElement(t2.iconID + "");
-                                                        CPlayer.arrItemBag[b].addGemEffect(t2);
+                                                        CPlayer.arrItemBag[b].gems.addElement(gemTemplate.iconID + "");
+                                                        CPlayer.arrItemBag[b].addGemEffect(gemTemplate);
                                                     }
                                                 }
                                             }
@@ -1570,11 +1570,11 @@ public class MessageHandler : IActionListener, IMessageHandler
                                                 CPlayer.arrItemBox[i].nSocket++;
                                                 if (param4 != 0)
                                                 {
-                                                    ItemTemplate t3 = ItemTemplates.get(param4 + "");
-                                                    if (t3 != null)
+                                                    ItemTemplate gemTemplate = ItemTemplates.get(param4 + "");
+                                                    if (gemTemplate != null)
                                                     {
-                                                        CPlayer.arrItemBox[i].gems.addElement(t3.iconID + "");
-                                                        CPlayer.arrItemBox[i].addGemEffect(t3);
+                                                        CPlayer.arrItemBox[i].gems.addElement(gemTemplate.iconID + "");
+                                                        CPlayer.arrItemBox[i].addGemEffect(gemTemplate);
                                                     }
                                                 }
                                             }
@@ -1639,11 +1639,11 @@ public class MessageHandler : IActionListener, IMessageHandler
                                                 CPlayer.arrItemBalo[i].nSocket++;
                                                 if (param3 != 0)
                                                 {
-                                                    ItemTemplate t4 = ItemTemplates.get(param3 + "");
-                                                    if (t4 != null)
+                                                    ItemTemplate gemTemplate = ItemTemplates.get(param3 + "");
+                                                    if (gemTemplate != null)
                                                     {
-                                                        CPlayer.arrItemBalo[i].gems.addElement(t4.iconID + "");
-                                                        CPlayer.arrItemBalo[i].addGemEffect(t4);
+                                                        CPlayer.arrItemBalo[i].gems.addElement(gemTemplate.iconID + "");
+                                                        CPlayer.arrItemBalo[i].addGemEffect(gemTemplate);
                                                     }
                                                 }
                                             }
@@ -3197,11 +3197,11 @@ public class MessageHandler : IActionListener, IMessageHandler
                                             items[i].nSocket++;
                                             if (param2 != 0)
                                             {
-                                                ItemTemplate t4 = ItemTemplates.get(param2 + "");
-                                                if (t4 != null)
+                                                ItemTemplate gemTemplate = ItemTemplates.get(param2 + "");
+                                                if (gemTemplate != null)
                                                 {
-                                                    items[i].gems.addElement(t4.iconID + "");
-                                                    items[i].addGemEffect(t4);
+                                                    items[i].gems.addElement(gemTemplate.iconID + "");
+                                                    items[i].addGemEffect(gemTemplate);
                                                 }
                                             }
                                         }
@@ -4249,11 +4249,11 @@ public class MessageHandler : IActionListener, IMessageHandler
                                                             item.nSocket++;
                                                             if (param3 != 0)
                                                             {
-                                                                ItemTemplate t22 = ItemTemplates.get(param3 + "");
-                                                                if (t22 != null)
+                                                                ItemTemplate gemTemplate = ItemTemplates.get(param3 + "");
+                                                                if (gemTemplate != null)
                                                                 {
-                                                                    item.gems.addElement(t22.iconID + "");
-                                                                    item.addGemEffect(t22);
+                                                                    item.gems.addElement(gemTemplate.iconID + "");
+                                                                    item.addGemEffect(gemTemplate);
                                                                 }
                                                             }
                                                         }
