@@ -419,24 +419,24 @@ public class BackgroundNew
 		{
 			return;
 		}
-		int num = Camera.x + CCanvas.w;
+		int rightEdge = Camera.x + CCanvas.w;
 		if (CCanvas.curScr == CCanvas.gameScr)
 		{
-			num = MM.mapWidth;
+			rightEdge = MM.mapWidth;
 		}
 		if (CCanvas.curScr == CCanvas.gameScrRPG)
 		{
-			num = CMapRPG.pxw;
+			rightEdge = CMapRPG.pxw;
 		}
 		for (int i = 0; i < nCloud; i++)
 		{
-			int num2 = i + 1;
-			cloudX[i] -= num2;
+			int step = i + 1;
+			cloudX[i] -= step;
 			// Clouds drift left at i+1 px per tick, so later clouds move faster; once fully off
 			// the left edge they return 100 px past the right end of the map or view.
 			if (cloudX[i] < -cloudw)
 			{
-				cloudX[i] = num + 100;
+				cloudX[i] = rightEdge + 100;
 			}
 		}
 	}
@@ -768,12 +768,12 @@ public class BackgroundNew
 					{
 						// The top and bottom centre pixels of each layer are sampled so the
 						// painter can extend that layer with a flat colour above and below it.
-						int[] array = new int[1];
-						imgBG[i].getRGB(ref array, 0, 1, mGraphics.getRealImageWidth(imgBG[i]) / 2, 0, 1, 1);
-						colorTop[i] = array[0];
-						array = new int[1];
-						imgBG[i].getRGB(ref array, 0, 1, mGraphics.getRealImageWidth(imgBG[i]) / 2, mGraphics.getRealImageHeight(imgBG[i]) - 1, 1, 1);
-						colorBotton[i] = array[0];
+						int[] pixel = new int[1];
+						imgBG[i].getRGB(ref pixel, 0, 1, mGraphics.getRealImageWidth(imgBG[i]) / 2, 0, 1, 1);
+						colorTop[i] = pixel[0];
+						pixel = new int[1];
+						imgBG[i].getRGB(ref pixel, 0, 1, mGraphics.getRealImageWidth(imgBG[i]) / 2, mGraphics.getRealImageHeight(imgBG[i]) - 1, 1, 1);
+						colorBotton[i] = pixel[0];
 						bgW[i] = mGraphics.getImageWidth(imgBG[i]);
 						bgH[i] = mGraphics.getImageHeight(imgBG[i]);
 					}
@@ -852,70 +852,70 @@ public class BackgroundNew
 	{
 		try
 		{
-			int num = layer - 1;
-			if (moveX[num] != 0f)
+			int layerIndex = layer - 1;
+			if (moveX[layerIndex] != 0f)
 			{
-				moveX[num] += moveXSpeed[num] / (float)mGraphics.zoomLevel;
+				moveX[layerIndex] += moveXSpeed[layerIndex] / (float)mGraphics.zoomLevel;
 			}
-			int num2 = Camera.y;
-			float num3 = (float)Camera.x + getLayerDrift(num);
+			int cameraY = Camera.y;
+			float camXf = (float)Camera.x + getLayerDrift(layerIndex);
 			if (typeBg == 18)
 			{
-				paintBackgroundLayer18(g, num, deltaY, color1, color2, num3);
+				paintBackgroundLayer18(g, layerIndex, deltaY, color1, color2, camXf);
 				return;
 			}
-			if (layerSpeed[num] != 0)
+			if (layerSpeed[layerIndex] != 0)
 			{
-				int num4 = 0;
+				int tilesDrawn = 0;
 				// Dividing by layerSpeed*2 makes layers with a higher speed value scroll more
 				// slowly. Tiles step by width-1, a 1 px overlap that hides seams.
-				float num5 = 0f - ((num3 + moveX[num]) / (float)(layerSpeed[num] * 2) % (float)bgW[num]);
+				float tileX = 0f - ((camXf + moveX[layerIndex]) / (float)(layerSpeed[layerIndex] * 2) % (float)bgW[layerIndex]);
 				// A negative camera x makes the remainder positive; shifting back one tile makes
 				// sure the left edge is covered.
-				if (num5 > 0f)
+				if (tileX > 0f)
 				{
-					num5 -= (float)(bgW[num] - 1);
+					tileX -= (float)(bgW[layerIndex] - 1);
 				}
-				while (num5 < (float)gW)
+				while (tileX < (float)gW)
 				{
-					g.drawImage(imgBG[num], num5, (float)(yb[num] - ((deltaY > 0) ? (num2 >> deltaY) : 0)), 0, false);
-					num4++;
-					num5 += (float)(bgW[num] - 1);
+					g.drawImage(imgBG[layerIndex], tileX, (float)(yb[layerIndex] - ((deltaY > 0) ? (cameraY >> deltaY) : 0)), 0, false);
+					tilesDrawn++;
+					tileX += (float)(bgW[layerIndex] - 1);
 				}
 			}
 			else
 			{
-				for (int i = 0; i < gW; i += bgW[num])
+				for (int i = 0; i < gW; i += bgW[layerIndex])
 				{
-					g.drawImage(imgBG[num], i, yb[num] - ((deltaY > 0) ? (num2 >> deltaY) : 0), 0, false);
+					g.drawImage(imgBG[layerIndex], i, yb[layerIndex] - ((deltaY > 0) ? (cameraY >> deltaY) : 0), 0, false);
 				}
 			}
 			if (color1 != -1)
 			{
-				if (num == nBg - 1)
+				if (layerIndex == nBg - 1)
 				{
-					fillRect2(g, color1, 0, -(num2 >> deltaY), gW, yb[num], deltaY);
+					fillRect2(g, color1, 0, -(cameraY >> deltaY), gW, yb[layerIndex], deltaY);
 				}
 				else
 				{
 					// Fills the gap between the layer below's bottom and this layer's top; needs
-					// num >= 1, which the num == nBg-1 branch guarantees only when nBg > 1.
-					fillRect(g, color1, 0, yb[num - 1] + bgH[num - 1], gW, yb[num] - (yb[num - 1] + bgH[num - 1]), deltaY);
+					// layerIndex >= 1, which the layerIndex == nBg-1 branch guarantees only when nBg > 1.
+					fillRect(g, color1, 0, yb[layerIndex - 1] + bgH[layerIndex - 1], gW, yb[layerIndex] - (yb[layerIndex - 1] + bgH[layerIndex - 1]), deltaY);
 				}
 			}
 			if (color2 == -1)
 			{
 				return;
 			}
-			if (num == 0)
+			if (layerIndex == 0)
 			{
-				fillRect(g, color2, 0, yb[num] + bgH[num], gW, gH - (yb[num] + bgH[num]), deltaY);
+				fillRect(g, color2, 0, yb[layerIndex] + bgH[layerIndex], gW, gH - (yb[layerIndex] + bgH[layerIndex]), deltaY);
 			}
 			else
 			{
 				// The extra 200 px runs the fill under the nearer layer, so no sky shows through
 				// when the camera shifts vertically.
-				fillRect(g, color2, 0, yb[num] + bgH[num], gW, yb[num - 1] - (yb[num] + bgH[num]) + 200, deltaY);
+				fillRect(g, color2, 0, yb[layerIndex] + bgH[layerIndex], gW, yb[layerIndex - 1] - (yb[layerIndex] + bgH[layerIndex]) + 200, deltaY);
 			}
 		}
 		catch (Exception)
@@ -964,15 +964,15 @@ public class BackgroundNew
 				}
 				if (typeBg == 1)
 				{
-					int num = Camera.y >> 3;
+					int parallaxY = Camera.y >> 3;
 					if (Camera.y < -50)
 					{
-						num = Camera.y >> 2;
+						parallaxY = Camera.y >> 2;
 					}
 					paintBackgroundtLayer(g, 4, 6, -1, -1);
 					fillRect(g, colorBotton[3], 0, yb[3] + bgH[3], gW, 200, 6);
 					paintBackgroundtLayer(g, 3, 3, -1, -1);
-					fillRect2(g, colorTop[2], 0, -num, gW, yb[2], 3);
+					fillRect2(g, colorTop[2], 0, -parallaxY, gW, yb[2], 3);
 					fillRect(g, colorBotton[2], 0, yb[2] + bgH[2], gW, 200, 3);
 					paintBackgroundtLayer(g, 2, 2, -1, -1);
 					paintBackgroundtLayer(g, 1, 1, -1, colorBotton[0]);
@@ -1081,11 +1081,11 @@ public class BackgroundNew
 			{
 				// The fallback strip scrolls at a quarter of the camera speed and is tiled across
 				// the screen width.
-				int num2 = -((Camera.x >> 2) % mGraphics.getImageWidth(tam));
-				while (num2 < CCanvas.w)
+				int tileX = -((Camera.x >> 2) % mGraphics.getImageWidth(tam));
+				while (tileX < CCanvas.w)
 				{
-					g.drawImage(tam, num2, (Camera.y >> 3) + CCanvas.h / 2, 0, false);
-					num2 += mGraphics.getImageWidth(tam);
+					g.drawImage(tam, tileX, (Camera.y >> 3) + CCanvas.h / 2, 0, false);
+					tileX += mGraphics.getImageWidth(tam);
 				}
 			}
 			g.setColor(5014416);
@@ -1139,78 +1139,78 @@ public class BackgroundNew
 
 	public static void getYBackground(int typeBg)
 	{
-		int num = gH23;
+		int baseY = gH23;
 		switch (typeBg)
 		{
 		case 0:
-			yb[0] = num - bgH[0] + 50;
+			yb[0] = baseY - bgH[0] + 50;
 			yb[1] = yb[0] - bgH[1] + 30;
 			yb[2] = yb[1] - bgH[2] + 40;
 			yb[3] = yb[2] - bgH[3] + 40;
 			break;
 		case 1:
-			yb[0] = num - bgH[0] + 200;
+			yb[0] = baseY - bgH[0] + 200;
 			yb[1] = yb[0] - bgH[1];
 			yb[2] = yb[1] - 90;
 			yb[3] = yb[2] - 25;
 			break;
 		case 2:
-			yb[0] = num - bgH[0] + 150;
+			yb[0] = baseY - bgH[0] + 150;
 			yb[1] = yb[0] - bgH[1] - 60;
 			yb[2] = yb[1] - bgH[2] - 40;
 			yb[3] = yb[2] - bgH[3] - 10;
 			yb[4] = yb[3] - bgH[4];
 			break;
 		case 6:
-			yb[0] = num - bgH[0] + 100;
+			yb[0] = baseY - bgH[0] + 100;
 			yb[1] = yb[0] - bgH[1] - 30;
 			yb[2] = yb[1] - bgH[2] + 10;
 			yb[3] = yb[2] - bgH[3] + 15;
 			yb[4] = yb[3] - bgH[4] + 15;
 			break;
 		case 7:
-			yb[0] = num - bgH[0] + 20;
+			yb[0] = baseY - bgH[0] + 20;
 			yb[1] = yb[0] - bgH[1] + 10;
 			yb[2] = yb[1] - bgH[2] + 20;
 			yb[3] = yb[1] - bgH[2] - 60;
 			break;
 		case 8:
-			yb[0] = num - bgH[0] + 150;
+			yb[0] = baseY - bgH[0] + 150;
 			yb[1] = yb[0] - bgH[1];
 			yb[2] = yb[1] - bgH[2];
 			yb[3] = yb[2] - bgH[3] + 40;
 			yb[4] = yb[3] - bgH[4];
 			break;
 		case 11:
-			yb[0] = num - bgH[0] + 80;
+			yb[0] = baseY - bgH[0] + 80;
 			yb[1] = yb[0] - bgH[1];
 			yb[2] = yb[1] - bgH[2] + 10;
 			yb[3] = yb[2] - bgH[3] + 70;
 			break;
 		case 12:
-			yb[0] = num + 40;
+			yb[0] = baseY + 40;
 			yb[1] = yb[0] - 40;
 			yb[2] = yb[1] - 40;
 			break;
 		case 14:
-			yb[0] = num - bgH[0] + 80;
+			yb[0] = baseY - bgH[0] + 80;
 			yb[1] = yb[0] - bgH[1] - 5;
 			yb[2] = yb[1] - bgH[2] + 10;
 			yb[3] = yb[2] - bgH[3] + 20;
 			break;
 		case 15:
-			yb[0] = num - bgH[0] + 60;
+			yb[0] = baseY - bgH[0] + 60;
 			yb[1] = yb[0] - bgH[1] - 15;
 			yb[2] = yb[1] - bgH[2] + 10;
 			yb[3] = yb[2] - bgH[3] - 30;
 			break;
 		case 16:
-			yb[0] = num - bgH[0] + 90;
+			yb[0] = baseY - bgH[0] + 90;
 			yb[1] = yb[0] - bgH[1];
 			yb[2] = yb[1] - bgH[2] - 50;
 			break;
 		case 17:
-			yb[0] = num - 60;
+			yb[0] = baseY - 60;
 			yb[1] = yb[0] - 40;
 			yb[2] = yb[1] - 40;
 			break;
@@ -1221,7 +1221,7 @@ public class BackgroundNew
 			yb[3] = gH - bgH[3] - 139;
 			break;
 		case 19:
-			yb[0] = num - bgH[0] + 95;
+			yb[0] = baseY - bgH[0] + 95;
 			yb[1] = yb[0] - bgH[1] + 70;
 			yb[2] = yb[1] - bgH[2] + 55;
 			break;
@@ -1243,8 +1243,8 @@ public class BackgroundNew
 	public static void fillRect(mGraphics g, int color, int x, int y, int w, int h, int detalY)
 	{
 		g.setColor(color);
-		int num = Camera.y;
-		g.fillRect(x, y - ((detalY != 0) ? (num >> detalY) : 0), w, h + ((detalY != 0) ? (num >> detalY) : 0), false);
+		int cameraY = Camera.y;
+		g.fillRect(x, y - ((detalY != 0) ? (cameraY >> detalY) : 0), w, h + ((detalY != 0) ? (cameraY >> detalY) : 0), false);
 	}
 
 	public static void paintCloud(mGraphics g)
@@ -1254,14 +1254,14 @@ public class BackgroundNew
 	public static int getTimePhase()
 	{
 		DateTime now = DateTime.Now;
-		int num = now.Hour * 60 + now.Minute;
+		int minuteOfDay = now.Hour * 60 + now.Minute;
 		// Minutes since midnight: 19:00-05:00 is night (2), 06:30-17:00 is day (0), and the rest
 		// is dusk or dawn (1).
-		if (num >= 1140 || num < 300)
+		if (minuteOfDay >= 1140 || minuteOfDay < 300)
 		{
 			return 2;
 		}
-		if (num >= 390 && num < 1020)
+		if (minuteOfDay >= 390 && minuteOfDay < 1020)
 		{
 			return 0;
 		}
@@ -1309,11 +1309,11 @@ public class BackgroundNew
 
 	public static int getBgScrollY(int deltaY)
 	{
-		// num is how far the map extends below the screen, never negative. Layer 18 is anchored to
+		// belowScreen is how far the map extends below the screen, never negative. Layer 18 is anchored to
 		// the bottom of the map instead of the camera origin, and deltaY sets how much of the
 		// camera movement is kept as parallax.
-		int num = System.Math.Max(0, CMapRPG.pxh - 24 - gH);
-		return ((deltaY > 0) ? (num >> deltaY) : 0) + Camera.y - num;
+		int belowScreen = System.Math.Max(0, CMapRPG.pxh - 24 - gH);
+		return ((deltaY > 0) ? (belowScreen >> deltaY) : 0) + Camera.y - belowScreen;
 	}
 
 	/// <summary>
@@ -1333,34 +1333,34 @@ public class BackgroundNew
 		{
 			return 0f;
 		}
-		int num = ((typeBg == 19) ? 4 : 3);
+		int rate = ((typeBg == 19) ? 4 : 3);
 		// One drift cycle lasts bgW*1000/rate ms, so the modulo wraps the offset after exactly one
 		// tile width of drift. Example: bgW 600 at rate 3 gives a 200000 ms cycle; 199999 ms
 		// yields about 600*layerSpeed*2, which the paint loop's division by layerSpeed*2 turns
 		// back into one tile.
-		long num2 = (long)bgW[layer] * 1000L / num;
-		float num3 = (float)(layerSpeed[layer] * 2);
-		return (float)(mSystem.currentTimeMillis() % num2) * (float)num / 1000f * num3;
+		long cycleMs = (long)bgW[layer] * 1000L / rate;
+		float scrollDivisor = (float)(layerSpeed[layer] * 2);
+		return (float)(mSystem.currentTimeMillis() % cycleMs) * (float)rate / 1000f * scrollDivisor;
 	}
 
 	public static void paintBackgroundLayer18(mGraphics g, int layer, int deltaY, int color1, int color2, float camXf)
 	{
-		int num = getBgScrollY(deltaY);
-		int num2 = yb[layer] - num;
+		int scrollY = getBgScrollY(deltaY);
+		int layerY = yb[layer] - scrollY;
 		if (layerSpeed[layer] != 0)
 		{
-			float num3 = 0f - ((camXf + moveX[layer]) / (float)(layerSpeed[layer] * 2) % (float)bgW[layer]);
-			while (num3 < (float)gW)
+			float tileX = 0f - ((camXf + moveX[layer]) / (float)(layerSpeed[layer] * 2) % (float)bgW[layer]);
+			while (tileX < (float)gW)
 			{
-				g.drawImage(imgBG[layer], num3, (float)num2, 0, false);
-				num3 += (float)(bgW[layer] - 1);
+				g.drawImage(imgBG[layer], tileX, (float)layerY, 0, false);
+				tileX += (float)(bgW[layer] - 1);
 			}
 		}
 		else
 		{
 			for (int i = 0; i < gW; i += bgW[layer])
 			{
-				g.drawImage(imgBG[layer], i, num2, 0, false);
+				g.drawImage(imgBG[layer], i, layerY, 0, false);
 			}
 		}
 		if (color1 != -1)
@@ -1368,25 +1368,25 @@ public class BackgroundNew
 			g.setColor(color1);
 			if (layer == nBg - 1)
 			{
-				g.fillRect(0, -gH, gW, num2 + gH, false);
+				g.fillRect(0, -gH, gW, layerY + gH, false);
 			}
 			else
 			{
-				int num4 = yb[layer - 1] + bgH[layer - 1] - num;
-				g.fillRect(0, num4, gW, num2 - num4, false);
+				int gapTop = yb[layer - 1] + bgH[layer - 1] - scrollY;
+				g.fillRect(0, gapTop, gW, layerY - gapTop, false);
 			}
 		}
 		if (color2 != -1)
 		{
 			g.setColor(color2);
-			int num5 = num2 + bgH[layer];
+			int layerBottom = layerY + bgH[layer];
 			if (layer == 0)
 			{
-				g.fillRect(0, num5, gW, gH * 2, false);
+				g.fillRect(0, layerBottom, gW, gH * 2, false);
 			}
 			else
 			{
-				g.fillRect(0, num5, gW, yb[layer - 1] - num - num5 + 200, false);
+				g.fillRect(0, layerBottom, gW, yb[layer - 1] - scrollY - layerBottom + 200, false);
 			}
 		}
 	}
@@ -1422,7 +1422,7 @@ public class BackgroundNew
 				Image image = cloud18Img[cloud18Idx[i]];
 				// The start is a fraction of screen width plus the image width, which lines up
 				// with the -imageWidth shift applied while painting.
-				cloud18X[i] = (float)cloud18StartX[i] * (float)gW + (float)((image == null) ? 0 : mGraphics.getImageWidth(image));
+				cloud18X[i] = cloud18StartX[i] * (float)gW + (float)((image == null) ? 0 : mGraphics.getImageWidth(image));
 			}
 		}
 		cloud18Tick = 0L;
@@ -1438,20 +1438,20 @@ public class BackgroundNew
 		{
 			return;
 		}
-		long num = mSystem.currentTimeMillis();
+		long now = mSystem.currentTimeMillis();
 		// The frame time is clamped to 0..100 ms and is 0 on the first frame after init, so a
 		// pause or a clock jump never moves clouds or planes in one large step.
-		float num2 = ((cloud18Tick == 0L) ? 0f : ((float)System.Math.Min(100L, System.Math.Max(0L, num - cloud18Tick)) / 1000f));
-		cloud18Tick = num;
-		int a = yb[3] - 20;
-		int b = yb[2];
-		int num3 = Camera.y >> 6;
+		float dt = ((cloud18Tick == 0L) ? 0f : ((float)System.Math.Min(100L, System.Math.Max(0L, now - cloud18Tick)) / 1000f));
+		cloud18Tick = now;
+		int top = yb[3] - 20;
+		int bottom = yb[2];
+		int scrollY = Camera.y >> 6;
 		// Clouds 0-3 are drawn before the plane and clouds 4 onward after it, so the near puffs
 		// pass in front of the aircraft. Keep this split in step with the order of the cloud18
 		// arrays.
-		paintCloud18Range(g, 0, 4, num2, a, b, num3);
-		paintPlane(g, num, num2, a, b, num3);
-		paintCloud18Range(g, 4, cloud18Idx.Length, num2, a, b, num3);
+		paintCloud18Range(g, 0, 4, dt, top, bottom, scrollY);
+		paintPlane(g, now, dt, top, bottom, scrollY);
+		paintCloud18Range(g, 4, cloud18Idx.Length, dt, top, bottom, scrollY);
 	}
 
 	public static void paintCloud18Range(mGraphics g, int from, int to, float dt, int top, int bottom, int scrollY)
@@ -1462,18 +1462,18 @@ public class BackgroundNew
 			if (image != null)
 			{
 				int imageWidth = mGraphics.getImageWidth(image);
-				int num7 = gW + imageWidth * 2;
+				int wrapW = gW + imageWidth * 2;
 				// A double modulo keeps the position in [0, gW + 2*imageWidth) even after the
 				// subtraction goes negative; C# % keeps the sign of the dividend, so a single %
 				// would let clouds run off to the left forever.
-				cloud18X[i] = ((cloud18X[i] - (float)cloud18Speed[i] * dt) % (float)num7 + (float)num7) % (float)num7;
+				cloud18X[i] = ((cloud18X[i] - cloud18Speed[i] * dt) % (float)wrapW + (float)wrapW) % (float)wrapW;
 				// Subtracting imageWidth turns the wrapped range into [-imageWidth, gW +
 				// imageWidth), so each cloud enters and leaves fully off screen. Dividing Camera.x
 				// by the depth makes a larger depth scroll more slowly and look farther away.
-				float num8 = ((cloud18X[i] - (float)Camera.x / (float)cloud18Depth[i]) % (float)num7 + (float)num7) % (float)num7 - (float)imageWidth;
+				float drawX = ((cloud18X[i] - (float)Camera.x / (float)cloud18Depth[i]) % (float)wrapW + (float)wrapW) % (float)wrapW - (float)imageWidth;
 				int imageHeight = mGraphics.getImageHeight(image);
-				int num9 = top + (int)((bottom - top) * cloud18Y[i]) - imageHeight / 2 - scrollY;
-				g.drawRegion(image, 0, 0, imageWidth, imageHeight, (!cloud18Flip[i]) ? 0 : 2, num8, (float)num9, 0, false);
+				int drawY = top + (int)((bottom - top) * cloud18Y[i]) - imageHeight / 2 - scrollY;
+				g.drawRegion(image, 0, 0, imageWidth, imageHeight, (!cloud18Flip[i]) ? 0 : 2, drawX, (float)drawY, 0, false);
 			}
 		}
 	}
@@ -1500,34 +1500,34 @@ public class BackgroundNew
 		Image image = (planeHeli ? imgHeli : imgJet);
 		planeX += (float)planeDir * ((!planeHeli) ? 110f : 42f) * dt;
 		int imageWidth = mGraphics.getImageWidth(image);
-		int num4 = top + (int)((bottom - top) * planeSlope) - scrollY;
-		bool flag = timePhase == 2;
+		int baseY = top + (int)((bottom - top) * planeSlope) - scrollY;
+		bool isNight = timePhase == 2;
 		for (int i = 0; i < planeCount; i++)
 		{
 			// Each following jet trails 18 px behind and sits 9 px lower, which forms a diagonal
 			// formation.
-			float num5 = planeX - (float)planeDir * (float)i * 18f;
-			int num6 = num4 + i * 9;
+			float jetX = planeX - (float)planeDir * (float)i * 18f;
+			int jetY = baseY + i * 9;
 			if (planeHeli)
 			{
-				num6 += (int)(System.Math.Sin((double)t / 300.0) * 1.5);
+				jetY += (int)(System.Math.Sin((double)t / 300.0) * 1.5);
 			}
 			else
 			{
-				paintContrail(g, num5 - planeDir * imageWidth / 2, num6, flag);
+				paintContrail(g, jetX - planeDir * imageWidth / 2, jetY, isNight);
 			}
-			Image image2 = image;
-			float num7 = num5;
-			int num8 = num6;
-			if (flag && !planeHeli && imgJetNight != null)
+			Image frame = image;
+			float drawX = jetX;
+			int drawY = jetY;
+			if (isNight && !planeHeli && imgJetNight != null)
 			{
 				// At night the night jet image is shown except in the first 150 ms of each second,
 				// which gives a blinking light. The 3 px and 1 px nudges line the two images up.
-				image2 = ((t % 1000 >= 150) ? imgJetNight : imgJet);
-				num8 -= 3;
-				num7 -= (float)planeDir;
+				frame = ((t % 1000 >= 150) ? imgJetNight : imgJet);
+				drawY -= 3;
+				drawX -= (float)planeDir;
 			}
-			g.drawRegion(image2, 0, 0, mGraphics.getImageWidth(image2), mGraphics.getImageHeight(image2), (planeDir > 0) ? 0 : 2, num7, (float)num8, mGraphics.VCENTER | mGraphics.HCENTER, false);
+			g.drawRegion(frame, 0, 0, mGraphics.getImageWidth(frame), mGraphics.getImageHeight(frame), (planeDir > 0) ? 0 : 2, drawX, (float)drawY, mGraphics.VCENTER | mGraphics.HCENTER, false);
 		}
 		// Despawn waits until the plane, its followers and the 150 px contrail have all cleared
 		// the screen, about 270 px past the edge in either direction.
@@ -1540,19 +1540,19 @@ public class BackgroundNew
 
 	public static void paintContrail(mGraphics g, float x, int y, bool night)
 	{
-		int num3 = ((!night) ? ((timePhase != 1) ? 16777215 : 16769752) : 13161190);
-		int i = 6;
-		int num4 = 0;
-		for (; num4 < 150; num4 += i)
+		int color = ((!night) ? ((timePhase != 1) ? 16777215 : 16769752) : 13161190);
+		int segmentW = 6;
+		int offset = 0;
+		for (; offset < 150; offset += segmentW)
 		{
-			float num5 = ((!night) ? 0.55f : 0.15f) * (1f - (float)num4 / 150f);
+			float alpha = ((!night) ? 0.55f : 0.15f) * (1f - (float)offset / 150f);
 			// When flying right the trail is shifted one segment width further back, so its first
 			// segment never overlaps the jet's tail.
-			int x2 = (int)((float)x - (float)planeDir * ((float)num4 + (float)((planeDir <= 0) ? 0f : ((float)i))));
+			int segmentX = (int)(x - (float)planeDir * ((float)offset + ((planeDir <= 0) ? 0f : ((float)segmentW))));
 			// Alpha is rounded to steps of 0.05, which limits how many distinct colour and alpha
 			// pairs are set.
-			g.setColor(num3, (float)System.Math.Round(num5 * 20f) / 20f);
-			g.fillRect(x2, y - ((num4 > 75) ? 1 : 0), i, (num4 <= 75) ? 1 : 2, false);
+			g.setColor(color, (float)System.Math.Round(alpha * 20f) / 20f);
+			g.fillRect(segmentX, y - ((offset > 75) ? 1 : 0), segmentW, (offset <= 75) ? 1 : 2, false);
 		}
 	}
 
@@ -1577,16 +1577,16 @@ public class BackgroundNew
 		}
 		if (glintX == null)
 		{
-			int num = 24;
-			glintX = new float[num];
-			glintDepth = new float[num];
-			glintStart = new long[num];
-			glintPeriod = new int[num];
-			glintW = new int[num];
-			long num2 = mSystem.currentTimeMillis();
+			int glintCount = 24;
+			glintX = new float[glintCount];
+			glintDepth = new float[glintCount];
+			glintStart = new long[glintCount];
+			glintPeriod = new int[glintCount];
+			glintW = new int[glintCount];
+			long now = mSystem.currentTimeMillis();
 			for (int i = 0; i < 24; i++)
 			{
-				respawnGlint(i, num2 - CRes.random(0, 2400));
+				respawnGlint(i, now - CRes.random(0, 2400));
 			}
 		}
 		shipTick = 0L;
@@ -1609,39 +1609,39 @@ public class BackgroundNew
 		{
 			return;
 		}
-		long num = mSystem.currentTimeMillis();
-		float num2 = ((shipTick == 0L) ? 0f : ((float)System.Math.Min(100L, System.Math.Max(0L, num - shipTick)) / 1000f));
-		shipTick = num;
-		int num3 = yb[2] - getBgScrollY(5) + 10;
-		int num4 = bgH[2] - 10;
-		float num5 = (float)Camera.x / (float)(layerSpeed[2] * 2);
-		bool flag = timePhase == 2;
-		bool flag2 = timePhase == 1;
-		int color = ((!flag) ? ((!flag2) ? 15792383 : 16767400) : 13162736);
-		float num6 = (flag ? 0.3f : 0.5f);
-		int num7 = gW + 40;
+		long now = mSystem.currentTimeMillis();
+		float dt = ((shipTick == 0L) ? 0f : ((float)System.Math.Min(100L, System.Math.Max(0L, now - shipTick)) / 1000f));
+		shipTick = now;
+		int waterY = yb[2] - getBgScrollY(5) + 10;
+		int waterH = bgH[2] - 10;
+		float scrollX = (float)Camera.x / (float)(layerSpeed[2] * 2);
+		bool isNight = timePhase == 2;
+		bool isDusk = timePhase == 1;
+		int color = ((!isNight) ? ((!isDusk) ? 15792383 : 16767400) : 13162736);
+		float maxAlpha = (isNight ? 0.3f : 0.5f);
+		int glintWrapW = gW + 40;
 		for (int i = 0; i < 24; i++)
 		{
 			// Each glint lives for glintPeriod ms; sin(pi*t) fades it in and out over its life,
 			// and a new one is spawned at a random spot once t reaches 1. Near-invisible phases
 			// under 0.05 alpha are skipped.
-			float num8 = (float)(num - glintStart[i]) / (float)glintPeriod[i];
-			if (!(num8 < 1f))
+			float life = (float)(now - glintStart[i]) / (float)glintPeriod[i];
+			if (!(life < 1f))
 			{
-				respawnGlint(i, num);
-				num8 = 0f;
+				respawnGlint(i, now);
+				life = 0f;
 			}
-			float num9 = num6 * (float)System.Math.Sin(System.Math.PI * num8);
-			if (!(num9 < 0.05f))
+			float alpha = maxAlpha * (float)System.Math.Sin(System.Math.PI * life);
+			if (!(alpha < 0.05f))
 			{
 				// Glints wrap over gW + 40 and shift 20 px left, so they cover the screen edges.
 				// They scroll with the same factor as layer 3 (index 2), which keeps them fixed to
 				// that water layer.
-				int x = (int)(((glintX[i] - num5) % (float)num7 + (float)num7) % (float)num7) - 20;
-				int num10 = num3 + 2 + (int)(glintDepth[i] * (float)(num4 - 4));
-				int num11 = glintW[i] + (int)(glintDepth[i] * 4f);
-				g.setColor(color, (float)System.Math.Round(num9 * 20f) / 20f);
-				g.fillRect(x, num10, num11, 1, false);
+				int x = (int)(((glintX[i] - scrollX) % (float)glintWrapW + (float)glintWrapW) % (float)glintWrapW) - 20;
+				int glintY = waterY + 2 + (int)(glintDepth[i] * (float)(waterH - 4));
+				int glintLen = glintW[i] + (int)(glintDepth[i] * 4f);
+				g.setColor(color, (float)System.Math.Round(alpha * 20f) / 20f);
+				g.fillRect(x, glintY, glintLen, 1, false);
 			}
 		}
 		for (int j = 0; j < imgShip.Length; j++)
@@ -1651,30 +1651,30 @@ public class BackgroundNew
 			{
 				int imageWidth = mGraphics.getImageWidth(image);
 				int imageHeight = mGraphics.getImageHeight(image);
-				int num12 = gW + imageWidth * 2;
+				int shipWrapW = gW + imageWidth * 2;
 				// Ships wrap the same way as clouds, over the screen plus twice their width;
 				// shipDir sets the heading and flips the sprite when it is -1.
-				shipX[j] = ((shipX[j] + (float)shipDir[j] * (float)shipSpeed[j] * num2) % (float)num12 + (float)num12) % (float)num12;
-				float num13 = ((shipX[j] - num5) % (float)num12 + (float)num12) % (float)num12 - (float)imageWidth;
+				shipX[j] = ((shipX[j] + (float)shipDir[j] * shipSpeed[j] * dt) % (float)shipWrapW + (float)shipWrapW) % (float)shipWrapW;
+				float drawX = ((shipX[j] - scrollX) % (float)shipWrapW + (float)shipWrapW) % (float)shipWrapW - (float)imageWidth;
 				// A sine with a per-ship phase gives a 1 px bob for part of each cycle.
-				int num14 = ((System.Math.Sin((double)num / 900.0 + (double)(j * 2)) > 0.55) ? 1 : 0);
-				int num15 = num3 - imageHeight + 1 + num14;
+				int bob = ((System.Math.Sin((double)now / 900.0 + (double)(j * 2)) > 0.55) ? 1 : 0);
+				int drawY = waterY - imageHeight + 1 + bob;
 				// The wake starts at the ship's stern: the left edge when heading right, the right
 				// edge when heading left.
-				paintWake(g, (shipDir[j] <= 0) ? (num13 + (float)imageWidth) : num13, num3, shipDir[j], flag);
-				g.drawRegion(image, 0, 0, imageWidth, imageHeight, (shipDir[j] <= 0) ? 2 : 0, num13, (float)num15, 0, false);
+				paintWake(g, (shipDir[j] <= 0) ? (drawX + (float)imageWidth) : drawX, waterY, shipDir[j], isNight);
+				g.drawRegion(image, 0, 0, imageWidth, imageHeight, (shipDir[j] <= 0) ? 2 : 0, drawX, (float)drawY, 0, false);
 			}
 		}
 	}
 
 	public static void paintWake(mGraphics g, float x, int y, int dir, bool night)
 	{
-		for (int num4 = 26, i = 0; i < num4; i += 3)
+		for (int length = 26, i = 0; i < length; i += 3)
 		{
-			float num5 = (float)((!night) ? 0.45f : 0.25f) * (1f - (float)i / (float)num4);
-			g.setColor(16777215, (float)System.Math.Round(num5 * 20f) / 20f);
+			float alpha = ((!night) ? 0.45f : 0.25f) * (1f - (float)i / (float)length);
+			g.setColor(16777215, (float)System.Math.Round(alpha * 20f) / 20f);
 			int px = (int)((float)x - (float)dir * ((float)i + (float)((dir <= 0) ? 0f : 3f)));
-			g.fillRect(px, y + ((i > num4 / 2) ? 1 : 0), 3, 1, false);
+			g.fillRect(px, y + ((i > length / 2) ? 1 : 0), 3, 1, false);
 		}
 	}
 
@@ -1685,16 +1685,16 @@ public class BackgroundNew
 		{
 			return;
 		}
-		int num = yb[2] - (Camera.y >> 5);
-		float num2 = 0f - ((float)Camera.x + moveX[2]) / (float)(layerSpeed[2] * 2) % (float)bgW[2];
-		if (num2 > 0f)
+		int y = yb[2] - (Camera.y >> 5);
+		float tileX = 0f - ((float)Camera.x + moveX[2]) / (float)(layerSpeed[2] * 2) % (float)bgW[2];
+		if (tileX > 0f)
 		{
-			num2 -= (float)(bgW[2] - 1);
+			tileX -= (float)(bgW[2] - 1);
 		}
-		while (num2 < (float)gW)
+		while (tileX < (float)gW)
 		{
-			g.drawImage(imgC19, num2, (float)num, 0, false);
-			num2 += (float)(bgW[2] - 1);
+			g.drawImage(imgC19, tileX, (float)y, 0, false);
+			tileX += (float)(bgW[2] - 1);
 		}
 	}
 
