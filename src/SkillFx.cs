@@ -65,8 +65,8 @@ public class SkillFx
     /// </summary>
     public static Image bulletFrame(int bulletIndex)
     {
-        int num = 3;
-        return getImage(3345 + (bulletIndex % num * 4) + ((CCanvas.gameTick / 2) % 4));
+        int styleCount = 3;
+        return getImage(BULLET_FIRST + (bulletIndex % styleCount * BULLET_FRAMES) + ((CCanvas.gameTick / 2) % BULLET_FRAMES));
     }
 
     /// <summary>
@@ -83,21 +83,21 @@ public class SkillFx
         requestSprites();
         CPlayer cPlayer = PM.p[who];
         SkillFx skillFx = new SkillFx();
-        double num = (double)angle * 3.141592653589793 / 180.0;
+        double radians = (double)angle * 3.141592653589793 / 180.0;
         skillFx.ang = angle;
-        skillFx.cosA = (float)System.Math.Cos(num);
-        skillFx.sinA = (float)System.Math.Sin(num);
+        skillFx.cosA = (float)System.Math.Cos(radians);
+        skillFx.sinA = (float)System.Math.Sin(radians);
         skillFx.x0 = cPlayer.x - 3 + (int)System.Math.Round(20f * skillFx.cosA);
         skillFx.y0 = cPlayer.y - 12 - (int)System.Math.Round(20f * skillFx.sinA);
         skillFx.len = skillFx.calcLength();
         if (endX >= 0 && endY >= 0)
         {
-            int num2 = endX - skillFx.x0;
-            int num3 = endY - skillFx.y0;
-            int num4 = (int)System.Math.Round(System.Math.Sqrt(num2 * num2 + num3 * num3));
+            int dx = endX - skillFx.x0;
+            int dy = endY - skillFx.y0;
+            int distance = (int)System.Math.Round(System.Math.Sqrt(dx * dx + dy * dy));
             // A given endpoint can shorten the beam but never lengthen it past the map limit, and
             // the result is at least 16 px.
-            skillFx.len = System.Math.Max(16, System.Math.Min(skillFx.len, num4));
+            skillFx.len = System.Math.Max(16, System.Math.Min(skillFx.len, distance));
         }
 
         skillFx.targets = targets;
@@ -121,11 +121,11 @@ public class SkillFx
     public static void updateAll()
     {
         SlashFx.updateAll();
-        for (int num = list.size() - 1; num >= 0; num--)
+        for (int i = list.size() - 1; i >= 0; i--)
         {
-            if (!((SkillFx)list.elementAt(num)).update())
+            if (!((SkillFx)list.elementAt(i)).update())
             {
-                list.removeElementAt(num);
+                list.removeElementAt(i);
             }
         }
     }
@@ -145,26 +145,26 @@ public class SkillFx
     /// </summary>
     private int calcLength()
     {
-        float num = 3000f;
+        float length = 3000f;
         if (cosA > 0.01f)
         {
-            num = System.Math.Min(num, (MM.mapWidth + 64 - x0) / cosA);
+            length = System.Math.Min(length, (MM.mapWidth + 64 - x0) / cosA);
         }
         else if (cosA < -0.01f)
         {
-            num = System.Math.Min(num, (x0 + 64) / (0f - cosA));
+            length = System.Math.Min(length, (x0 + 64) / (0f - cosA));
         }
 
         if (sinA > 0.01f)
         {
-            num = System.Math.Min(num, (y0 + 400) / sinA);
+            length = System.Math.Min(length, (y0 + 400) / sinA);
         }
         else if (sinA < -0.01f)
         {
-            num = System.Math.Min(num, (MM.mapHeight + 100 - y0) / (0f - sinA));
+            length = System.Math.Min(length, (MM.mapHeight + 100 - y0) / (0f - sinA));
         }
 
-        return System.Math.Max(64, (int)num);
+        return System.Math.Max(64, (int)length);
     }
 
     private int headLength()
@@ -181,8 +181,8 @@ public class SkillFx
 
         // Ease-out growth over frames 8 to 13. Example: at t=8 the factor is 1-(5/6)^3 ≈ 0.42 of
         // len, and at t=13 it reaches full length.
-        float num = 1f - (float)(t - 8 + 1) / 6f;
-        return (int)((float)len * (1f - num * num * num));
+        float remaining = 1f - (float)(t - FRAME_FIRE + 1) / 6f;
+        return (int)((float)len * (1f - remaining * remaining * remaining));
     }
 
     private int tailStart()
@@ -194,8 +194,8 @@ public class SkillFx
 
         // The tail accelerates from frame 38. Example: at t=47 it is at 0.81 of len, and the
         // effect ends at frame 48.
-        float num = (float)(t - 38 + 1) / 10f;
-        return (int)((float)len * num * num);
+        float progress = (float)(t - FRAME_FADE + 1) / 10f;
+        return (int)((float)len * progress * progress);
     }
 
     private bool update()
@@ -206,10 +206,10 @@ public class SkillFx
             Camera.shaking = 3;
         }
 
-        int num = headLength();
+        int head = headLength();
         if (t >= 8 && t < 48 && GameScr.cam != null)
         {
-            GameScr.cam.setTargetPointMode(x0 + (int)((float)num * cosA), y0 - (int)((float)num * sinA));
+            GameScr.cam.setTargetPointMode(x0 + (int)((float)head * cosA), y0 - (int)((float)head * sinA));
         }
 
         for (int i = 0; i < targets.Length; i++)
@@ -228,8 +228,8 @@ public class SkillFx
 
             // Projects the target onto the beam direction. Targets are hit once the head passes
             // them, and all remaining targets are hit at full length.
-            float num2 = (float)(cPlayer.x - x0) * cosA - (float)(cPlayer.y - 12 - y0) * sinA;
-            if (t >= 14 || num2 <= (float)num)
+            float along = (float)(cPlayer.x - x0) * cosA - (float)(cPlayer.y - 12 - y0) * sinA;
+            if (t >= FRAME_FULL || along <= (float)head)
             {
                 hit[i] = true;
                 new Explosion(cPlayer.x, cPlayer.y - 12, (sbyte)9);
@@ -281,38 +281,38 @@ public class SkillFx
         }
         else
         {
-            int num = tailStart();
-            int num2 = headLength();
-            bool flag = t >= 38;
-            Image image = getImage(flag ? (3369 + System.Math.Min(3, (t - 38) * 4 / 10)) : (3357 + (t - 8) % 12));
+            int tail = tailStart();
+            int head = headLength();
+            bool isFading = t >= FRAME_FADE;
+            Image image = getImage(isFading ? (ID_FADE + System.Math.Min(N_FADE - 1, (t - FRAME_FADE) * N_FADE / 10)) : (ID_BODY + (t - FRAME_FIRE) % N_BODY));
             if (image != null)
             {
                 int imageHeight = mGraphics.getImageHeight(image);
                 // Tiles are aligned to 64 px from the origin so the texture does not slide as the
                 // tail moves. Each tile is clipped to the visible span between tail and head.
-                int num3 = num - num % 64;
-                for (; num3 < num2; num3 += 64)
+                int tileX = tail - tail % TILE;
+                for (; tileX < head; tileX += TILE)
                 {
-                    int num4 = System.Math.Max(num3, num);
-                    int num5 = System.Math.Min(num3 + 64, num2) - num4;
-                    if (num5 > 0)
+                    int spanStart = System.Math.Max(tileX, tail);
+                    int spanW = System.Math.Min(tileX + TILE, head) - spanStart;
+                    if (spanW > 0)
                     {
-                        g.drawRegion(image, num4 - num3, 0, num5, imageHeight, 0, x0 + num4, y0, mGraphics.LEFT | mGraphics.VCENTER, false);
+                        g.drawRegion(image, spanStart - tileX, 0, spanW, imageHeight, 0, x0 + spanStart, y0, mGraphics.LEFT | mGraphics.VCENTER, false);
                     }
                 }
             }
 
-            if (!flag)
+            if (!isFading)
             {
                 drawCenter(g, 3353 + ((t >= 14) ? (1 + t / 3 % 2) : 0), x0, y0);
                 if (t < 14)
                 {
-                    drawCenter(g, 3353, x0 + num2, y0);
+                    drawCenter(g, ID_CAP, x0 + head, y0);
                 }
             }
             else
             {
-                drawCenter(g, 3356, x0 + num, y0);
+                drawCenter(g, ID_CAP_END, x0 + tail, y0);
             }
         }
 
