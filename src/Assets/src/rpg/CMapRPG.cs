@@ -24,18 +24,18 @@ namespace Assets.src.rpg
 				CMapRPG.imgMapItem = new Image[27];
 				for (int i = 0; i < CMapRPG.imgMapItem.Length; i++)
 				{
-					int num = i + 1;
+					int itemId = i + 1;
 					// Only items 7, 9, 10 and 27 are loaded; every other slot stays null.
 					// paintMapItem remaps map values 10 to 13 onto these four.
-					if (num == 7 || num == 9 || num == 10 || num == 27)
+					if (itemId == 7 || itemId == 9 || itemId == 10 || itemId == 27)
 					{
 						string timeSuffix = BackgroundNew.getTimeSuffix();
 						// An empty time suffix skips the variant lookup and goes straight to the
 						// plain image.
-						CMapRPG.imgMapItem[i] = ((timeSuffix.Length <= 0) ? null : CCanvas.loadImage("/itemrpg2/" + num + timeSuffix + ".png"));
+						CMapRPG.imgMapItem[i] = ((timeSuffix.Length <= 0) ? null : CCanvas.loadImage("/itemrpg2/" + itemId + timeSuffix + ".png"));
 						if (CMapRPG.imgMapItem[i] == null)
 						{
-							CMapRPG.imgMapItem[i] = CCanvas.loadImage("/itemrpg2/" + num + ".png");
+							CMapRPG.imgMapItem[i] = CCanvas.loadImage("/itemrpg2/" + itemId + ".png");
 						}
 					}
 				}
@@ -69,16 +69,16 @@ namespace Assets.src.rpg
 
 		public bool checkTileCollisionLand(int x, int y)
 		{
-			int num = x / 24;
-			int num2 = y / 24;
+			int col = x / 24;
+			int row = y / 24;
 			// Cells past the right or bottom edge count as solid. Negative coordinates are not
 			// clamped and throw.
-			if (num > CMapRPG.tmw - 1 || num2 > CMapRPG.tmh - 1)
+			if (col > CMapRPG.tmw - 1 || row > CMapRPG.tmh - 1)
 			{
 				return true;
 			}
-			int num3 = this.type[num2 * CMapRPG.tmw + num];
-			if (num3 == 4 || num3 == 2 || num3 == 3)
+			int tileType = this.type[row * CMapRPG.tmw + col];
+			if (tileType == T_TOP || tileType == T_LEFT || tileType == T_RIGHT)
 			{
 				return true;
 			}
@@ -87,20 +87,20 @@ namespace Assets.src.rpg
 
 		public bool checkTileCollisionLR(int x, int y)
 		{
-			int num = x / 24;
+			int col = x / 24;
 			// Tests the row above the point, clamped to row 0, against left, right and black
 			// tiles.
-			int num2 = y / 24 - 1;
-			if (num > CMapRPG.tmw - 1 || num2 > CMapRPG.tmh - 1)
+			int row = y / 24 - 1;
+			if (col > CMapRPG.tmw - 1 || row > CMapRPG.tmh - 1)
 			{
 				return true;
 			}
-			if (num2 < 0)
+			if (row < 0)
 			{
-				num2 = 0;
+				row = 0;
 			}
-			int num3 = this.type[num2 * CMapRPG.tmw + num];
-			if (num3 == 2 || num3 == 3 || num3 == 5)
+			int tileType = this.type[row * CMapRPG.tmw + col];
+			if (tileType == T_LEFT || tileType == T_RIGHT || tileType == T_BLACK)
 			{
 				return true;
 			}
@@ -132,11 +132,11 @@ namespace Assets.src.rpg
 					this.map[i] = (sbyte)dataInputStream.read();
 					if (this.map[i] > 0 && this.map[i] < 4)
 					{
-						this.type[i] = 4;
+						this.type[i] = T_TOP;
 					}
 					else if (this.map[i] == 9)
 					{
-						this.type[i] = 5;
+						this.type[i] = T_BLACK;
 					}
 				}
 			}
@@ -152,7 +152,7 @@ namespace Assets.src.rpg
 			{
 				return;
 			}
-			int num = 0;
+			int tileIndex = 0;
 			try
 			{
 				for (int i = CMapRPG.gssx; i < CMapRPG.gssxe; i++)
@@ -161,10 +161,10 @@ namespace Assets.src.rpg
 					{
 						// Map value v draws the 24-pixel strip starting at (v-1)*24 in the tile
 						// sheet, so value 3 uses source y 48. Value 0 draws nothing.
-						num = (int)(this.map[j * CMapRPG.tmw + i] - 1);
-						if (num != -1)
+						tileIndex = this.map[j * CMapRPG.tmw + i] - 1;
+						if (tileIndex != -1)
 						{
-							g.drawRegion(CMapRPG.img, 0, num * 24, 24, 24, 0, i * 24, j * 24, 0, false);
+							g.drawRegion(CMapRPG.img, 0, tileIndex * 24, 24, 24, 0, i * 24, j * 24, 0, false);
 						}
 					}
 				}
@@ -180,31 +180,31 @@ namespace Assets.src.rpg
 			{
 				for (int j = CMapRPG.gssy; j < CMapRPG.gssye; j++)
 				{
-					int num = (int)(this.map[j * CMapRPG.tmw + i] - 1);
+					int tileIndex = this.map[j * CMapRPG.tmw + i] - 1;
 					// Values 0 and 1 are skipped; only values 2 and up draw a decoration.
-					if (num != -1 && num - 1 >= 0)
+					if (tileIndex != -1 && tileIndex - 1 >= 0)
 					{
-						int num2 = num + 1;
+						int itemId = tileIndex + 1;
 
-						switch (num2)
+						switch (itemId)
 						{
 						case 10:
-							num2 = 27;
+							itemId = 27;
 							break;
 						case 11:
-							num2 = 9;
+							itemId = 9;
 							break;
 						case 12:
-							num2 = 7;
+							itemId = 7;
 							break;
 						case 13:
-							num2 = 10;
+							itemId = 10;
 							break;
 						}
 
 						// Draws the item bottom-aligned 2 pixels below its cell's lower edge. For
 						// example, row 5 gives y = 5*24 + 24 + 2 = 146.
-						g.drawImage(CMapRPG.imgMapItem[num2 - 1], i * 24, j * 24 + 24 + 2, mGraphics.BOTTOM | mGraphics.LEFT, false);
+						g.drawImage(CMapRPG.imgMapItem[itemId - 1], i * 24, j * 24 + 24 + 2, mGraphics.BOTTOM | mGraphics.LEFT, false);
 					}
 				}
 			}
