@@ -28,16 +28,16 @@ public class InfoPopup : Popup
 	public override void show()
 	{
 		// Only one banner may sit in currentPopup, so repeated show calls do not stack it.
-		int num = 0;
+		int alreadyShown = 0;
 		for (int i = 0; i < CCanvas.currentPopup.size(); i++)
 		{
 			if (CCanvas.currentPopup.elementAt(i) is InfoPopup)
 			{
-				num = 1;
+				alreadyShown = 1;
 				break;
 			}
 		}
-		if (num == 0)
+		if (alreadyShown == 0)
 		{
 			base.show();
 		}
@@ -101,52 +101,52 @@ public class InfoPopup : Popup
 	{
 		// Drawing uses screen coordinates, whatever translation the caller left.
 		g.translate(-g.getTranslateX(), -g.getTranslateY());
-		int num = 17;
+		int bannerY = 17;
 		if (CCanvas.curScr == CCanvas.gameScr)
 		{
-			num = 20;
+			bannerY = 20;
 		}
 		if (CCanvas.panel.isShow || CCanvas.curScr == CCanvas.prepareScr)
 		{
-			num = 27;
+			bannerY = 27;
 		}
 		string text = (string)this.list.elementAt(0);
-		int num2 = this.x + 60;
-		g.drawImage(InfoPopup.flag[0], num2, num, 0, false);
-		this.ap.paint(g, this.x + 5, num - 6, 0);
+		int tileX = this.x + 60;
+		g.drawImage(InfoPopup.flag[0], tileX, bannerY, 0, false);
+		this.ap.paint(g, this.x + 5, bannerY - 6, 0);
 		// Middle flag tiles are 40 wide. nMid + 1 tiles always cover lengthFlag, and the clip
 		// trims the overflow.
-		g.setClip(num2 + 40, num, this.lengthFlag, 30);
+		g.setClip(tileX + 40, bannerY, this.lengthFlag, 30);
 		for (int i = 0; i <= this.nMid; i++)
 		{
-			num2 += 40;
-			g.drawImage(InfoPopup.flag[1], num2, num, 0, true);
+			tileX += 40;
+			g.drawImage(InfoPopup.flag[1], tileX, bannerY, 0, true);
 		}
 		g.setClip(0, 0, CCanvas.w, CCanvas.h);
 		// The tail image alternates every 4 ticks.
 		if (CCanvas.gameTick % 8 < 4)
 		{
-			g.drawImage(InfoPopup.flag[2], this.x + 100 + this.lengthFlag, num + 1, 0, false);
+			g.drawImage(InfoPopup.flag[2], this.x + 100 + this.lengthFlag, bannerY + 1, 0, false);
 		}
 		else
 		{
-			g.drawImage(InfoPopup.flag[3], this.x + 100 + this.lengthFlag, num, 0, false);
+			g.drawImage(InfoPopup.flag[3], this.x + 100 + this.lengthFlag, bannerY, 0, false);
 		}
-		MyVector myVector = new MyVector();
-		int num3 = CCanvas.w - 30;
-		myVector = mFont.tahoma_7.splitFontVector(text, num3);
-		for (int j = 0; j < myVector.size(); j++)
+		MyVector pieces = new MyVector();
+		int wrapW = CCanvas.w - 30;
+		pieces = mFont.tahoma_7.splitFontVector(text, wrapW);
+		for (int j = 0; j < pieces.size(); j++)
 		{
-			string text2 = (string)myVector.elementAt(j);
+			string piece = (string)pieces.elementAt(j);
 			// Wrapped pieces are laid side by side, one wrap width apart, not stacked.
-			int num4 = this.x + 88 + num3 * j;
+			int pieceX = this.x + 88 + wrapW * j;
 			if (CCanvas.curScr == CCanvas.gameScr)
 			{
-				mFont.tahoma_7.drawString(g, text2, num4, num + 9, 0);
+				mFont.tahoma_7.drawString(g, piece, pieceX, bannerY + 9, 0);
 			}
 			else
 			{
-				mFont.tahoma_7.drawString(g, text2, num4, num + 9, 0);
+				mFont.tahoma_7.drawString(g, piece, pieceX, bannerY + 9, 0);
 			}
 		}
 	}
