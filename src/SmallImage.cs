@@ -29,14 +29,14 @@ public class SmallImage
 		try
 		{
 			dataInputStream = new DataInputStream((data == null) ? Rms.loadRMS("dataImage") : data);
-			int num = dataInputStream.readShort();
-			short[][] array = new short[num][];
-			for (int i = 0; i < num; i++)
+			int count = dataInputStream.readShort();
+			short[][] rects = new short[count][];
+			for (int i = 0; i < count; i++)
 			{
-				array[i] = new short[5] { dataInputStream.readByte(), dataInputStream.readShort(), dataInputStream.readShort(), dataInputStream.readShort(), dataInputStream.readShort() };
+				rects[i] = new short[5] { dataInputStream.readByte(), dataInputStream.readShort(), dataInputStream.readShort(), dataInputStream.readShort(), dataInputStream.readShort() };
 			}
-			SmallImage.smallImg = array;
-			SmallImage.imgNew = new Small[num];
+			SmallImage.smallImg = rects;
+			SmallImage.imgNew = new Small[count];
 		}
 		catch (Exception ex)
 		{
@@ -75,10 +75,10 @@ public class SmallImage
 		Image image = SmallImage.cutBig(id);
 		if (image == null && mGraphics.zoomLevel > 1)
 		{
-			sbyte[] array = Rms.loadRMS(mGraphics.zoomLevel + "Small" + id);
+			sbyte[] bytes = Rms.loadRMS(mGraphics.zoomLevel + "Small" + id);
 			try
 			{
-				image = (array == null) ? null : Image.createImage(array, 0, array.Length);
+				image = (bytes == null) ? null : Image.createImage(bytes, 0, bytes.Length);
 			}
 			catch (Exception)
 			{
@@ -100,36 +100,36 @@ public class SmallImage
 		{
 			return null;
 		}
-		short[] array = SmallImage.smallImg[id];
-		int num = array[0];
-		if (SmallImage.imgBig[num] == null)
+		short[] rect = SmallImage.smallImg[id];
+		int bigId = rect[0];
+		if (SmallImage.imgBig[bigId] == null)
 		{
 			if (mGraphics.zoomLevel == 1)
 			{
-				SmallImage.imgBig[num] = CCanvas.loadImage("/Big" + num + ".png");
+				SmallImage.imgBig[bigId] = CCanvas.loadImage("/Big" + bigId + ".png");
 			}
 			else
 			{
-				sbyte[] array2 = Rms.loadRMS("Big" + num);
+				sbyte[] bytes = Rms.loadRMS("Big" + bigId);
 				try
 				{
-					SmallImage.imgBig[num] = (array2 == null) ? null : Image.createImage(array2, 0, array2.Length);
+					SmallImage.imgBig[bigId] = (bytes == null) ? null : Image.createImage(bytes, 0, bytes.Length);
 				}
 				catch (Exception)
 				{
 				}
 			}
 		}
-		Image image = SmallImage.imgBig[num];
+		Image image = SmallImage.imgBig[bigId];
 		int zoomLevel = mGraphics.zoomLevel;
 		// An atlas that does not hold the rectangle (missing art) holds nothing.
-		if (image == null || (array[1] + array[3]) * zoomLevel > image.getRealImageWidth() || (array[2] + array[4]) * zoomLevel > image.getRealImageHeight())
+		if (image == null || (rect[1] + rect[3]) * zoomLevel > image.getRealImageWidth() || (rect[2] + rect[4]) * zoomLevel > image.getRealImageHeight())
 		{
 			return null;
 		}
-		int[] array3 = new int[array[3] * array[4] * zoomLevel * zoomLevel];
-		image.getRGB(ref array3, 0, array[3] * zoomLevel, array[1] * zoomLevel, array[2] * zoomLevel, array[3] * zoomLevel, array[4] * zoomLevel);
-		return Image.createRGBImage(array3, array[3] * zoomLevel, array[4] * zoomLevel, true);
+		int[] pixels = new int[rect[3] * rect[4] * zoomLevel * zoomLevel];
+		image.getRGB(ref pixels, 0, rect[3] * zoomLevel, rect[1] * zoomLevel, rect[2] * zoomLevel, rect[3] * zoomLevel, rect[4] * zoomLevel);
+		return Image.createRGBImage(pixels, rect[3] * zoomLevel, rect[4] * zoomLevel, true);
 	}
 
 	public static void drawSmallImage(mGraphics g, int id, float x, float y, int transform, int anchor, bool isClip)
