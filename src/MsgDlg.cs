@@ -114,39 +114,39 @@ public class MsgDlg : Dialog
         {
             return;
         }
-        int num = CCanvas.h - this.h - 38;
-        int num2 = CCanvas.w - this.padLeft * 2;
-        CScreen.paintBorderRect2(g, this.padLeft, num, num2, this.h);
+        int boxY = CCanvas.h - this.h - 38;
+        int boxW = CCanvas.w - this.padLeft * 2;
+        CScreen.paintBorderRect2(g, this.padLeft, boxY, boxW, this.h);
         if (face != -1)
         {
-            SmallImage.drawSmallImage(g, face, this.padLeft + 14, num, 0, CRes.BOTTOM_LEFT, false);
+            SmallImage.drawSmallImage(g, face, this.padLeft + 14, boxY, 0, CRes.BOTTOM_LEFT, false);
         }
-        int num3 = num + (this.h - this.info.Length * mFont.tahoma_7b_dark.getHeight()) / 2 - 4;
+        int textY = boxY + (this.h - this.info.Length * mFont.tahoma_7b_dark.getHeight()) / 2 - 4;
         if (this.isWait)
         {
-            num3 += 8;
+            textY += 8;
             BackgroundNew.paintBGGameScr2(g);
             // Resets the translation so the logo and tips are placed in screen coordinates.
             g.translate(-g.getTranslateX(), -g.getTranslateY());
             g.drawImage(GameScr.logoGame, CCanvas.hw, CCanvas.hh - 30, 3, false);
             CCanvas.paintShukiren(CCanvas.hw, CCanvas.hh + 40, g);
-            int num4 = 0;
-            int num5 = CCanvas.hh + 60;
-            while (num4 < this.info.Length)
+            int waitLine = 0;
+            int waitLineY = CCanvas.hh + 60;
+            while (waitLine < this.info.Length)
             {
-                mFont.drawStringBorder(g, this.info[num4], CCanvas.hw, num5, 2);
-                num4++;
-                num5 += mFont.tahoma_7b_dark.getHeight() + 5;
+                mFont.drawStringBorder(g, this.info[waitLine], CCanvas.hw, waitLineY, 2);
+                waitLine++;
+                waitLineY += mFont.tahoma_7b_dark.getHeight() + 5;
             }
             return;
         }
-        int num6 = 0;
-        int num7 = num3;
-        while (num6 < this.info.Length)
+        int line = 0;
+        int lineY = textY;
+        while (line < this.info.Length)
         {
-            mFont.tahoma_7b_dark.drawString(g, this.info[num6], CCanvas.hw, num7, 2);
-            num6++;
-            num7 += mFont.tahoma_7b_dark.getHeight() + 5;
+            mFont.tahoma_7b_dark.drawString(g, this.info[line], CCanvas.hw, lineY, 2);
+            line++;
+            lineY += mFont.tahoma_7b_dark.getHeight() + 5;
         }
         base.paint(g);
     }
