@@ -101,16 +101,16 @@ public class mFont
 			x -= this.getWidth(st) / 2;
 		}
 		int zoomLevel = mGraphics.zoomLevel;
-		float num = (x + g.getTranslateX()) * zoomLevel;
-		float num2 = (y + g.getTranslateY()) * zoomLevel;
+		float screenX = (x + g.getTranslateX()) * zoomLevel;
+		float screenY = (y + g.getTranslateY()) * zoomLevel;
 		BitmapFont bitmapFont = this.bitmapFont();
 		if (bitmapFont != null)
 		{
-			bitmapFont.Draw(st, num, num2 + bitmapFont.ascent, new Color((this.color >> 16 & 0xFF) / 255f, (this.color >> 8 & 0xFF) / 255f, (this.color & 0xFF) / 255f, 1f));
+			bitmapFont.Draw(st, screenX, screenY + bitmapFont.ascent, new Color((this.color >> 16 & 0xFF) / 255f, (this.color >> 8 & 0xFF) / 255f, (this.color & 0xFF) / 255f, 1f));
 		}
 		else
 		{
-			GUI.Label(new Rect(num, num2, st.Length * this.charWidth * zoomLevel, this.height * zoomLevel), st);
+			GUI.Label(new Rect(screenX, screenY, st.Length * this.charWidth * zoomLevel, this.height * zoomLevel), st);
 		}
 	}
 
@@ -136,35 +136,35 @@ public class mFont
 	public string[] splitFontArray(string src, int lineWidth)
 	{
 		List<string> list = new List<string>();
-		string[] array = src.Split('\n');
-		for (int i = 0; i < array.Length; i++)
+		string[] paragraphs = src.Split('\n');
+		for (int i = 0; i < paragraphs.Length; i++)
 		{
-			string text = string.Empty;
-			string[] array2 = array[i].Split(' ');
-			for (int j = 0; j < array2.Length; j++)
+			string line = string.Empty;
+			string[] words = paragraphs[i].Split(' ');
+			for (int j = 0; j < words.Length; j++)
 			{
-				string text2 = (j == 0) ? array2[j] : (text + " " + array2[j]);
-				if (j > 0 && this.getWidth(text2) > lineWidth)
+				string candidate = (j == 0) ? words[j] : (line + " " + words[j]);
+				if (j > 0 && this.getWidth(candidate) > lineWidth)
 				{
-					list.Add(text);
-					text2 = array2[j];
+					list.Add(line);
+					candidate = words[j];
 				}
-				text = text2;
+				line = candidate;
 			}
-			list.Add(text);
+			list.Add(line);
 		}
 		return list.ToArray();
 	}
 
 	public MyVector splitFontVector(string src, int lineWidth)
 	{
-		MyVector myVector = new MyVector();
-		string[] array = this.splitFontArray(src, lineWidth);
-		for (int i = 0; i < array.Length; i++)
+		MyVector lines = new MyVector();
+		string[] lineArray = this.splitFontArray(src, lineWidth);
+		for (int i = 0; i < lineArray.Length; i++)
 		{
-			myVector.addElement(array[i]);
+			lines.addElement(lineArray[i]);
 		}
-		return myVector;
+		return lines;
 	}
 
 	public static string[] split(string original, string separator)
