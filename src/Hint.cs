@@ -80,12 +80,12 @@ public class Hint : IActionListener
     // marks the tutorial as done.
     if (!MyMidlet.trainingSuccess)
     {
-      int num = Rms.loadRMSInt("trainarm3");
-      if (num == -1)
+      int trainedState = Rms.loadRMSInt("trainarm3");
+      if (trainedState == -1)
       {
         finish = false;
       }
-      if (num == 1)
+      if (trainedState == 1)
       {
         finish = true;
         return;
@@ -359,18 +359,18 @@ public class Hint : IActionListener
     // turn.
     if (!finish && curObjective != -1 && type[curObjective] != 0 && !condition[1] && (GameScr.pm.isYourTurn() || curObjective == 8 || curObjective == 9) && (x != 0 || y != 0))
     {
-      int num = x + g.getTranslateX();
-      int num2 = y + g.getTranslateY();
+      int screenX = x + g.getTranslateX();
+      int screenY = y + g.getTranslateY();
       // Of every 6 ticks, 4 show the focus ring with the hand and 2 show the hand offset by 2
       // pixels, so it looks like it is tapping.
       if (CCanvas.gameTick % 6 < 4)
       {
-        g.drawImage(GameScr.focus, num, num2, 3, false);
-        g.drawImage(hand, num - 12, num2, 0, false);
+        g.drawImage(GameScr.focus, screenX, screenY, 3, false);
+        g.drawImage(hand, screenX - 12, screenY, 0, false);
       }
       else
       {
-        g.drawImage(hand, num - 14, num2 - 2, 0, false);
+        g.drawImage(hand, screenX - 14, screenY - 2, 0, false);
       }
     }
   }
