@@ -399,8 +399,8 @@ public class mGraphics
 	/// <summary>Direction in degrees, 0..359, of the move from (x2, y2) to (x1, y1); y grows downwards.</summary>
 	public static int angle(int x1, int x2, int y1, int y2)
 	{
-		int num = (int)System.Math.Round(System.Math.Atan2(y2 - y1, x1 - x2) * 180.0 / System.Math.PI);
-		return (num + 360) % 360;
+		int degrees = (int)System.Math.Round(System.Math.Atan2(y2 - y1, x1 - x2) * 180.0 / System.Math.PI);
+		return (degrees + 360) % 360;
 	}
 
 	/// <summary>A copy of img mixed towards colour 0xRRGGBB by level (0..1), keeping each pixel's alpha.</summary>
@@ -408,16 +408,16 @@ public class mGraphics
 	{
 		int w = img.getRealImageWidth();
 		int h = img.getRealImageHeight();
-		int[] array = new int[w * h];
-		img.getRGB(ref array, 0, w, 0, 0, w, h);
-		for (int i = 0; i < array.Length; i++)
+		int[] pixels = new int[w * h];
+		img.getRGB(ref pixels, 0, w, 0, 0, w, h);
+		for (int i = 0; i < pixels.Length; i++)
 		{
-			int num = array[i];
-			int r = (int)(((num >> 16) & 0xFF) * (1f - level) + ((color >> 16) & 0xFF) * level);
-			int gr = (int)(((num >> 8) & 0xFF) * (1f - level) + ((color >> 8) & 0xFF) * level);
-			int b = (int)((num & 0xFF) * (1f - level) + (color & 0xFF) * level);
-			array[i] = (num & -16777216) | r << 16 | gr << 8 | b;
+			int argb = pixels[i];
+			int r = (int)(((argb >> 16) & 0xFF) * (1f - level) + ((color >> 16) & 0xFF) * level);
+			int gr = (int)(((argb >> 8) & 0xFF) * (1f - level) + ((color >> 8) & 0xFF) * level);
+			int b = (int)((argb & 0xFF) * (1f - level) + (color & 0xFF) * level);
+			pixels[i] = (argb & -16777216) | r << 16 | gr << 8 | b;
 		}
-		return Image.createRGBImage(array, w, h, true);
+		return Image.createRGBImage(pixels, w, h, true);
 	}
 }
