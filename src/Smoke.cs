@@ -94,7 +94,7 @@ public class Smoke
 
 	private int yLazer;
 
-	private int num;
+	private int puffCount;
 
 	private int[] smokeX;
 
@@ -327,13 +327,13 @@ public class Smoke
 			{
 				count = 3;
 			}
-			num = CRes.random(count / 2, count);
+			puffCount = CRes.random(count / 2, count);
 			vx = GameScr.windx / 12;
 			vy = CRes.random(-3, -1);
 			smokeHeight = 25;
-			smokeX = new int[num];
-			smokeY = new int[num];
-			smokeRadius = new int[num];
+			smokeX = new int[puffCount];
+			smokeY = new int[puffCount];
+			smokeRadius = new int[puffCount];
 			int spread = 20;
 			int maxRadius = 16;
 			if (Type == 5)
@@ -341,7 +341,7 @@ public class Smoke
 				spread = 4;
 				maxRadius = 8;
 			}
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < puffCount; i++)
 			{
 				smokeX[i] = CRes.random((int)x - spread, (int)x + spread);
 				smokeY[i] = CRes.random((int)y - spread / 2, (int)y + spread / 2);
@@ -679,21 +679,21 @@ public class Smoke
 		}
 		if (xTo >= x && yTo >= y)
 		{
-			int dx2 = xTo - x;
-			int dy2 = yTo - y;
-			way = ((dx2 > dy2) ? right : down);
+			int dx = xTo - x;
+			int dy = yTo - y;
+			way = ((dx > dy) ? right : down);
 		}
 		if (xTo <= x && yTo <= y)
 		{
-			int dx3 = x - xTo;
-			int dy3 = y - yTo;
-			way = ((dx3 > dy3) ? left : up);
+			int dx = x - xTo;
+			int dy = y - yTo;
+			way = ((dx > dy) ? left : up);
 		}
 		if (xTo <= x && yTo >= y)
 		{
-			int dx4 = x - xTo;
-			int dy4 = yTo - y;
-			way = ((dx4 > dy4) ? left : down);
+			int dx = x - xTo;
+			int dy = yTo - y;
+			way = ((dx > dy) ? left : down);
 		}
 		return way;
 	}
@@ -881,7 +881,7 @@ public class Smoke
 		case 4:
 		case 5:
 		case 18:
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < puffCount; i++)
 			{
 				smokeX[i] += (int)vx;
 				smokeY[i] += (int)vy;
