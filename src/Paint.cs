@@ -14,12 +14,12 @@ using UnityEngine;
 				CScreen.paintCmd(g);
 			}
 			mFont tahoma_7b_dark = mFont.tahoma_7b_dark;
-			int num = 1;
+			int captionDy = 1;
 			if (left != null && tahoma_7b_dark.getWidth(left.caption) > 0)
 			{
 				if (!CCanvas.isTouch && mGraphics.zoomLevel == 1)
 				{
-					tahoma_7b_dark.drawString(g, left.caption, 5, CCanvas.h - CScreen.cmdH + 5 + num, 0);
+					tahoma_7b_dark.drawString(g, left.caption, 5, CCanvas.h - CScreen.cmdH + 5 + captionDy, 0);
 				}
 				else if (left.x > 0 && left.y > 0)
 				{
@@ -37,14 +37,14 @@ using UnityEngine;
 					{
 						Command.paintOngMau(CScreen.btn0left, CScreen.btn0mid, CScreen.btn0right, 1f, CCanvas.h - CScreen.cmdH - 1, 76, g);
 					}
-					tahoma_7b_dark.drawString(g, left.caption, 38, CCanvas.h - CScreen.cmdH + 5 + num, 2);
+					tahoma_7b_dark.drawString(g, left.caption, 38, CCanvas.h - CScreen.cmdH + 5 + captionDy, 2);
 				}
 			}
 			if (center != null && tahoma_7b_dark.getWidth(center.caption) > 0)
 			{
 				if (!CCanvas.isTouch && mGraphics.zoomLevel == 1)
 				{
-					tahoma_7b_dark.drawString(g, center.caption, CCanvas.hw, CCanvas.h - CScreen.cmdH + 5 + num, 2);
+					tahoma_7b_dark.drawString(g, center.caption, CCanvas.hw, CCanvas.h - CScreen.cmdH + 5 + captionDy, 2);
 				}
 				else if (center.x > 0 && center.y > 0)
 				{
@@ -62,14 +62,14 @@ using UnityEngine;
 					{
 						Command.paintOngMau(CScreen.btn0left, CScreen.btn0mid, CScreen.btn0right, (float)(CCanvas.hw - 38), CCanvas.h - CScreen.cmdH - 1, 76, g);
 					}
-					tahoma_7b_dark.drawString(g, center.caption, CCanvas.hw, CCanvas.h - CScreen.cmdH + 5 + num, 2);
+					tahoma_7b_dark.drawString(g, center.caption, CCanvas.hw, CCanvas.h - CScreen.cmdH + 5 + captionDy, 2);
 				}
 			}
 			if (right != null && tahoma_7b_dark.getWidth(right.caption) > 0)
 			{
 				if (!CCanvas.isTouch && mGraphics.zoomLevel == 1)
 				{
-					tahoma_7b_dark.drawString(g, right.caption, CCanvas.w - 5, CCanvas.h - CScreen.cmdH + 5 + num, 1);
+					tahoma_7b_dark.drawString(g, right.caption, CCanvas.w - 5, CCanvas.h - CScreen.cmdH + 5 + captionDy, 1);
 				}
 				else if (right.x > 0 && right.y > 0)
 				{
@@ -87,7 +87,7 @@ using UnityEngine;
 					{
 						Command.paintOngMau(CScreen.btn0left, CScreen.btn0mid, CScreen.btn0right, (float)(CCanvas.w - 77), CCanvas.h - CScreen.cmdH - 1, 76, g);
 					}
-					tahoma_7b_dark.drawString(g, right.caption, CCanvas.w - 38, CCanvas.h - CScreen.cmdH + 5 + num, 2);
+					tahoma_7b_dark.drawString(g, right.caption, CCanvas.w - 38, CCanvas.h - CScreen.cmdH + 5 + captionDy, 2);
 				}
 			}
 		}
