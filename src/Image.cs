@@ -36,10 +36,10 @@ public class Image
 	/// <summary>Throws on data that is not an image, so callers fall back to their placeholder.</summary>
 	public static Image createImage(sbyte[] imageData, int offset, int length)
 	{
-		byte[] array = new byte[length];
-		Buffer.BlockCopy(imageData, offset, array, 0, length);
+		byte[] bytes = new byte[length];
+		Buffer.BlockCopy(imageData, offset, bytes, 0, length);
 		Texture2D texture = new Texture2D(1, 1);
-		if (!texture.LoadImage(array))
+		if (!texture.LoadImage(bytes))
 		{
 			throw new Exception("Image.createImage: not an image, " + length + " bytes");
 		}
@@ -55,16 +55,16 @@ public class Image
 	public static Image createRGBImage(int[] rgb, int w, int h, bool alpha)
 	{
 		Texture2D texture = new Texture2D(w, h, TextureFormat.RGBA32, false);
-		Color32[] array = new Color32[w * h];
+		Color32[] pixels = new Color32[w * h];
 		for (int i = 0; i < h; i++)
 		{
 			for (int j = 0; j < w; j++)
 			{
-				int num = rgb[i * w + j];
-				array[(h - 1 - i) * w + j] = new Color32((byte)(num >> 16), (byte)(num >> 8), (byte)num, (byte)((!alpha) ? 255 : (num >> 24)));
+				int argb = rgb[i * w + j];
+				pixels[(h - 1 - i) * w + j] = new Color32((byte)(argb >> 16), (byte)(argb >> 8), (byte)argb, (byte)((!alpha) ? 255 : (argb >> 24)));
 			}
 		}
-		texture.SetPixels32(array);
+		texture.SetPixels32(pixels);
 		texture.Apply();
 		return new Image(texture);
 	}
