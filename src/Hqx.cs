@@ -25,17 +25,17 @@ public abstract class Hqx
     YUV1 = RgbYuv.getYuv(c1);
     YUV2 = RgbYuv.getYuv(c2);
 
-    int num = Math.abs((YUV1 & Ymask) - (YUV2 & Ymask));
-    if (num <= trY)
+    int delta = Math.abs((YUV1 & Ymask) - (YUV2 & Ymask));
+    if (delta <= trY)
     {
-      num = Math.abs((YUV1 & Umask) - (YUV2 & Umask));
-      if (num <= trU)
+      delta = Math.abs((YUV1 & Umask) - (YUV2 & Umask));
+      if (delta <= trU)
       {
-        num = Math.abs((YUV1 & Vmask) - (YUV2 & Vmask));
-        if (num <= trV)
+        delta = Math.abs((YUV1 & Vmask) - (YUV2 & Vmask));
+        if (delta <= trV)
         {
-          num = Math.abs(((c1 >> 24) & 255) - ((c2 >> 24) & 255));
-          return num > trA;
+          delta = Math.abs(((c1 >> 24) & 255) - ((c2 >> 24) & 255));
+          return delta > trA;
         }
       }
     }
