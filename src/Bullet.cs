@@ -2298,11 +2298,11 @@ public class Bullet
 		}
 		else if (this.type == 61)
 		{
-			CMap map2 = new CMap(Bullet.webId++, this.x - 15, this.y - 37, CMap.BULLRUA, true)
+			CMap map = new CMap(Bullet.webId++, this.x - 15, this.y - 37, CMap.BULLRUA, true)
 			{
 				index = MM.maps.size()
 			};
-			GameScr.mm.addMap(map2);
+			GameScr.mm.addMap(map);
 			new Explosion(this.x, this.y, 1);
 		}
 		else if (this.type == 57)
