@@ -5,32 +5,32 @@ public class ArrayCast
 	/// </summary>
 	public static sbyte[] cast(byte[] data)
 	{
-		sbyte[] array = new sbyte[data.Length];
-		for (int i = 0; i < array.Length; i++)
+		sbyte[] result = new sbyte[data.Length];
+		for (int i = 0; i < result.Length; i++)
 		{
-			array[i] = (sbyte)data[i];
+			result[i] = (sbyte)data[i];
 		}
-		return array;
+		return result;
 	}
 
 	public static byte[] cast(sbyte[] data)
 	{
-		byte[] array = new byte[data.Length];
-		for (int i = 0; i < array.Length; i++)
+		byte[] result = new byte[data.Length];
+		for (int i = 0; i < result.Length; i++)
 		{
-			array[i] = (byte)data[i];
+			result[i] = (byte)data[i];
 		}
-		return array;
+		return result;
 	}
 
 	public static char[] ToCharArray(sbyte[] data)
 	{
-		char[] array = new char[data.Length];
-		for (int i = 0; i < array.Length; i++)
+		char[] result = new char[data.Length];
+		for (int i = 0; i < result.Length; i++)
 		{
 			// Negative bytes widen with their sign, so -56 becomes 65480.
-			array[i] = (char)data[i];
+			result[i] = (char)data[i];
 		}
-		return array;
+		return result;
 	}
 }
