@@ -448,7 +448,7 @@ public class BackgroundNew
 			xfog--;
 			// Resets after one 287 px fog tile width, so the tiled fog repeats with no visible
 			// jump.
-			if (xfog < -287)
+			if (xfog < -fogw)
 			{
 				xfog = 0;
 			}
@@ -484,9 +484,9 @@ public class BackgroundNew
 		}
 		// Fog tiles start at xfog and cover the whole map width; tiles more than one tile left of
 		// the camera are skipped.
-		for (int i = xfog; i < MM.mapWidth; i += 287)
+		for (int i = xfog; i < MM.mapWidth; i += fogw)
 		{
-			if (i < Camera.x - 287)
+			if (i < Camera.x - fogw)
 			{
 				continue;
 			}
