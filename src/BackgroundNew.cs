@@ -1673,7 +1673,7 @@ public class BackgroundNew
 		{
 			float alpha = ((!night) ? 0.45f : 0.25f) * (1f - (float)i / (float)length);
 			g.setColor(16777215, (float)System.Math.Round(alpha * 20f) / 20f);
-			int px = (int)((float)x - (float)dir * ((float)i + (float)((dir <= 0) ? 0f : 3f)));
+			int px = (int)(x - (float)dir * ((float)i + ((dir <= 0) ? 0f : 3f)));
 			g.fillRect(px, y + ((i > length / 2) ? 1 : 0), 3, 1, false);
 		}
 	}
