@@ -207,29 +207,29 @@ public class Session_ME : Session_Cmd, ISession
                     {
                         for (int j = 0; j < vResendMessage.size(); j++)
                         {
-                            Message message3 = (Message)vResendMessage.elementAt(j);
-                            CRes.outz("mss luu lai = " + message3.command);
+                            Message bufferedMessage = (Message)vResendMessage.elementAt(j);
+                            CRes.outz("mss luu lai = " + bufferedMessage.command);
                         }
 
                         isReconnectOk = true;
-                        int num4 = message.reader().readInt();
-                        int num5 = message.reader().readInt();
-                        CRes.outz(" 1 ..... sv nhan duoc " + num4 + " server tra ve " + num5);
+                        int serverReceived = message.reader().readInt();
+                        int serverSent = message.reader().readInt();
+                        CRes.outz(" 1 ..... sv nhan duoc " + serverReceived + " server tra ve " + serverSent);
                         CRes.outz(" 2 ..... client send len " + svRecived_ClSended + " client nhan duoc " + svSended_ClRecived);
-                        if (num4 != svRecived_ClSended)
+                        if (serverReceived != svRecived_ClSended)
                         {
                             // Resend only the tail the server missed. Example: 10 buffered, client
                             // sent 30, server saw 27, so the index is 10 - 3 = 7 and the last
                             // three go again. The index is clamped at 0 when more went missing
                             // than the buffer holds.
-                            int num6 = vResendMessage.size() - (svRecived_ClSended - num4);
-                            if (num6 < 0)
+                            int resendIndex = vResendMessage.size() - (svRecived_ClSended - serverReceived);
+                            if (resendIndex < 0)
                             {
-                                num6 = 0;
+                                resendIndex = 0;
                             }
 
-                            CRes.outz("index= " + num6);
-                            gI().resendMessageFromIndex(num6);
+                            CRes.outz("index= " + resendIndex);
+                            gI().resendMessageFromIndex(resendIndex);
                         }
                         else
                         {
@@ -262,11 +262,11 @@ public class Session_ME : Session_Cmd, ISession
         {
             try
             {
-                sbyte b = message.reader().readSByte();
-                if (b != 0)
+                sbyte keyLength = message.reader().readSByte();
+                if (keyLength != 0)
                 {
-                    key = new sbyte[b];
-                    for (int j = 0; j < b; j++)
+                    key = new sbyte[keyLength];
+                    for (int j = 0; j < keyLength; j++)
                     {
                         key[j] = message.reader().readSByte();
                     }
@@ -279,11 +279,11 @@ public class Session_ME : Session_Cmd, ISession
                     }
 
                     getKeyComplete = true;
-                    string text = message.reader().readUTF();
+                    string sessionId = message.reader().readUTF();
                     // On a reconnect the old session id is kept so it can be presented for resume.
                     if (!reconnect)
                     {
-                        gI().sessionID = text;
+                        gI().sessionID = sessionId;
                     }
                 }
 
@@ -303,19 +303,19 @@ public class Session_ME : Session_Cmd, ISession
         /// </summary>
         private Message readMessage2(sbyte cmd)
         {
-            int num = 0;
+            int length = 0;
             sbyte arg = dis.ReadSByte();
             sbyte arg2 = dis.ReadSByte();
             sbyte arg3 = dis.ReadSByte();
             sbyte arg4 = dis.ReadSByte();
-            num = (((arg & 0xFF) << 24) | ((arg2 & 0xFF) << 16) | ((arg3 & 0xFF) << 8) | (arg4 & 0xFF));
-            CRes.outz("----------SIZE = " + num + "      " + cmd);
-            byte[] data = readBlock(num);
-            sbyte[] array = new sbyte[num];
-            Buffer.BlockCopy(data, 0, array, 0, num);
+            length = (((arg & 0xFF) << 24) | ((arg2 & 0xFF) << 16) | ((arg3 & 0xFF) << 8) | (arg4 & 0xFF));
+            CRes.outz("----------SIZE = " + length + "      " + cmd);
+            byte[] data = readBlock(length);
+            sbyte[] body = new sbyte[length];
+            Buffer.BlockCopy(data, 0, body, 0, length);
             // Adds 5 bytes per frame for the command and length header, as the send side does.
-            recvByteCount += 5 + num;
-            Message message = new Message(cmd, array);
+            recvByteCount += 5 + length;
+            Message message = new Message(cmd, body);
             if (!isSpecialMess(message))
             {
                 svSended_ClRecived++;
@@ -370,37 +370,37 @@ public class Session_ME : Session_Cmd, ISession
                     return readMessage2(b);
                 }
 
-                int num;
+                int length;
                 if (getKeyComplete)
                 {
-                    sbyte b2 = dis.ReadSByte();
-                    sbyte b3 = dis.ReadSByte();
-                    num = (((readKey(b2) & 0xFF) << 8) | (readKey(b3) & 0xFF));
+                    sbyte lengthHigh = dis.ReadSByte();
+                    sbyte lengthLow = dis.ReadSByte();
+                    length = (((readKey(lengthHigh) & 0xFF) << 8) | (readKey(lengthLow) & 0xFF));
                 }
                 else
                 {
-                    sbyte b4 = dis.ReadSByte();
-                    sbyte b5 = dis.ReadSByte();
-                    num = (((b4 & 0xFF) << 8) | (b5 & 0xFF));
+                    sbyte lengthHigh = dis.ReadSByte();
+                    sbyte lengthLow = dis.ReadSByte();
+                    length = (((lengthHigh & 0xFF) << 8) | (lengthLow & 0xFF));
                 }
 
-                sbyte[] array = new sbyte[num];
-                // A short read at end of stream leaves fewer bytes than num, and BlockCopy then
+                sbyte[] body = new sbyte[length];
+                // A short read at end of stream leaves fewer bytes than length, and BlockCopy then
                 // throws. readMessage returns null for that, which ends the collector.
-                Buffer.BlockCopy(dis.ReadBytes(num), 0, array, 0, num);
-                recvByteCount += 5 + num;
-                int num2 = recvByteCount + sendByteCount;
+                Buffer.BlockCopy(dis.ReadBytes(length), 0, body, 0, length);
+                recvByteCount += 5 + length;
+                int totalBytes = recvByteCount + sendByteCount;
                 // Formats as KB plus tenths, for example 2150 bytes gives "2.1Kb".
-                strRecvByteCount = (num2 / 1024) + "." + ((num2 % 1024) / 102) + "Kb";
+                strRecvByteCount = (totalBytes / 1024) + "." + ((totalBytes % 1024) / 102) + "Kb";
                 if (getKeyComplete)
                 {
-                    for (int i = 0; i < array.Length; i++)
+                    for (int i = 0; i < body.Length; i++)
                     {
-                        array[i] = readKey(array[i]);
+                        body[i] = readKey(body[i]);
                     }
                 }
 
-                Message message = new Message(b, array);
+                Message message = new Message(b, body);
                 if (!isSpecialMess(message))
                 {
                     svSended_ClRecived++;
@@ -741,19 +741,19 @@ public class Session_ME : Session_Cmd, ISession
 
             if (data != null)
             {
-                int num = data.Length;
+                int length = data.Length;
                 if (getKeyComplete)
                 {
-                    int arg2 = writeKey((sbyte)(num >> 8));
+                    int arg2 = writeKey((sbyte)(length >> 8));
                     dos.Write((sbyte)arg2);
-                    int arg3 = writeKey((sbyte)(num & 0xFF));
+                    int arg3 = writeKey((sbyte)(length & 0xFF));
                     dos.Write((sbyte)arg3);
                 }
                 else
                 {
                     // The unkeyed length uses BinaryWriter's little-endian ushort, while
                     // readMessage reads lengths high byte first.
-                    dos.Write((ushort)num);
+                    dos.Write((ushort)length);
                 }
 
                 if (getKeyComplete)
@@ -790,10 +790,10 @@ public class Session_ME : Session_Cmd, ISession
             {
                 if (getKeyComplete)
                 {
-                    int num2 = 0;
-                    int arg5 = writeKey((sbyte)(num2 >> 8));
+                    int length = 0;
+                    int arg5 = writeKey((sbyte)(length >> 8));
                     dos.Write((sbyte)arg5);
-                    int arg6 = writeKey((sbyte)(num2 & 0xFF));
+                    int arg6 = writeKey((sbyte)(length & 0xFF));
                     dos.Write((sbyte)arg6);
                 }
                 else
@@ -816,24 +816,24 @@ public class Session_ME : Session_Cmd, ISession
     {
         // XOR with the next key byte, then wrap the index. curR is an sbyte, so this works only
         // with keys of at most 127 bytes.
-        sbyte num = (sbyte)((key[curR++] & 0xFF) ^ (b & 0xFF));
+        sbyte decoded = (sbyte)((key[curR++] & 0xFF) ^ (b & 0xFF));
         if (curR >= key.Length)
         {
             curR %= (sbyte)key.Length;
         }
 
-        return num;
+        return decoded;
     }
 
     public static sbyte writeKey(sbyte b)
     {
-        sbyte num = (sbyte)((key[curW++] & 0xFF) ^ (b & 0xFF));
+        sbyte encoded = (sbyte)((key[curW++] & 0xFF) ^ (b & 0xFF));
         if (curW >= key.Length)
         {
             curW %= (sbyte)key.Length;
         }
 
-        return num;
+        return encoded;
     }
 
     /// <summary>
@@ -1040,20 +1040,20 @@ public class Session_ME : Session_Cmd, ISession
 
     public static byte[] convertSbyteToByte(sbyte[] var)
     {
-        byte[] array = new byte[var.Length];
+        byte[] bytes = new byte[var.Length];
         for (int i = 0; i < var.Length; i++)
         {
             if (var[i] > 0)
             {
-                array[i] = (byte)var[i];
+                bytes[i] = (byte)var[i];
             }
             else
             {
-                array[i] = (byte)(var[i] + 256);
+                bytes[i] = (byte)(var[i] + 256);
             }
         }
 
-        return array;
+        return bytes;
     }
 
     /// <summary>
