@@ -14,9 +14,9 @@ public class ServerListScreen : CScreen, IActionListener
 		}
 		if (ServerListScreen.linkDefault != null && ServerListScreen.linkDefault != null)
 		{
-			string text = ServerListScreen.linkDefault;
+			string defaultLink = ServerListScreen.linkDefault;
 			string linkIP = ServerListScreen.linkDefault;
-			if (text.Length > linkIP.Length)
+			if (defaultLink.Length > linkIP.Length)
 			{
 				ServerListScreen.getServerList(ServerListScreen.linkDefault);
 				return;
@@ -37,17 +37,17 @@ public class ServerListScreen : CScreen, IActionListener
 	private void initCommand()
 	{
 		this.nCmdPlay = 0;
-		string text = Rms.loadRMSString("armyUser");
+		string accountName = Rms.loadRMSString("armyUser");
 		// A null or empty "armyUser" counts as no named account. Only a stored "userAo" record
 		// then enables the continue button.
-		if (text == null)
+		if (accountName == null)
 		{
 			if (Rms.loadRMS("userAo") != null)
 			{
 				this.nCmdPlay = 1;
 			}
 		}
-		else if (text.Equals(string.Empty))
+		else if (accountName.Equals(string.Empty))
 		{
 			if (Rms.loadRMS("userAo") != null)
 			{
@@ -64,14 +64,14 @@ public class ServerListScreen : CScreen, IActionListener
 		this.cmd = new Command[((mGraphics.zoomLevel <= 1) ? (4 + this.nCmdPlay) : (3 + this.nCmdPlay))];
 		// Centres the column vertically. With 5 buttons the first y is hh - 75 + 28 = hh - 47,
 		// then each button steps down 30.
-		int num = CCanvas.hh - 15 * this.cmd.Length + 28;
+		int buttonY = CCanvas.hh - 15 * this.cmd.Length + 28;
 		for (int i = 0; i < this.cmd.Length; i++)
 		{
 			switch (i)
 			{
 			case 0:
 				this.cmd[0] = new Command(string.Empty, this, 3, null);
-				if (text == null)
+				if (accountName == null)
 				{
 					this.cmd[0].caption = "Chơi mới";
 					if (Rms.loadRMSString("userAo") != null)
@@ -79,7 +79,7 @@ public class ServerListScreen : CScreen, IActionListener
 						this.cmd[0].caption = "Chơi tiếp";
 					}
 				}
-				else if (text.Equals(string.Empty))
+				else if (accountName.Equals(string.Empty))
 				{
 					this.cmd[0].caption = "Chơi mới";
 					if (Rms.loadRMSString("userAo") != null)
@@ -89,7 +89,7 @@ public class ServerListScreen : CScreen, IActionListener
 				}
 				else
 				{
-					this.cmd[0].caption = "Chơi TK: " + text;
+					this.cmd[0].caption = "Chơi TK: " + accountName;
 					// Caps the caption at 23 characters plus "..." so a long account name keeps
 					// the button narrow.
 					if (this.cmd[0].caption.Length > 23)
@@ -134,24 +134,24 @@ public class ServerListScreen : CScreen, IActionListener
 				this.cmd[4] = new Command("Cấu hình", this, 8, null);
 				break;
 			}
-			this.cmd[i].y = num;
+			this.cmd[i].y = buttonY;
 			this.cmd[i].setType();
 			this.cmd[i].x = (CCanvas.w - this.cmd[i].w) / 2;
-			num += 30;
+			buttonY += 30;
 		}
 	}
 
 	public static string removeSpecialChar(string info)
 	{
-		string text = string.Empty;
+		string cleaned = string.Empty;
 		for (int i = 0; i < info.Length; i++)
 		{
 			if ((info[i] >= '0' && info[i] <= '9') || (info[i] >= 'a' && info[i] <= 'z') || (info[i] >= 'A' && info[i] <= 'Z') || info[i] == ',' || info[i] == ':' || info[i] == '.' || info[i] == ' ')
 			{
-				text += info[i].ToString();
+				cleaned += info[i].ToString();
 			}
 		}
-		return text;
+		return cleaned;
 	}
 
 	public static void doUpdateServer()
@@ -166,21 +166,21 @@ public class ServerListScreen : CScreen, IActionListener
 	public static void getServerList(string str)
 	{
 		CRes.outz("getServerList str= " + str);
-		string[] array = CRes.split(str.Trim(), ",", 0);
+		string[] entries = CRes.split(str.Trim(), ",", 0);
 		// The flag comes only from the last entry's text as a whole, so it is true only when that
 		// entry, after splitting, is exactly "0".
-		ServerListScreen.isVNServer = ((array[array.Length - 1].Equals("0")) ? true : false);
-		ServerListScreen.nameServer = new string[array.Length];
-		ServerListScreen.address = new string[array.Length];
-		ServerListScreen.port = new short[array.Length];
-		ServerListScreen.language = new sbyte[array.Length];
-		for (int i = 0; i < array.Length; i++)
+		ServerListScreen.isVNServer = ((entries[entries.Length - 1].Equals("0")) ? true : false);
+		ServerListScreen.nameServer = new string[entries.Length];
+		ServerListScreen.address = new string[entries.Length];
+		ServerListScreen.port = new short[entries.Length];
+		ServerListScreen.language = new sbyte[entries.Length];
+		for (int i = 0; i < entries.Length; i++)
 		{
-			string[] array2 = CRes.split(array[i].Trim(), ":", 0);
-			ServerListScreen.nameServer[i] = array2[0];
-			ServerListScreen.address[i] = array2[1];
-			ServerListScreen.port[i] = short.Parse(array2[2]);
-			ServerListScreen.language[i] = sbyte.Parse(array2[3].Trim());
+			string[] fields = CRes.split(entries[i].Trim(), ":", 0);
+			ServerListScreen.nameServer[i] = fields[0];
+			ServerListScreen.address[i] = fields[1];
+			ServerListScreen.port[i] = short.Parse(fields[2]);
+			ServerListScreen.language[i] = sbyte.Parse(fields[3].Trim());
 		}
 		// The parsed list is persisted under "MAlink" before the splash screen reloads, so loadIP
 		// on the next run reads this same list.
@@ -202,8 +202,8 @@ public class ServerListScreen : CScreen, IActionListener
 		{
 			BackgroundNew.paintBGGameScr(g);
 		}
-		int num = 2;
-		mFont.tahoma_7_white.drawString(g, "v" + MyMidlet.version, CCanvas.w - 2, num, 1);
+		int versionY = 2;
+		mFont.tahoma_7_white.drawString(g, "v" + MyMidlet.version, CCanvas.w - 2, versionY, 1);
 		if (CCanvas.currentDialog != null || MyMidlet.BIG_PROVIDER != 0)
 		{
 			return;
@@ -236,13 +236,13 @@ public class ServerListScreen : CScreen, IActionListener
 		}
 		else
 		{
-			int num3 = CCanvas.hh - 80;
+			int logoY = CCanvas.hh - 80;
 			// Keeps the logo at least 45px from the top on short screens.
-			if (num3 < 45)
+			if (logoY < 45)
 			{
-				num3 = 45;
+				logoY = 45;
 			}
-			g.drawImage(GameScr.logoGame, CCanvas.hw, num3, 3, false);
+			g.drawImage(GameScr.logoGame, CCanvas.hw, logoY, 3, false);
 			for (int i = 0; i < this.cmd.Length; i++)
 			{
 				this.cmd[i].paint(g);
@@ -392,14 +392,14 @@ public class ServerListScreen : CScreen, IActionListener
 			ServerListScreen.doUpdateServer();
 			return;
 		}
-		sbyte[] array = Rms.loadRMS("MAlink");
-		if (array == null)
+		sbyte[] linkData = Rms.loadRMS("MAlink");
+		if (linkData == null)
 		{
 			Debug.Log("MAlink null");
 			ServerListScreen.doUpdateServer();
 			return;
 		}
-		DataInputStream dataInputStream = new DataInputStream(array);
+		DataInputStream dataInputStream = new DataInputStream(linkData);
 		if (dataInputStream == null)
 		{
 			Debug.Log("dis null");
@@ -540,21 +540,21 @@ public class ServerListScreen : CScreen, IActionListener
 			LoginScr.gI().show();
 			// Both stored names are treated as absent when null or empty. Only when both are
 			// absent does this path log in as a guest or by device.
-			bool flag = Rms.loadRMSString("armyUser") != null && !Rms.loadRMSString("armyUser").Equals(string.Empty);
-			bool flag2 = Rms.loadRMSString("userAo") != null && !Rms.loadRMSString("userAo").Equals(string.Empty);
-			if (!flag && !flag2)
+			bool hasAccount = Rms.loadRMSString("armyUser") != null && !Rms.loadRMSString("armyUser").Equals(string.Empty);
+			bool hasDeviceUser = Rms.loadRMSString("userAo") != null && !Rms.loadRMSString("userAo").Equals(string.Empty);
+			if (!hasAccount && !hasDeviceUser)
 			{
 				LoginScr.connect();
 				CCanvas.startWaitDlgWithoutCancel(L.pleaseWait());
-				string text = Rms.loadRMSString("userAo");
-				if (text == null || text.Equals(string.Empty))
+				string userAo = Rms.loadRMSString("userAo");
+				if (userAo == null || userAo.Equals(string.Empty))
 				{
 					GameService.gI().login2(string.Empty);
 				}
 				else
 				{
 					LoginScr.gI().isLogin2 = true;
-					GameService.gI().login(text, string.Empty, MyMidlet.version, 1);
+					GameService.gI().login(userAo, string.Empty, MyMidlet.version, 1);
 					CCanvas.startWaitDlgWithoutCancel(L.pleaseWait());
 				}
 			}
@@ -574,12 +574,12 @@ public class ServerListScreen : CScreen, IActionListener
 			{
 				return;
 			}
-			MyVector myVector = new MyVector(string.Empty);
+			MyVector serverMenu = new MyVector(string.Empty);
 			for (int i = 0; i < ServerListScreen.nameServer.Length; i++)
 			{
-				myVector.addElement(new Command(ServerListScreen.nameServer[i], this, 6, null));
+				serverMenu.addElement(new Command(ServerListScreen.nameServer[i], this, 6, null));
 			}
-			CCanvas.menu.startAt(myVector, 0);
+			CCanvas.menu.startAt(serverMenu, 0);
 		}
 		if (idAction == 6)
 		{
@@ -605,14 +605,14 @@ public class ServerListScreen : CScreen, IActionListener
 		}
 		if (idAction == 8)
 		{
-			bool flag3 = Rms.loadRMSInt("graphic") == 1;
-			MyVector myVector2 = new MyVector("cau hinh");
-			myVector2.addElement(new Command("Hình ảnh thấp", this, 9, null));
-			myVector2.addElement(new Command("Hình ảnh cao", this, 10, null));
-			CCanvas.menu.startAt(myVector2, 0);
+			bool isLowGraphic = Rms.loadRMSInt("graphic") == 1;
+			MyVector graphicMenu = new MyVector("cau hinh");
+			graphicMenu.addElement(new Command("Hình ảnh thấp", this, 9, null));
+			graphicMenu.addElement(new Command("Hình ảnh cao", this, 10, null));
+			CCanvas.menu.startAt(graphicMenu, 0);
 			// Preselects the menu row that matches the stored setting: 1 means low, anything else
 			// means high.
-			if (flag3)
+			if (isLowGraphic)
 			{
 				CCanvas.menu.menuSelectedItem = 0;
 			}
@@ -640,15 +640,15 @@ public class ServerListScreen : CScreen, IActionListener
 			LoginScr.gI().show();
 			LoginScr.connect();
 			CCanvas.startWaitDlgWithoutCancel(L.pleaseWait());
-			string text2 = LoginScr.getIMEI();
-			if (text2 == null || text2.Equals(string.Empty))
+			string deviceUser = LoginScr.getIMEI();
+			if (deviceUser == null || deviceUser.Equals(string.Empty))
 			{
 				// Without a device id, a pseudo-unique name is built from the current
 				// milliseconds, "a" and a random number, then stored as "userAo".
-				text2 = mSystem.currentTimeMillis().ToString() + "a" + CRes.random(0, 100).ToString() + string.Empty;
+				deviceUser = mSystem.currentTimeMillis().ToString() + "a" + CRes.random(0, 100).ToString() + string.Empty;
 			}
-			Rms.saveRMSString("userAo", text2);
-			GameService.gI().login2(text2);
+			Rms.saveRMSString("userAo", deviceUser);
+			GameService.gI().login2(deviceUser);
 			CRes.outz("tao user ao");
 		}
 		if (idAction == 12)
