@@ -422,19 +422,19 @@ public abstract class CScreen
 	public static void paintBorderRect(mGraphics g, int y, int n, int h, string title)
 	{
 		// The width grows by 32 per unit of n plus a fixed 56. Example: n = 3 gives 152.
-		int num = n * 32 + 56;
-		int x = CCanvas.w / 2 - num / 2;
+		int frameWidth = n * 32 + 56;
+		int x = CCanvas.w / 2 - frameWidth / 2;
 		// The frame is centred on the static screen width w, but the title below is centred on
 		// CCanvas.w. These two widths must be equal for the title to line up with the frame.
-		paintBorderRect(g, w - num >> 1, y, num, h);
+		paintBorderRect(g, w - frameWidth >> 1, y, frameWidth, h);
 		if (title != null && title != string.Empty)
 		{
 			g.setColor(12965614);
 			int width = mFont.tahoma_7b_white.getWidth(title);
-			g.fillRect(x + num / 2 - width / 2 - 5, y + 1, width + 10, 18);
+			g.fillRect(x + frameWidth / 2 - width / 2 - 5, y + 1, width + 10, 18);
 			g.setColor(6985149);
-			g.drawRect(x + num / 2 - width / 2 - 5, y + 1, width + 10, 17);
-			mFont.tahoma_7b_white.drawString(g, title, x + num / 2, y + 3, 2);
+			g.drawRect(x + frameWidth / 2 - width / 2 - 5, y + 1, width + 10, 17);
+			mFont.tahoma_7b_white.drawString(g, title, x + frameWidth / 2, y + 3, 2);
 		}
 	}
 
@@ -442,46 +442,46 @@ public abstract class CScreen
 	{
 		// The width is fixed at 96 pixels and the height is n * 26 + 20. Tiles are 22 pixels
 		// square, so both sizes are measured in 22-pixel steps.
-		int num = 96;
-		int num2 = num / 22 - 1;
-		int num3 = n * 26 + 20;
-		int num4 = num3 / 22 - 1;
+		int frameWidth = 96;
+		int tilesAcross = frameWidth / 22 - 1;
+		int frameHeight = n * 26 + 20;
+		int tilesDown = frameHeight / 22 - 1;
 		g.drawImage(popup00, x, y, 0);
-		for (int i = 0; i < num2; i++)
+		for (int i = 0; i < tilesAcross; i++)
 		{
 			g.drawImage(popup01, x + 22 + i * 22, y, 0);
-			g.drawImage(popup06, x + 22 + i * 22, y + num3 - 22, 0);
+			g.drawImage(popup06, x + 22 + i * 22, y + frameHeight - 22, 0);
 		}
-		g.drawImage(popup02, x + num - 22, y, 0);
-		for (int j = 0; j < num4; j++)
+		g.drawImage(popup02, x + frameWidth - 22, y, 0);
+		for (int j = 0; j < tilesDown; j++)
 		{
-			int num5 = 0;
+			int edgeY = 0;
 			// The last edge tile is placed at height - 44 so it sits flush against the bottom
 			// corner, even when the height is not a multiple of 22.
-			if (j == num4 - 1)
+			if (j == tilesDown - 1)
 			{
-				num5 = num3 - 44;
-				g.drawImage(popup03, x, y + num5, 0);
-				g.drawImage(popup04, x + num - 22, y + num5, 0);
+				edgeY = frameHeight - 44;
+				g.drawImage(popup03, x, y + edgeY, 0);
+				g.drawImage(popup04, x + frameWidth - 22, y + edgeY, 0);
 				continue;
 			}
 			g.drawImage(popup03, x, y + 22 + j * 22, 0);
-			g.drawImage(popup04, x + num - 22, y + 22 + j * 22, 0);
+			g.drawImage(popup04, x + frameWidth - 22, y + 22 + j * 22, 0);
 		}
-		g.drawImage(popup07, x, y + num3 - 22, 0);
-		g.drawImage(popup05, x + num - 22, y + num3 - 22, 0);
+		g.drawImage(popup07, x, y + frameHeight - 22, 0);
+		g.drawImage(popup05, x + frameWidth - 22, y + frameHeight - 22, 0);
 		g.setColor(40416);
-		g.fillRect(x + 22, y + 22, num - 44, num3 - 44);
+		g.fillRect(x + 22, y + 22, frameWidth - 44, frameHeight - 44);
 	}
 
 	public static void paintBorderRect(mGraphics g, int x, int y, int w, int h)
 	{
-		int num = w / 22 - 1;
-		int num2 = h / 22 - 1;
+		int tilesAcross = w / 22 - 1;
+		int tilesDown = h / 22 - 1;
 		g.drawImage(popup00, x, y, 0);
 		// Draws one fewer middle tile than would fit, then one more tile ends exactly at w - 44.
 		// This makes the top and bottom edges meet the right corner for any width.
-		for (int i = 0; i < num - 1; i++)
+		for (int i = 0; i < tilesAcross - 1; i++)
 		{
 			g.drawImage(popup01, x + 22 + i * 22, y, 0);
 			g.drawImage(popup06, x + 22 + i * 22, y + h - 22, 0);
@@ -489,14 +489,14 @@ public abstract class CScreen
 		g.drawImage(popup01, x + w - 44, y, 0);
 		g.drawImage(popup06, x + w - 44, y + h - 22, 0);
 		g.drawImage(popup02, x + w - 22, y, 0);
-		for (int j = 0; j < num2; j++)
+		for (int j = 0; j < tilesDown; j++)
 		{
-			int num3 = 0;
-			if (j == num2 - 1)
+			int edgeY = 0;
+			if (j == tilesDown - 1)
 			{
-				num3 = h - 44;
-				g.drawImage(popup03, x, y + num3, 0);
-				g.drawImage(popup04, x + w - 22, y + num3, 0);
+				edgeY = h - 44;
+				g.drawImage(popup03, x, y + edgeY, 0);
+				g.drawImage(popup04, x + w - 22, y + edgeY, 0);
 				continue;
 			}
 			g.drawImage(popup03, x, y + 22 + j * 22, 0);
@@ -515,10 +515,10 @@ public abstract class CScreen
 	/// </summary>
 	public static void paintBorderRect2(mGraphics g, int x, int y, int w, int h)
 	{
-		int num = w / 22 - 1;
-		int num2 = h / 22 - 1;
+		int tilesAcross = w / 22 - 1;
+		int tilesDown = h / 22 - 1;
 		g.drawImage(popup10, x, y, 0);
-		for (int i = 0; i < num - 1; i++)
+		for (int i = 0; i < tilesAcross - 1; i++)
 		{
 			g.drawImage(popup11, x + 22 + i * 22, y, 0);
 			g.drawImage(popup16, x + 22 + i * 22, y + h - 22, 0);
@@ -526,14 +526,14 @@ public abstract class CScreen
 		g.drawImage(popup11, x + w - 44, y, 0);
 		g.drawImage(popup16, x + w - 44, y + h - 22, 0);
 		g.drawImage(popup12, x + w - 22, y, 0);
-		for (int j = 0; j < num2; j++)
+		for (int j = 0; j < tilesDown; j++)
 		{
-			int num3 = 0;
-			if (j == num2 - 1)
+			int edgeY = 0;
+			if (j == tilesDown - 1)
 			{
-				num3 = h - 44;
-				g.drawImage(popup13, x, y + num3, 0);
-				g.drawImage(popup14, x + w - 22, y + num3, 0);
+				edgeY = h - 44;
+				g.drawImage(popup13, x, y + edgeY, 0);
+				g.drawImage(popup14, x + w - 22, y + edgeY, 0);
 				continue;
 			}
 			g.drawImage(popup13, x, y + 22 + j * 22, 0);
