@@ -258,12 +258,12 @@ public class CCanvas:IActionListener
 			// Without data, the level table is read from the stored "dataLevel" record. The layout
 			// is a byte count followed by that many entries of name, experience and image id.
 			dis = ((data != null) ? new DataInputStream(data) : new DataInputStream(Rms.loadRMS("dataLevel")));
-			sbyte num = dis.readByte();
-			CRes.outz("lent ex= " + num);
-			CPlayer.strLevel= new string[num];
-			CPlayer.expToLevel = new int[(int)num];
-			CPlayer.levelImage = new short[(int)num];
-			for (int i = 0; i < (int)num; i++)
+			sbyte levelCount = dis.readByte();
+			CRes.outz("lent ex= " + levelCount);
+			CPlayer.strLevel= new string[levelCount];
+			CPlayer.expToLevel = new int[(int)levelCount];
+			CPlayer.levelImage = new short[(int)levelCount];
+			for (int i = 0; i < (int)levelCount; i++)
 			{
 			    CPlayer.strLevel[i] = dis.readUTF();
 				CPlayer.expToLevel[i] = dis.readInt();
@@ -284,19 +284,19 @@ public class CCanvas:IActionListener
 		    // The layout is a short count of parts, then for each part a type byte followed by an
 		    // id, dx and dy for every image slot that Part creates for that type.
 		    dis = data != null ? new DataInputStream(data) : new DataInputStream(Rms.loadRMS("dataPart"));
-		    short num = dis.readShort();
-			CCanvas.parts = new Part[(int)num];
-			CRes.outz("sum= " + num);
-			for (int i = 0; i < (int)num; i++)
+		    short partCount = dis.readShort();
+			CCanvas.parts = new Part[(int)partCount];
+			CRes.outz("sum= " + partCount);
+			for (int i = 0; i < (int)partCount; i++)
 			{
-			    sbyte b = dis.readByte();
-			    CCanvas.parts[i] = new Part((int)b);
+			    sbyte partType = dis.readByte();
+			    CCanvas.parts[i] = new Part((int)partType);
 				for (int j = 0; j < CCanvas.parts[i].pi.Length; j++)
 				{
                     CCanvas.parts[i].pi[j] = new PartImage();
 					CCanvas.parts[i].pi[j].id = dis.readShort();
-					CCanvas.parts[i].pi[j].dx = (sbyte)dis.readByte();
-					CCanvas.parts[i].pi[j].dy = (sbyte)dis.readByte();
+					CCanvas.parts[i].pi[j].dx = dis.readByte();
+					CCanvas.parts[i].pi[j].dy = dis.readByte();
 				}
 			}
 		}
@@ -453,24 +453,24 @@ public class CCanvas:IActionListener
 		{
 			try
 			{
-				string[] array = CRes.split(path, "/", 0);
-				string text = array[array.Length - 1];
-				CRes.outz("rms Path= " + text);
-				sbyte[] array2 = Rms.loadRMS(text);
-				if (array2 != null)
+				string[] pathParts = CRes.split(path, "/", 0);
+				string fileName = pathParts[pathParts.Length - 1];
+				CRes.outz("rms Path= " + fileName);
+				sbyte[] fileData = Rms.loadRMS(fileName);
+				if (fileData != null)
 				{
-					CRes.outz("--data lent= " + array2.Length);
-					result = Image.createImage(array2, 0, array2.Length);
+					CRes.outz("--data lent= " + fileData.Length);
+					result = Image.createImage(fileData, 0, fileData.Length);
 					CRes.outz(string.Concat(new object[]
 					{
 						"rms path= ",
-						text,
+						fileName,
 						"img w= ",
 						result.getWidth(),
 						" imgH= ",
 						result.getHeight()
 					}));
-					array2 = null;
+					fileData = null;
 				}
 			}
 			catch (Exception)
@@ -786,12 +786,12 @@ public class CCanvas:IActionListener
 	public void paint(mGraphics gx)
 	{
 		g = gx;
-		int num = VKeyboard.shiftY();
+		int keyboardShift = VKeyboard.shiftY();
 		// The whole frame is shifted up by the keyboard offset and shifted back before the
 		// keyboard itself is drawn, so the keyboard stays at its own position.
-		if (num > 0)
+		if (keyboardShift > 0)
 		{
-			g.translate(0, -num);
+			g.translate(0, -keyboardShift);
 		}
 		try
 		{
@@ -854,9 +854,9 @@ public class CCanvas:IActionListener
 				((Popup)CCanvas.currentPopup.elementAt(i)).paint(g);
 			}
 		}
-		if (num > 0)
+		if (keyboardShift > 0)
 		{
-			g.translate(0, num);
+			g.translate(0, keyboardShift);
 		}
 		VKeyboard.paint(g);
 		CRes.paintOnScreenDebug(g);
@@ -1064,11 +1064,11 @@ public class CCanvas:IActionListener
 	public static Image cutImage(Image img, int pos)
 	{
 		int width = img.getWidth();
-		int[] array = new int[width * width];
+		int[] pixels = new int[width * width];
 		// Reads the pos-th square frame from a vertical strip whose frames are as tall as the
 		// image is wide. For a 16-pixel-wide image, pos 2 reads rows 32 to 47.
-		img.getRGB(ref array, 0, width, 0, pos * width, width, width);
-		return Image.createRGBImage(array, width, width, true);
+		img.getRGB(ref pixels, 0, width, 0, pos * width, width, width);
+		return Image.createRGBImage(pixels, width, width, true);
 	}
 
 	public static bool isPointer(int x, int y, int w, int h)
@@ -1438,13 +1438,13 @@ public class CCanvas:IActionListener
 		// The busy frame cycles through imgBusy by modulo, so tick 7 with five images draws frame
 		// 2. The counter wraps at 1000, and since 1000 is a multiple of 5 the animation continues
 		// without a jump.
-		int num = CCanvas.waitTick % CCanvas.imgBusy.Length;
+		int busyFrame = CCanvas.waitTick % CCanvas.imgBusy.Length;
 		CCanvas.waitTick++;
 		if (CCanvas.waitTick == 1000)
 		{
 			CCanvas.waitTick = 0;
 		}
-		g.drawImage(CCanvas.imgBusy[num], x, y, 3);
+		g.drawImage(CCanvas.imgBusy[busyFrame], x, y, 3);
 	}
 
 	public static bool isPaint(int x, int y)
