@@ -673,7 +673,7 @@ public class BM
 		    }
         for (int i = 0; i < bullets.size(); i++)
 		{
-			((Bullet)bullets.elementAt((int)i)).update();
+			((Bullet)bullets.elementAt(i)).update();
 		}
 		
 		// Delayed volleys create their remaining bullets here, one per tick of the countdown. The
@@ -761,7 +761,7 @@ public class BM
 			isActiveTornado = true;
 			for (int i = 0; i < vTornado.size(); i++)
 			{
-				((Tornado)vTornado.elementAt((int)i)).update();
+				((Tornado)vTornado.elementAt(i)).update();
 			}
 		}
 		else
@@ -1004,7 +1004,7 @@ public class BM
         {
             for (int i = 0; i < vTornado.size(); i++)
             {
-                ((Tornado)vTornado.elementAt((int)i)).nturn--;
+                ((Tornado)vTornado.elementAt(i)).nturn--;
             }
         }
     }
