@@ -130,14 +130,14 @@ public class InputDlg : Dialog
 		// The frame grows 30 upward when the second field is present.
 		CScreen.paintBorderRect2(g, this.tfInput.x - 10, CCanvas.h - 105 - this.dis - ((this.tfInput2 != null) ? 30 : 0), this.tfInput.width + 20, ((!CCanvas.isTouch) ? 65 : 85) + ((this.tfInput2 != null) ? 30 : 0));
 		// Info lines are centred about h - 95. For example, 4 lines of height 12 start 24 higher.
-		int num = CCanvas.h - 45 - 50 - (this.info.Length >> 1) * mFont.tahoma_7b_lightblue.getHeight() - ((this.tfInput2 != null) ? 30 : 0);
-		int num2 = 0;
-		int num3 = num;
-		while (num2 < this.info.Length)
+		int firstLineY = CCanvas.h - 45 - 50 - (this.info.Length >> 1) * mFont.tahoma_7b_lightblue.getHeight() - ((this.tfInput2 != null) ? 30 : 0);
+		int line = 0;
+		int lineY = firstLineY;
+		while (line < this.info.Length)
 		{
-			mFont.tahoma_7b_dark.drawString(g, this.info[num2], CCanvas.hw, num3 - this.dis, 2);
-			num2++;
-			num3 += mFont.tahoma_7b_lightblue.getHeight();
+			mFont.tahoma_7b_dark.drawString(g, this.info[line], CCanvas.hw, lineY - this.dis, 2);
+			line++;
+			lineY += mFont.tahoma_7b_lightblue.getHeight();
 		}
 		if (this.tfInput2 != null)
 		{
