@@ -108,11 +108,11 @@ public class ChatPopup : Popup
 			g.setColor(0);
 			g.drawRect(this.x - 5, this.y - 5, this.popupW + 10, this.h + 10, false);
 			g.drawImage(ChatPopup.imgChat, this.xArrow, this.yArrow + 5, 0, false);
-			int num = this.y + 2;
+			int lineY = this.y + 2;
 			for (int i = 0; i < this.chats.Length; i++)
 			{
-				mFont.tahoma_7.drawString(g, this.chats[i], this.x + this.popupW / 2, num, 2);
-				num += 10;
+				mFont.tahoma_7.drawString(g, this.chats[i], this.x + this.popupW / 2, lineY, 2);
+				lineY += 10;
 			}
 		}
 	}
