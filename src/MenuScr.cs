@@ -116,7 +116,7 @@ public class MenuScr : CScreen, IActionListener
     private int time;
     Position transText1 = new Position(0, 1);
     private int dem = 0;
-    private string[] text = new string[3];
+    private string[] passwords = new string[3];
     /// <summary>
     /// Labels for the three password prompts, in prompt order: old, new, retype; reset on each
     /// change-pass run.
@@ -278,8 +278,8 @@ public class MenuScr : CScreen, IActionListener
         if (CCanvas.isTouch)
             nItemShow = (CCanvas.h - yMenu - CScreen.cmdH - 10) / dis;
         if (nItemShow >= menuX.Length) nItemShow = menuX.Length;
-        int a = nItemShow * dis + 35;
-        hBMax = a;
+        int listHeight = nItemShow * dis + 35;
+        hBMax = listHeight;
 
         if (hBMax > (CCanvas.isTouch ? CCanvas.h - CScreen.cmdH + 15 - yMenu : 154))
             hBMax = (CCanvas.isTouch ? CCanvas.h - CScreen.cmdH + 15 - yMenu : 154);
@@ -395,10 +395,10 @@ public class MenuScr : CScreen, IActionListener
                 }
                 break;
         }
-        int c = CCanvas.isTouch ? 5 : 0;
+        int touchMargin = CCanvas.isTouch ? 5 : 0;
         // cmyLim is how far content overflows the usable height; zero or negative means the list
         // fits.
-        cmyLim = yMenu + menuX.Length * dis - (CCanvas.h - CScreen.cmdH - 30 - c);
+        cmyLim = yMenu + menuX.Length * dis - (CCanvas.h - CScreen.cmdH - 30 - touchMargin);
         if (this.curMenuLevel == MENU_FIRST)
         {
             this.menuPopUp.addPopUp(curMenuLevel, subMenuString[MenuScr.curMenuSelect]);
@@ -1003,10 +1003,10 @@ public class MenuScr : CScreen, IActionListener
         this.cmtoY = select * dis - hMenu / 2;
         if (CCanvas.isTouch && select != 0)
             this.cmtoY += 10;
-        int a = this.nItemShow * dis;
-        if (this.cmtoY > nselect * dis - a)
+        int visibleHeight = this.nItemShow * dis;
+        if (this.cmtoY > nselect * dis - visibleHeight)
         {
-            this.cmtoY = nselect * dis - a;
+            this.cmtoY = nselect * dis - visibleHeight;
         }
         if (this.cmtoY < 0)
         {
@@ -1021,9 +1021,9 @@ public class MenuScr : CScreen, IActionListener
         if (idAction == CCanvas.cBACK)
         {
             this.menuPopUp.select[curMenuLevel] = 0;
-            int c = curMenuLevel - 1;
-            if (c < 0) c = 0;
-            activeCroll(c, curMenuSelect);
+            int parentLevel = curMenuLevel - 1;
+            if (parentLevel < 0) parentLevel = 0;
+            activeCroll(parentLevel, curMenuSelect);
         }
         if (idAction == CCanvas.cEXIT) this.doExit();
         if (idAction == CCanvas.cSELECT) this.doFire();
@@ -1053,7 +1053,7 @@ public class MenuScr : CScreen, IActionListener
                 CCanvas.startOKDlg(L.plNewPass(), new Command("", this, 1010, null));
                 return;
             }
-            text[1] = CCanvas.inputDlg.tfInput.getText();
+            passwords[1] = CCanvas.inputDlg.tfInput.getText();
             CCanvas.inputDlg = new InputDlg();
             CCanvas.inputDlg.setInfo(name[2], new Command("", this, 1011,null),
                 new Command(L.close(), this, 1012, null), TField.INPUT_TYPE_PASSWORD);
@@ -1075,7 +1075,7 @@ public class MenuScr : CScreen, IActionListener
             name[0] = L.oldPass();
             name[1] = L.newPass();
             name[2] = L.retypeNewPass();
-            text[0] = CCanvas.inputDlg.tfInput.getText();
+            passwords[0] = CCanvas.inputDlg.tfInput.getText();
             CCanvas.inputDlg = new InputDlg();
             CCanvas.inputDlg.setInfo(name[1], new Command("", this, 1008,null),
                 new Command(L.close(), this, 1009, null), TField.INPUT_TYPE_PASSWORD);
@@ -1089,12 +1089,12 @@ public class MenuScr : CScreen, IActionListener
                 CCanvas.startOKDlg(L.plRetypeNewPass(), new Command("", this, 1010, null));
                 return;
             }
-            text[2] = CCanvas.inputDlg.tfInput.getText();
+            passwords[2] = CCanvas.inputDlg.tfInput.getText();
             // The request goes out only when the retyped password equals the new one; the old and
             // new ones are sent.
-            if (text[2].Equals(text[1]))
+            if (passwords[2].Equals(passwords[1]))
             {
-                GameService.gI().requestChangePass(text[0], text[1]);
+                GameService.gI().requestChangePass(passwords[0], passwords[1]);
                 CCanvas.endDlg();
                 CCanvas.startOKDlg(L.pleaseWait());
             }
