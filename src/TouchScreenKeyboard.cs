@@ -71,25 +71,25 @@ public class TouchScreenKeyboard
 	/// Returns null when the platform has no system keyboard or Unity opens none. Only ASCIICapable
 	/// and NumberPad are mapped; any other type gets Default.
 	/// </summary>
-	public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType t, bool b1, bool b2, bool type, bool b3, string caption)
+	public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType requestedType, bool autocorrection, bool multiline, bool secure, bool alert, string caption)
 	{
 		if (!global::UnityEngine.TouchScreenKeyboard.isSupported)
 		{
 			return null;
 		}
 		global::UnityEngine.TouchScreenKeyboardType keyboardType = global::UnityEngine.TouchScreenKeyboardType.Default;
-		if (t == TouchScreenKeyboardType.ASCIICapable)
+		if (requestedType == TouchScreenKeyboardType.ASCIICapable)
 		{
 			keyboardType = global::UnityEngine.TouchScreenKeyboardType.ASCIICapable;
 		}
-		else if (t == TouchScreenKeyboardType.NumberPad)
+		else if (requestedType == TouchScreenKeyboardType.NumberPad)
 		{
 			keyboardType = global::UnityEngine.TouchScreenKeyboardType.NumberPad;
 		}
 		// The previous keyboard is deactivated first, so current never points at a keyboard that
 		// is still open but stale.
 		Clear();
-		global::UnityEngine.TouchScreenKeyboard touchScreenKeyboard = global::UnityEngine.TouchScreenKeyboard.Open((text != null) ? text : string.Empty, keyboardType, b1, b2, type, b3, (caption != null) ? caption : string.Empty);
+		global::UnityEngine.TouchScreenKeyboard touchScreenKeyboard = global::UnityEngine.TouchScreenKeyboard.Open((text != null) ? text : string.Empty, keyboardType, autocorrection, multiline, secure, alert, (caption != null) ? caption : string.Empty);
 		current = ((touchScreenKeyboard != null) ? new TouchScreenKeyboard(touchScreenKeyboard) : null);
 		return current;
 	}
