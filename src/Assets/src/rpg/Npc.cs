@@ -124,7 +124,7 @@ namespace Assets.src.rpg
 
 		public virtual void paint(mGraphics g)
 		{
-			bool flag = false;
+			bool isTargeted = false;
 			if (PM.getMyPlayer2() == null)
 			{
 				return;
@@ -133,7 +133,7 @@ namespace Assets.src.rpg
 			// target of -1 means nothing is selected.
 			if (PM.getMyPlayer2().npcFocus != null && PM.getMyPlayer2().target != -1 && PM.getMyPlayer2().target == this.npcId)
 			{
-				flag = true;
+				isTargeted = true;
 				g.drawImage(GameScr.imgHandThang, this.x, this.y - 60 + PM.nhun, 3, false);
 			}
 			if (!this.isHide)
@@ -141,7 +141,7 @@ namespace Assets.src.rpg
 				this.paintBody(g, this.x, this.y);
 				// When the marker is shown, the name is raised 20 px more so it sits above the
 				// hand instead of over it.
-				if (flag)
+				if (isTargeted)
 				{
 					mFont.tahoma_7_white.drawString(g, this.name, this.x, this.y - 65 - mFont.tahoma_7.getHeight(), mFont.CENTER, mFont.tahoma_7);
 				}
