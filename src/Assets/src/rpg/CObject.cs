@@ -45,10 +45,10 @@ namespace Assets.src.rpg
 			this.dy &= 1023;
 		}
 
-		public bool collidesWith(CObject obj)
+		public bool collidesWith(CObject other)
 		{
 			// Edges that only touch do not count as a collision; the test needs a strict overlap.
-			return this.x + this.w > obj.x && this.x < obj.x + obj.w && this.y + this.h > obj.y && this.y < obj.y + obj.h;
+			return this.x + this.w > other.x && this.x < other.x + other.w && this.y + this.h > other.y && this.y < other.y + other.h;
 		}
 
 		public bool collidesWith(int x1, int y1, int w1, int h1)
