@@ -304,11 +304,11 @@ public class Session_ME : Session_Cmd, ISession
         private Message readMessage2(sbyte cmd)
         {
             int length = 0;
-            sbyte arg = dis.ReadSByte();
-            sbyte arg2 = dis.ReadSByte();
-            sbyte arg3 = dis.ReadSByte();
-            sbyte arg4 = dis.ReadSByte();
-            length = (((arg & 0xFF) << 24) | ((arg2 & 0xFF) << 16) | ((arg3 & 0xFF) << 8) | (arg4 & 0xFF));
+            sbyte lengthByte1 = dis.ReadSByte();
+            sbyte lengthByte2 = dis.ReadSByte();
+            sbyte lengthByte3 = dis.ReadSByte();
+            sbyte lengthByte4 = dis.ReadSByte();
+            length = (((lengthByte1 & 0xFF) << 24) | ((lengthByte2 & 0xFF) << 16) | ((lengthByte3 & 0xFF) << 8) | (lengthByte4 & 0xFF));
             CRes.outz("----------SIZE = " + length + "      " + cmd);
             byte[] data = readBlock(length);
             sbyte[] body = new sbyte[length];
@@ -731,8 +731,8 @@ public class Session_ME : Session_Cmd, ISession
             // bytes high first, then the body, each passing through writeKey once.
             if (getKeyComplete)
             {
-                sbyte arg = writeKey(m.command);
-                dos.Write(arg);
+                sbyte keyedCommand = writeKey(m.command);
+                dos.Write(keyedCommand);
             }
             else
             {
@@ -744,10 +744,10 @@ public class Session_ME : Session_Cmd, ISession
                 int length = data.Length;
                 if (getKeyComplete)
                 {
-                    int arg2 = writeKey((sbyte)(length >> 8));
-                    dos.Write((sbyte)arg2);
-                    int arg3 = writeKey((sbyte)(length & 0xFF));
-                    dos.Write((sbyte)arg3);
+                    int keyedLengthHigh = writeKey((sbyte)(length >> 8));
+                    dos.Write((sbyte)keyedLengthHigh);
+                    int keyedLengthLow = writeKey((sbyte)(length & 0xFF));
+                    dos.Write((sbyte)keyedLengthLow);
                 }
                 else
                 {
@@ -760,8 +760,8 @@ public class Session_ME : Session_Cmd, ISession
                 {
                     for (int i = 0; i < data.Length; i++)
                     {
-                        sbyte arg4 = writeKey(data[i]);
-                        dos.Write(arg4);
+                        sbyte keyedByte = writeKey(data[i]);
+                        dos.Write(keyedByte);
                     }
                 }
                 else
@@ -791,10 +791,10 @@ public class Session_ME : Session_Cmd, ISession
                 if (getKeyComplete)
                 {
                     int length = 0;
-                    int arg5 = writeKey((sbyte)(length >> 8));
-                    dos.Write((sbyte)arg5);
-                    int arg6 = writeKey((sbyte)(length & 0xFF));
-                    dos.Write((sbyte)arg6);
+                    int keyedLengthHigh = writeKey((sbyte)(length >> 8));
+                    dos.Write((sbyte)keyedLengthHigh);
+                    int keyedLengthLow = writeKey((sbyte)(length & 0xFF));
+                    dos.Write((sbyte)keyedLengthLow);
                 }
                 else
                 {
