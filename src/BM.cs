@@ -390,7 +390,7 @@ public class BM
 			case 0:
 			case 49:
             {
-                    Bullet bullet = new Bullet((sbyte)Type, xPaint[bIndex], yPaint[bIndex], (sbyte)whoShot, idBullet);
+                    Bullet bullet = new Bullet(Type, xPaint[bIndex], yPaint[bIndex], whoShot, idBullet);
                     this.bullets.addElement(bullet);
                     this.bIndex++;
                     return;
@@ -410,29 +410,29 @@ public class BM
             case 57:
             case 58:
             {
-                    this.bullets.addElement(new Bullet((sbyte)Type, xPaint[bIndex], yPaint[bIndex], (sbyte)whoShot));
+                    this.bullets.addElement(new Bullet(Type, xPaint[bIndex], yPaint[bIndex], whoShot));
                     this.bIndex++;
                     return;
             }
 			case 48:
 			{
-                    this.bullets.addElement(new Bullet((sbyte)Type, xPaint[bIndex], yPaint[bIndex], (sbyte)whoShot, xHit[bIndex], yHit[bIndex]));
+                    this.bullets.addElement(new Bullet(Type, xPaint[bIndex], yPaint[bIndex], whoShot, xHit[bIndex], yHit[bIndex]));
                     this.bIndex++;
                     return;
 			}
 			case 43:
 			{
-                    this.bullets.addElement(new Bullet((sbyte)Type, xPaint[bIndex], yPaint[bIndex], (sbyte)whoShot));
+                    this.bullets.addElement(new Bullet(Type, xPaint[bIndex], yPaint[bIndex], whoShot));
                     this.bIndex++;
                     return;
 			}
 			case 10: {
-                    this.bullets.addElement(new Bullet((sbyte)Type, xPaint[bIndex], yPaint[bIndex], (sbyte)whoShot, idBullet));
+                    this.bullets.addElement(new Bullet(Type, xPaint[bIndex], yPaint[bIndex], whoShot, idBullet));
                     this.bIndex++;
                     return;
                 }
 		    case 1: {
-                    Bullet bullet2 = new Bullet((sbyte)Type, xPaint[bIndex], yPaint[bIndex], (sbyte)whoShot, idBullet);
+                    Bullet bullet2 = new Bullet(Type, xPaint[bIndex], yPaint[bIndex], whoShot, idBullet);
                     // Records which server trajectory this bullet follows.
                     bullet2.shotIndex = bIndex;
                     this.bullets.addElement(bullet2);
@@ -442,13 +442,13 @@ public class BM
             case 33:
             case 44:
             case 47: {
-                    this.bullets.addElement(new Bullet((sbyte)Type, xPaint[bIndex], yPaint[bIndex], (sbyte)whoShot));
+                    this.bullets.addElement(new Bullet(Type, xPaint[bIndex], yPaint[bIndex], whoShot));
                     this.bIndex++;
                     return;
                 }
             case 11: {
                     CRes.outz("ID BULLET= " + idBullet + " @@@@@ bIndex=" + bIndex + " //// xP len=" + xPaint.Length + " , " + yPaint.Length);
-                    this.bullets.addElement(new Bullet((sbyte)Type, xPaint[bIndex], yPaint[bIndex], (sbyte)whoShot, idBullet));
+                    this.bullets.addElement(new Bullet(Type, xPaint[bIndex], yPaint[bIndex], whoShot, idBullet));
                     this.bIndex++;
                     return;
                 }
@@ -458,7 +458,7 @@ public class BM
 					int x = (this.critical == 0) ? 3 : 7;
                     for (int i = 0; i < x; i++)
                     {
-                        this.bullets.addElement(new Bullet((sbyte)Type, xPaint[i + bIndex], yPaint[i + bIndex], (sbyte)whoShot, idBullet));
+                        this.bullets.addElement(new Bullet(Type, xPaint[i + bIndex], yPaint[i + bIndex], whoShot, idBullet));
                     }
                     this.bIndex += x;
                     return;
@@ -467,7 +467,7 @@ public class BM
                 {
                     for (int i = 0; i < 3; i++)
                     {
-                        this.bullets.addElement(new Bullet((sbyte)Type, xPaint[i + bIndex], yPaint[i + bIndex], (sbyte)whoShot));
+                        this.bullets.addElement(new Bullet(Type, xPaint[i + bIndex], yPaint[i + bIndex], whoShot));
                     }
                     this.bIndex += 3;
                     return;
@@ -475,80 +475,80 @@ public class BM
             // Single-bullet and special effects that read a fixed trajectory (index 0 or 1) leave
             // bIndex unchanged.
             case 3: {
-                    this.bullets.addElement(new Bullet((sbyte)Type, xPaint[1], yPaint[1], (sbyte)whoShot));
+                    this.bullets.addElement(new Bullet(Type, xPaint[1], yPaint[1], whoShot));
                     GameScr.isDarkEffect = false;
                     return;
                 }
             case 4: {
-                    this.bullets.addElement(new Bullet((sbyte)Type, xPaint[0], yPaint[0], this.whoShot));
+                    this.bullets.addElement(new Bullet(Type, xPaint[0], yPaint[0], this.whoShot));
                     return;
                 }
             case 5:
             case 36: {
-                    this.bullets.addElement(new Bullet((sbyte)Type, xPaint[0], yPaint[0], this.whoShot));
+                    this.bullets.addElement(new Bullet(Type, xPaint[0], yPaint[0], this.whoShot));
                     return;
                 }
             case 6: {
                     for (int i = 0; i < 3; i++)
                     {
-                        this.bullets.addElement(new Bullet((sbyte)Type, xPaint[i], yPaint[i], (sbyte)whoShot, idBullet));
+                        this.bullets.addElement(new Bullet(Type, xPaint[i], yPaint[i], whoShot, idBullet));
                     }
                     return;
                 }
             case 7:
             case 31:
 			{
-					this.bullets.addElement(new Bullet((sbyte)Type, xPaint[0], yPaint[0], (sbyte)whoShot));
+					this.bullets.addElement(new Bullet(Type, xPaint[0], yPaint[0], whoShot));
 					return;
 			}
             case 8:
 			{
-					this.bullets.addElement(new Bullet((sbyte)Type, xPaint[0], yPaint[0], (sbyte)whoShot));
+					this.bullets.addElement(new Bullet(Type, xPaint[0], yPaint[0], whoShot));
 					return;
 			}
 			case 9:
 			{
                     for (int i = 0; i < 4; i++)
                     {
-                        this.bullets.addElement(new Bullet((sbyte)Type, xPaint[i + bIndex], yPaint[i + bIndex], (sbyte)whoShot, idBullet));
+                        this.bullets.addElement(new Bullet(Type, xPaint[i + bIndex], yPaint[i + bIndex], whoShot, idBullet));
                     }
                     this.bIndex += 4;
                     return;
 			}
 			case 16:
 			{
-					this.bullets.addElement(new Bullet((sbyte)16, xPaint[0], yPaint[0], (sbyte)whoShot));
+					this.bullets.addElement(new Bullet((sbyte)16, xPaint[0], yPaint[0], whoShot));
 					return;
 			}
 			case 12:
 			{
 					for (int i = 1; i <= 6; i++)
 					{
-						this.bullets.addElement(new Bullet((sbyte)Type, xPaint[i], yPaint[i], (sbyte)whoShot));
+						this.bullets.addElement(new Bullet(Type, xPaint[i], yPaint[i], whoShot));
 					}
 					return;
 			}
 			case 14:
 			case 40:
 			{
-					this.bullets.addElement(new Bullet((sbyte)Type, xPaint[0], yPaint[0], (sbyte)whoShot));
+					this.bullets.addElement(new Bullet(Type, xPaint[0], yPaint[0], whoShot));
 					return;
 			}
 			case 15:
 			{
-					this.bullets.addElement(new Bullet((sbyte)Type, xPaint[1], yPaint[1], (sbyte)whoShot));
+					this.bullets.addElement(new Bullet(Type, xPaint[1], yPaint[1], whoShot));
 					return;
 			}
 			case 19:
 			{
-                    this.bullets.addElement(new Bullet((sbyte)Type, xPaint[bIndex], yPaint[bIndex], (sbyte)whoShot, idBullet));
+                    this.bullets.addElement(new Bullet(Type, xPaint[bIndex], yPaint[bIndex], whoShot, idBullet));
                     this.bIndex++;
                     return;
 			}
 			case 13:
 			case 17:
 			{
-                    this.bullets.addElement(new Bullet((sbyte)Type, xPaint[bIndex], yPaint[bIndex], (sbyte)whoShot, idBullet));
+                    this.bullets.addElement(new Bullet(Type, xPaint[bIndex], yPaint[bIndex], whoShot, idBullet));
                     this.bIndex++;
                     return;
 			}
@@ -556,7 +556,7 @@ public class BM
 			// later removal from consuming the volley's count.
 			case 20:
 			{
-                    this.bullets.addElement(new Bullet((sbyte)Type, xPaint[this.bIndex], yPaint[this.bIndex], (sbyte)whoShot));
+                    this.bullets.addElement(new Bullet(Type, xPaint[this.bIndex], yPaint[this.bIndex], whoShot));
                     this.nBull++;
                     this.bIndex++;
                     return;
@@ -568,7 +568,7 @@ public class BM
                     {
                         for (int i = 0; i < 3; i++)
                         {
-                            this.bullets.addElement(new Bullet((sbyte)Type, xPaint[bIndex], yPaint[bIndex], (sbyte)whoShot, idBullet));
+                            this.bullets.addElement(new Bullet(Type, xPaint[bIndex], yPaint[bIndex], whoShot, idBullet));
                             this.bIndex++;
                         }
                     }
@@ -576,63 +576,63 @@ public class BM
 			}
 			case 21:
 			{
-                    this.bullets.addElement(new Bullet((sbyte)Type, xPaint[bIndex], yPaint[bIndex], (sbyte)whoShot, idBullet));
+                    this.bullets.addElement(new Bullet(Type, xPaint[bIndex], yPaint[bIndex], whoShot, idBullet));
                     this.bIndex++;
                     return;
 			}
 			case 22:
 			{
-                    this.bullets.addElement(new Bullet((sbyte)Type, xPaint[bIndex], yPaint[bIndex], (sbyte)whoShot));
+                    this.bullets.addElement(new Bullet(Type, xPaint[bIndex], yPaint[bIndex], whoShot));
                     this.bIndex++;
                     return;
 			}
 			case 23:
 			{
-					this.bullets.addElement(new Bullet((sbyte)Type, xPaint[0], yPaint[0], (sbyte)whoShot));
+					this.bullets.addElement(new Bullet(Type, xPaint[0], yPaint[0], whoShot));
 					return;
 			}
 			case 24:
 			{
 					for (int i = 1; i <= 7; i++)
 					{
-						this.bullets.addElement(new Bullet((sbyte)Type, xPaint[i], yPaint[i], (sbyte)whoShot));
+						this.bullets.addElement(new Bullet(Type, xPaint[i], yPaint[i], whoShot));
 					}
 					return;
 			}
 			case 25:
 			{
-					this.bullets.addElement(new Bullet((sbyte)Type, xPaint[0], yPaint[0], (sbyte)whoShot));
+					this.bullets.addElement(new Bullet(Type, xPaint[0], yPaint[0], whoShot));
 					return;
 			}
 			case 26:
 			{
-					this.bullets.addElement(new Bullet((sbyte)Type, xPaint[0], yPaint[0], (sbyte)whoShot));
+					this.bullets.addElement(new Bullet(Type, xPaint[0], yPaint[0], whoShot));
 					return;
 			}
 			case 27:
 			{
 					for (int i = 1; i <= 4; i++)
 					{
-						this.bullets.addElement(new Bullet((sbyte)Type, xPaint[i], yPaint[i], (sbyte)whoShot));
+						this.bullets.addElement(new Bullet(Type, xPaint[i], yPaint[i], whoShot));
 					}
 					return;
 			}
 			case 28:
 			{
-					this.bullets.addElement(new Bullet((sbyte)Type, xPaint[0], yPaint[0], (sbyte)whoShot));
+					this.bullets.addElement(new Bullet(Type, xPaint[0], yPaint[0], whoShot));
 					return;
 			}
 			case 29:
 			{
 					for (int i = 1; i <= 13; i++)
 					{
-						this.bullets.addElement(new Bullet((sbyte)Type, xPaint[i], yPaint[i], (sbyte)whoShot));
+						this.bullets.addElement(new Bullet(Type, xPaint[i], yPaint[i], whoShot));
 					}
 					return;
 			}
 			case 30:
 			{
-					this.bullets.addElement(new Bullet((sbyte)Type, xPaint[0], yPaint[0], (sbyte)whoShot));
+					this.bullets.addElement(new Bullet(Type, xPaint[0], yPaint[0], whoShot));
 					return;
 			}
 			// These types, and any unlisted type, add no bullet.
