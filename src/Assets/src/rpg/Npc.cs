@@ -93,11 +93,11 @@ namespace Assets.src.rpg
 			Part part = CCanvas.parts[this.template.headId];
 			if (this.look == 0)
 			{
-				SmallImage.drawSmallImage(g, part.pi[(int)CPlayer.CharInfo[this.cf][0][0]].id, CCanvas.w - 31 - (int)g.getTranslateX(), 2 - (int)g.getTranslateY(), 0, 0, false);
+				SmallImage.drawSmallImage(g, part.pi[CPlayer.CharInfo[this.cf][0][0]].id, CCanvas.w - 31 - g.getTranslateX(), 2 - g.getTranslateY(), 0, 0, false);
 			}
 			else
 			{
-				SmallImage.drawSmallImage(g, part.pi[(int)CPlayer.CharInfo[this.cf][0][0]].id, CCanvas.w - 31 - (int)g.getTranslateX(), 2 - (int)g.getTranslateY(), 2, 24, false);
+				SmallImage.drawSmallImage(g, part.pi[CPlayer.CharInfo[this.cf][0][0]].id, CCanvas.w - 31 - g.getTranslateX(), 2 - g.getTranslateY(), 2, 24, false);
 			}
 		}
 
