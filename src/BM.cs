@@ -857,7 +857,7 @@ public class BM
 		
 		if (isActiveAirFly)
 		{
-			g.drawImage(airFighter, BM.airPlaneX, BM.airPlaneY + CCanvas.gameTick % 3, (int) (mGraphics.VCENTER | mGraphics.HCENTER), false);
+			g.drawImage(airFighter, BM.airPlaneX, BM.airPlaneY + CCanvas.gameTick % 3, mGraphics.VCENTER | mGraphics.HCENTER, false);
 		}
 		
 		if (isActiveLazer && nLazerDelay > 5 && nLazerDelay < 20)
