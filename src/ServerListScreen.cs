@@ -408,12 +408,12 @@ public class ServerListScreen : CScreen, IActionListener
 		try
 		{
 			ServerListScreen.isVNServer = dataInputStream.readBoolean();
-			sbyte b = dataInputStream.readByte();
-			ServerListScreen.nameServer = new string[(int)b];
-			ServerListScreen.address = new string[(int)b];
-			ServerListScreen.port = new short[(int)b];
-			ServerListScreen.language = new sbyte[(int)b];
-			for (int i = 0; i < (int)b; i++)
+			sbyte serverCount = dataInputStream.readByte();
+			ServerListScreen.nameServer = new string[(int)serverCount];
+			ServerListScreen.address = new string[(int)serverCount];
+			ServerListScreen.port = new short[(int)serverCount];
+			ServerListScreen.language = new sbyte[(int)serverCount];
+			for (int i = 0; i < (int)serverCount; i++)
 			{
 				ServerListScreen.nameServer[i] = dataInputStream.readUTF();
 				ServerListScreen.address[i] = dataInputStream.readUTF();
