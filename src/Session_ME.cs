@@ -186,9 +186,9 @@ public class Session_ME : Session_Cmd, ISession
         {
             try
             {
-                sbyte b = message.reader().readByte();
-                CRes.outz("dong bo du lieu r= " + b);
-                switch (b)
+                sbyte syncStatus = message.reader().readByte();
+                CRes.outz("dong bo du lieu r= " + syncStatus);
+                switch (syncStatus)
                 {
                     case 0:
                         isReconnectOk = false;
@@ -359,15 +359,15 @@ public class Session_ME : Session_Cmd, ISession
                 // Each byte passes through readKey in stream order, so the read cursor stays
                 // aligned with the server's write cursor. Skipping or reordering a read would
                 // desync the whole stream.
-                sbyte b = dis.ReadSByte();
+                sbyte cmd = dis.ReadSByte();
                 if (getKeyComplete)
                 {
-                    b = readKey(b);
+                    cmd = readKey(cmd);
                 }
 
-                if (isBigMessage(b))
+                if (isBigMessage(cmd))
                 {
-                    return readMessage2(b);
+                    return readMessage2(cmd);
                 }
 
                 int length;
@@ -400,7 +400,7 @@ public class Session_ME : Session_Cmd, ISession
                     }
                 }
 
-                Message message = new Message(b, body);
+                Message message = new Message(cmd, body);
                 if (!isSpecialMess(message))
                 {
                     svSended_ClRecived++;
