@@ -826,8 +826,8 @@ namespace Assets.src.player
 				{
 					offset += 45;
 				}
-				string text = (change <= 0 ? string.Empty : "+");
-				font.drawString(g, (text + change.ToString() + string.Empty), this.x, this.y - offset, mGraphics.VCENTER | mGraphics.HCENTER, mFont.tahoma_7b_dark);
+				string sign = (change <= 0 ? string.Empty : "+");
+				font.drawString(g, (sign + change.ToString() + string.Empty), this.x, this.y - offset, mGraphics.VCENTER | mGraphics.HCENTER, mFont.tahoma_7b_dark);
 			}
 			// The popup hides 31 ticks after hp reaches nextHP.
 			if (this.hp == this.nextHP)
