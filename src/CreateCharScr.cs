@@ -502,8 +502,8 @@ public class CreateCharScr : CScreen, IActionListener
 			CCanvas.startWaitDlgWithoutCancel(L.pleaseWait());
 			// The name is trimmed before it is sent. The parts are sent in the order head, leg,
 			// body, wing, wp, hat.
-			string text = this.tfChar.getText().Trim();
-			GameService.gI().createChar(text, CPlayer.myPlayer.head, CPlayer.myPlayer.leg, CPlayer.myPlayer.body, CPlayer.myPlayer.wing, CPlayer.myPlayer.wp, CPlayer.myPlayer.hat);
+			string charName = this.tfChar.getText().Trim();
+			GameService.gI().createChar(charName, CPlayer.myPlayer.head, CPlayer.myPlayer.leg, CPlayer.myPlayer.body, CPlayer.myPlayer.wing, CPlayer.myPlayer.wp, CPlayer.myPlayer.hat);
 		}
 		// This does nothing while the name field is focused, so the centre key does not cycle
 		// anything then.
