@@ -315,9 +315,9 @@ public class LoginScr : CScreen, IActionListener {
 
     public void doLogin() {
         CRes.outz("user ao= " + Rms.loadRMSString("userAo"));
-        string text = tU.getText().ToLower().Trim();
+        string user = tU.getText().ToLower().Trim();
         string pass = tP.getText().ToLower().Trim();
-        if (text != null && !text.Equals(string.Empty)) {
+        if (user != null && !user.Equals(string.Empty)) {
             isLogin2 = false;
         } else if (Rms.loadRMSString("userAo") != null &&
                 !Rms.loadRMSString("userAo").Equals(string.Empty)) {
@@ -326,12 +326,12 @@ public class LoginScr : CScreen, IActionListener {
             isLogin2 = false;
         }
         if (isLogin2) {
-            text = Rms.loadRMSString("userAo");
+            user = Rms.loadRMSString("userAo");
             pass = "a";
         }
-        CRes.outz("user = " + text);
-        if (text == null || pass == null ||
-                MyMidlet.version == null || text.Equals(string.Empty)) {
+        CRes.outz("user = " + user);
+        if (user == null || pass == null ||
+                MyMidlet.version == null || user.Equals(string.Empty)) {
             return;
         }
         if (pass.Equals(string.Empty)) {
@@ -344,7 +344,7 @@ public class LoginScr : CScreen, IActionListener {
             return;
         } else {
             LoginScr.connect();
-            GameService.gI().login(text, pass,
+            GameService.gI().login(user, pass,
                     MyMidlet.version, (sbyte)(isLogin2 ? 1 : 0));
             CCanvas.startWaitDlgWithoutCancel(L.pleaseWait());
             focus = 0;
