@@ -17,10 +17,10 @@ public class Net
 	{
 		new Thread(() =>
 		{
-			string text = null;
+			string response = null;
 			try
 			{
-				text = http.GetStringAsync(url).Result;
+				response = http.GetStringAsync(url).Result;
 			}
 			catch (Exception e)
 			{
@@ -28,7 +28,7 @@ public class Net
 			}
 			if (callback != null)
 			{
-				callback.p = text;
+				callback.p = response;
 				callback.performAction();
 			}
 		}).Start();
