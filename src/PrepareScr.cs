@@ -566,11 +566,11 @@ public class PrepareScr : CScreen, IActionListener
 			break;
 		case 15:
 		{
-			string text = CCanvas.inputDlg.tfInput.getText();
+			string chatText = CCanvas.inputDlg.tfInput.getText();
 			CCanvas.endDlg();
-			if (text != string.Empty)
+			if (chatText != string.Empty)
 			{
-				GameService.gI().chatToBoard(text);
+				GameService.gI().chatToBoard(chatText);
 			}
 			break;
 		}
