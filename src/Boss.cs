@@ -468,8 +468,8 @@ public class Boss : CPlayer
     {
         // The base update runs first, so these per-type changes apply on top of it.
         base.update();
-        sbyte b = gun;
-        switch (b)
+        sbyte gunId = gun;
+        switch (gunId)
         {
             case 23:
                 {
