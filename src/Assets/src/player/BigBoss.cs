@@ -799,7 +799,7 @@ namespace Assets.src.player
 						this.painthp(g);
 						this.paintName(g);
 					}
-					this.data.paintFrame(g, (int)this.cf, this.x, this.y, (this.look != 0) ? 1 : 0, 2);
+					this.data.paintFrame(g, this.cf, this.x, this.y, (this.look != 0) ? 1 : 0, 2);
 					this.painthpChange(g);
 					this.paintDust(g);
 				}
