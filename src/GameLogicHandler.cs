@@ -240,22 +240,22 @@ public class GameLogicHandler: IActionListener, IGameLogicHandler
 	{
 	}
 
-	public void onChatFrom(MsgInfo msg1)
+	public void onChatFrom(MsgInfo chat)
 	{
-        if (msg1.fromID == -1)
+        if (chat.fromID == -1)
         {
-            onServerInfo(msg1.fromName + ": " + msg1.message);
+            onServerInfo(chat.fromName + ": " + chat.message);
             return;
         }
         if (CCanvas.panel.listMail.size() == 0)
         {
-            MsgInfo msg2 = new MsgInfo();
-            msg2.fromID = -9999;
-            msg2.fromName = "Chat thế giới";
-            msg2.message = string.Empty;
-            CCanvas.panel.listMail.addElement(msg2);
+            MsgInfo worldChatEntry = new MsgInfo();
+            worldChatEntry.fromID = -9999;
+            worldChatEntry.fromName = "Chat thế giới";
+            worldChatEntry.message = string.Empty;
+            CCanvas.panel.listMail.addElement(worldChatEntry);
         }
-        CCanvas.panel.listMail.insertElementAt(msg1, 1);
+        CCanvas.panel.listMail.insertElementAt(chat, 1);
         if (CCanvas.panel.listMail.size() > 20)
         {
             CCanvas.panel.listMail.removeElementAt(CCanvas.panel.listMail.size() - 1);
@@ -471,10 +471,10 @@ public class GameLogicHandler: IActionListener, IGameLogicHandler
 		}
 		if (idAction == 1004)
 		{
-			string url2 = (string)p;
+			string url = (string)p;
 			try
 			{
-				MyMidlet.instance.platformRequest(url2);
+				MyMidlet.instance.platformRequest(url);
 			}
 			catch (Exception)
 			{
