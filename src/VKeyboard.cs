@@ -97,10 +97,10 @@ public static class VKeyboard
 		int margin = target.y + target.height + 6;
 		// Example: kbTop 208, field at y 200 with height 20 gives 226-208 = 18 px. The value is
 		// clamped to 0..kbHeight.
-		int s = margin - kbTop();
-		if (s < 0) s = 0;
-		if (s > kbHeight()) s = kbHeight();
-		return s;
+		int overlap = margin - kbTop();
+		if (overlap < 0) overlap = 0;
+		if (overlap > kbHeight()) overlap = kbHeight();
+		return overlap;
 	}
 
 	private static void addKey(int x, int y, int w, int h, string code, string label)
