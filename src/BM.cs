@@ -432,10 +432,10 @@ public class BM
                     return;
                 }
 		    case 1: {
-                    Bullet bullet2 = new Bullet(Type, xPaint[bIndex], yPaint[bIndex], whoShot, idBullet);
+                    Bullet bullet = new Bullet(Type, xPaint[bIndex], yPaint[bIndex], whoShot, idBullet);
                     // Records which server trajectory this bullet follows.
-                    bullet2.shotIndex = bIndex;
-                    this.bullets.addElement(bullet2);
+                    bullet.shotIndex = bIndex;
+                    this.bullets.addElement(bullet);
                     this.bIndex++;
                     return;
                 }
