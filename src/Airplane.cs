@@ -242,8 +242,8 @@ public class Airplane
 		}
 		else if (this.x < -100)
 		{
-			int timeSleep2 = CRes.random(100, 200);
-			this.doSleep(timeSleep2);
+			int timeSleep = CRes.random(100, 200);
+			this.doSleep(timeSleep);
 			if (CRes.random(0, 2) == 0)
 			{
 				this.direction = 0;
