@@ -1,6 +1,5 @@
 /// <summary>
-/// The pop-up list of commands (CCanvas.menu): the first commit's PauseMenu, opened where the callers
-/// ask for it.
+/// The pop-up list of commands (CCanvas.menu): a PauseMenu, opened where the callers ask for it.
 /// </summary>
 public class Menu : PauseMenu
 {
