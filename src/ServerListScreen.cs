@@ -538,11 +538,10 @@ public class ServerListScreen : CScreen, IActionListener
 		{
 			CRes.outz("toi day");
 			LoginScr.gI().show();
-			// Both stored names are treated as absent when null or empty. Only when both are
-			// absent does this path log in as a guest or by device.
+			// A null or empty stored account name counts as absent. Without one this path logs in
+			// as a guest: the stored one, or a new one.
 			bool hasAccount = Rms.loadRMSString("armyUser") != null && !Rms.loadRMSString("armyUser").Equals(string.Empty);
-			bool hasDeviceUser = Rms.loadRMSString("userAo") != null && !Rms.loadRMSString("userAo").Equals(string.Empty);
-			if (!hasAccount && !hasDeviceUser)
+			if (!hasAccount)
 			{
 				LoginScr.connect();
 				CCanvas.startWaitDlgWithoutCancel(L.pleaseWait());

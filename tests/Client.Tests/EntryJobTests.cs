@@ -79,6 +79,9 @@ public class EntryJobTests
 		Assert.Contains("Chơi tiếp", o);
 		Assert.Contains("screen: CreateCharScr", o);
 		Assert.Single(j.sv.accounts);
+		// It logs in as the new guest did: the stored id and an empty password.
+		string[] logins = j.Log.Split('\n').Where(l => l.StartsWith("IN  1 ")).Select(l => l.Split(" #")[0]).ToArray();
+		Assert.Equal(logins[0], logins[1]);
 	}
 
 	[Fact]
