@@ -126,7 +126,7 @@ public class GameLogicHandler: IActionListener, IGameLogicHandler
                 }
             }
         }
-        else
+        else if (PM.getPlayerByIDDB(kicked) != null)
         {
             PM.getPlayerByIDDB(kicked).IDDB = -1;
             PM.getPlayerByIDDB(kicked).name = string.Empty;
