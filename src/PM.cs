@@ -72,8 +72,8 @@ using UnityEngine;
 						isCom.ToString(),
 						"-----------------------------------------------------------------------------------"
 					}));
+					this.playerCount++;
 				}
-				this.playerCount++;
 			}
 			CRes.outz("PLAYER COUNT= " + this.playerCount.ToString());
 			this.allCount = this.playerCount;
