@@ -559,7 +559,7 @@ public class CCanvas:IActionListener
 
 	public int getGameAction(int keyCode)
 	{
-		return  getGameAction(keyCode);;
+		return keyCode;
 	}
 
 	public void input()
